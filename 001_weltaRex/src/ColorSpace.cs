@@ -1,0 +1,8 @@
+namespace weltaRex
+{
+    public enum ColorSpace
+    {
+        Gamma,
+        Linear
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace weltaRex
+{
+	public class EndGameConfig : MonoBehaviour
+    {
+        public string AD_ID;
+        public string Position_ID;
+        public string NextSceneName;
+
+        internal static EndGameConfig Instance;
+
+        private EndGameConfig()
+        {
+            Instance = this;
+        }
+	}
+}

@@ -1,0 +1,8 @@
+namespace weltaRex
+{
+    internal interface ILoadingADPlayerListener
+    {
+        void OnPlayingAD();
+        void OnFinishedPlayingAD();
+    }
+}

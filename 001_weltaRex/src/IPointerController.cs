@@ -1,0 +1,8 @@
+namespace weltaRex
+{
+    public interface IPointerController
+    {
+        void Show();
+        void Hide();
+    }
+}

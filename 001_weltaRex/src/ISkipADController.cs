@@ -1,0 +1,8 @@
+namespace weltaRex
+{
+    public interface ISkipADController
+    {
+        void SetActive(bool isActive);
+        void OnSkipAD();
+    }
+}

@@ -1,0 +1,8 @@
+namespace weltaRex
+{
+    public interface IStartGameController
+    {
+        void SetActive(bool isActive);
+        void OnStartGame();
+    }
+}

@@ -1,0 +1,7 @@
+namespace weltaRex
+{
+    public interface IVisionImpTrackerUpdate
+    {
+        void OnVisionValid(bool bValid);
+    }
+}

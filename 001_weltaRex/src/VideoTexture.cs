@@ -1,0 +1,130 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace weltaRex
+{
+    public class VideoTexture : MonoBehaviour
+    {
+        public string videoURL = String.Empty;
+        public ColorSpace colorSpace = ColorSpace.Gamma;
+        public MeshRenderer[] associatedMeshRenders;
+        public RawImage[] associatedRawImages;
+        private MediaPlayerCtrlBase mediaPlayerCtrl;
+        private bool isVideoReady = false;
+        private bool isVideoStart = false;
+        private bool isVideoEnd = false;
+        private bool isVideoError = false;
+        private bool alreadySetup = false;
+
+        internal void Setup()
+        {
+            if (alreadySetup)
+            {
+                return;
+            }
+
+            mediaPlayerCtrl = MediaPlayerCtrlFactory.CreateMediaPlayer();
+            mediaPlayerCtrl.host = this;
+            mediaPlayerCtrl.targetMediaPath = videoURL;
+            mediaPlayerCtrl.isTransparent = false;
+            mediaPlayerCtrl.isInsideGeometry = false;
+            mediaPlayerCtrl.colorSpace = colorSpace;
+            mediaPlayerCtrl.associatedMeshRenders = associatedMeshRenders;
+            mediaPlayerCtrl.associatedRawImages = associatedRawImages;
+            mediaPlayerCtrl.OnReady = () => { isVideoReady = true; };
+            mediaPlayerCtrl.OnStart = () => { isVideoStart = true; };
+            mediaPlayerCtrl.OnEnd = () => { isVideoEnd = true; };
+            mediaPlayerCtrl.OnError = () => { isVideoError = true; };
+            mediaPlayerCtrl.Setup();
+
+            alreadySetup = true;
+        }
+
+        void Start()
+        {
+            Setup();
+            mediaPlayerCtrl.Start();
+        }
+
+        void Update()
+        {
+            mediaPlayerCtrl.Update();
+        }
+
+        void OnDestroy()
+        {
+            mediaPlayerCtrl.OnDestroy();
+        }
+
+        void OnApplicationPause(bool bPause)
+        {
+            mediaPlayerCtrl.OnApplicationPause(bPause);
+        }
+
+        public void LoadVideo(string pathName, bool autoPlay = true)
+        {
+            mediaPlayerCtrl.Load(pathName, autoPlay);
+        }
+
+        public long GetVideoLength()
+        {
+            return mediaPlayerCtrl.GetDuration();
+        }
+
+        public long GetVideoCurrentTime()
+        {
+            return mediaPlayerCtrl.GetCurrentPosition();
+        }
+
+        public int GetVideoWidth()
+        {
+            return mediaPlayerCtrl.GetVideoWidth();
+        }
+
+        public int GetVideoHeight()
+        {
+            return mediaPlayerCtrl.GetVideoHeight();
+        }
+
+        public bool IsVideoReady()
+        {
+            return isVideoReady;
+        }
+
+        public bool IsVideoStart()
+        {
+            return isVideoStart;
+        }
+
+        public bool IsVideoEnd()
+        {
+            return isVideoEnd;
+        }
+
+        public bool IsVideoError()
+        {
+            return isVideoError;
+        }
+
+        public void Pause()
+        {
+            mediaPlayerCtrl.Pause();
+        }
+
+        public void Play()
+        {
+            mediaPlayerCtrl.Play();
+        }
+
+        public void Stop()
+        {
+            mediaPlayerCtrl.Stop();
+        }
+
+        public void SetVolume(float volume)
+        {
+            mediaPlayerCtrl.SetVolume(volume);
+        }
+    }
+}

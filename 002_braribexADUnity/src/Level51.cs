@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class Level51 : MonoBehaviour
+{
+    public void OnLevelLoad()
+    {
+
+    }
+
+
+    public void OnLevelStart()
+    {
+    }
+
+    public void OnLevelFailed()
+    {
+    }
+
+    public void OnLevelComplete()
+    {
+    }
+}

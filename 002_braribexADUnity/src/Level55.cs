@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Level55 : MonoBehaviour
+{
+    public void OnLevelLoad()
+    {
+    }
+
+    public void OnLevelStart()
+    {
+    }
+
+    public void OnLevelFailed()
+    {
+    }
+
+    public void OnLevelComplete()
+    {
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+
+public class Level98 : MonoBehaviour
+{
+	#region Manager Callbacks
+
+	//Called when level is loaded
+
+	public void OnLevelLoad()
+	{
+		//Print the loading message
+
+		print("Level98 Loaded");
+	}
+
+	public void OnLevelStart()
+	{
+		//Print the start message
+
+		print("Level98 Started");
+	}
+	
+	public void OnLevelFailed()
+	{
+		//Print the player failed message
+
+		print("Level98 Failed");
+	}
+
+	public void OnLevelComplete()
+	{
+		//Print the player has completed
+
+		print("Level98 Completed");
+	}
+	#endregion
+}

@@ -1,0 +1,36 @@
+/*
+ * Switches the attached camera between normal rendering and the Wiggle replacement shader on each
+ * space press.
+ */
+using UnityEngine;
+using UnityEngine.Rendering;
+
+public class Wiggle : MonoBehaviour
+{
+	private Shader shader;
+
+	private bool button;
+
+    private void Awake()
+    {      
+		shader = Shader.Find("Aubergine/Replacement/Wiggle");
+    }
+
+    private void Update()
+    {
+        if (Input.GetKeyDown("space"))
+        {
+            // Flips on the key-down frame only, so holding space toggles once.
+            button = !button;
+
+			if (button)
+			{
+				GetComponent<Camera>().SetReplacementShader(shader, null);
+			}
+			else
+			{
+				GetComponent<Camera>().ResetReplacementShader();
+			}
+        }
+    }
+}

@@ -1,0 +1,19 @@
+/*
+ * Reports "Engagement_" plus the object name with "_Gear" removed, e.g. Btn_Gear gives
+ * Engagement_Btn.
+ */
+using UnityEngine;
+using weltaRex;
+
+namespace braribexADUnity
+{
+	public class EngagementHandler : AssetbundleBehaviorBase
+	{
+		public override void BtnOnClick()
+		{
+			Debug.Log("[EngagementHandler] EngagementClick()");
+
+			Click_Internal("Engagement_" + transform.name.Replace("_Gear", string.Empty));
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class csDebugWithNoUsedVR : MonoBehaviour
+{
+    void Start()
+    {
+    }
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class csGizmosPoint : MonoBehaviour {
+
+	void OnDrawGizmos()
+	{
+		Gizmos.DrawSphere(transform.position,1f);
+	}
+}

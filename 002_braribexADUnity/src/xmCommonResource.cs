@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class xmCommonResource : MonoBehaviour
+{
+    public static xmCommonResource Instance;
+    public GameObject SelectTargetEffect;
+    void Awake()
+    {
+        if (Instance == null)
+        {
+            Instance = this;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class xmHeroSpawnManager : MonoBehaviour {
+	void Start()
+	{
+		
+	}
+
+	public void SpawnAll()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+/*
+ * Declares a behaviour with no fields or methods.
+ */
+using UnityEngine;
+
+public class xmMultiplayPanel : MonoBehaviour {
+	
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+public class xmPanelLevelSelect : xmMenuPanelBase {
+
+
+    public override void HidePanel()
+    {
+        base.HidePanel();
+        m_PanelManager.ShowStoreBtn();
+    }
+
+    public override void ShowPanel()
+    {
+        base.ShowPanel();
+        m_PanelManager.HideStoreBtn();
+        m_PanelManager.ShowBackBtn();
+    }
+
+  
+
+}

@@ -1,0 +1,15 @@
+/*
+ * A MonoBehaviour whose Start and Update do nothing.
+ */
+using UnityEngine;
+
+public class xmTweenPos : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}

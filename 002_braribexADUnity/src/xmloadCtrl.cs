@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class xmloadCtrl : MonoBehaviour
+{
+    public static string nextLevel;
+
+    void Awake()
+    {
+    }
+}
