@@ -291,7 +291,7 @@ public class ADBannerUpdater : MonoBehaviour, IFetchADListener
         StringBuilder msg = new StringBuilder();
         msg.AppendLine("OnFetchCompleted()");
         msg.AppendLine("Error:" + response.GetError());
-        if (response.GetError() == ADError.ERROR_NONE)
+        if (response.GetError() == ADFetcherErrorType.ADFETCHER_ERROR_TYPE_OK)
         {
             int adCount = response.GetADCount();
             msg.AppendLine("AD count:" + response.GetADCount());

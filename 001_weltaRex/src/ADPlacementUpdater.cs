@@ -135,7 +135,7 @@ public class ADPlacementUpdater : OutterADSceneUpdaterBase, IFetchADListener, IV
         System.Text.StringBuilder msg = new System.Text.StringBuilder();
         msg.AppendLine("OnFetchCompleted()");
         msg.AppendLine("Error:" + response.GetError());
-        if (response.GetError() == ADError.ERROR_NONE)
+        if (response.GetError() == ADFetcherErrorType.ADFETCHER_ERROR_TYPE_OK)
         {
             int adCount = response.GetADCount();
             msg.AppendLine("AD count:" + response.GetADCount());

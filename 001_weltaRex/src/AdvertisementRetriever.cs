@@ -1,3 +1,4 @@
+using weltaRex;
 class AdvertisementRetriever
 {
 

@@ -50,7 +50,7 @@ namespace weltaRex
 
         public void OnFetchCompleted(ADFetcherResponse response)
         {
-            if (response.GetError() != ADError.AD_ERROR_NONE)
+            if (response.GetError() != ADFetcherErrorType.ADFETCHER_ERROR_TYPE_OK)
             {
                 ADLogger.Instance.E("[EndGameController] OnFetchCompleted() error:" + response.GetError());
                 return;
@@ -349,7 +349,7 @@ namespace weltaRex
                     if (previousEffectivePercentage != currentEffectivePercentage)
                     {
                         previousEffectivePercentage = currentEffectivePercentage;
-                        if (videoADTracker != null && videoADTracker.FindPercentageTracker(currentEffectivePercentage, findTrackerBeginIndex, out trackerIndex, out videoADPercentageTracker))
+                        if (videoADTracker != null && videoADTracker.FindPercentageTracker(currentEffectivePercentage, findTrackerBeginIndex, ref trackerIndex, ref videoADPercentageTracker))
                         {
                             findTrackerBeginIndex = trackerIndex + 1;
                             videoADPercentageTracker.SetParameter(ADTrackerParameterType.AD_TRACKER_PARAMETER_TYPE_WATCH_TIME, currentTime.ToString());

@@ -183,7 +183,7 @@ public class QTBannerUpdater : MonoBehaviour, IFetchADListener
 		System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();  
 		stringBuilder.AppendLine("OnFetchCompleted()");
 		stringBuilder.AppendLine("Error:" + response.GetError());
-		if (response.GetError() == ADFetcherResponse.ADFetcherError.ADFETCHER_NO_ERROR)  
+		if (response.GetError() == ADFetcherErrorType.ADFETCHER_ERROR_TYPE_OK)  
 		{  
 			int count = response.GetADCount();
 			stringBuilder.AppendLine("AD count:" + response.GetADCount());

@@ -161,7 +161,7 @@ namespace weltaRex
 
         public void OnFetchCompleted(ADFetcherResponse response)
         {
-            if(response.GetError() != ADError.AD_ERROR_SUCCESS)
+            if(response.GetError() != ADFetcherErrorType.ADFETCHER_ERROR_TYPE_OK)
             {
                 ADLogger.Instance.E("[ExpandADInAppUpdater] OnFetchCompleted() error:" + response.GetError());
                 NotifyADLoadedFail();

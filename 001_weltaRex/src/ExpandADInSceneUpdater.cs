@@ -72,7 +72,7 @@ namespace weltaRex
 
         public void OnFetchCompleted(ADFetcherResponse response)
         {
-            if (response.GetError() != ADFetcherResponse.ErrorCode.OK)
+            if (response.GetError() != ADFetcherErrorType.ADFETCHER_ERROR_TYPE_OK)
             {
                 ADLogger.Instance.E("[ExpandADInSceneUpdater] OnFetchCompleted() error:" + response.GetError());
                 NotifyADLoadedFail();

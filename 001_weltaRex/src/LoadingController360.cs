@@ -69,7 +69,7 @@ namespace weltaRex
         //---------------------------------------------------------------------
         public void OnFetchCompleted(ADFetcherResponse response)
         {
-            if (response.GetError() != Error.NoError)
+            if (response.GetError() != ADFetcherErrorType.ADFETCHER_ERROR_TYPE_OK)
             {
                 ADLogger.Instance.E("[LoadingController360] OnFetchCompleted() error:" + response.GetError());
                 isFetchADFailed = true;

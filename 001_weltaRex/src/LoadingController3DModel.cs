@@ -72,7 +72,7 @@ namespace weltaRex
         //---------------------------------------------------------------------
         public void OnFetchCompleted(ADFetcherResponse response)
         {
-            if (response.GetError() != Error.NoError)
+            if (response.GetError() != ADFetcherErrorType.ADFETCHER_ERROR_TYPE_OK)
             {
                 ADLogger.Instance.E("[LoadingController3DModel] OnFetchCompleted() error:" + response.GetError());
                 isFetchADFailed = true;

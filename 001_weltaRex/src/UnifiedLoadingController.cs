@@ -81,7 +81,7 @@ namespace weltaRex
         //---------------------------------------------------------------------
         public void OnFetchCompleted(ADFetcherResponse response)
         {
-            if (response.GetError() != Error.NoError)
+            if (response.GetError() != ADFetcherErrorType.ADFETCHER_ERROR_TYPE_OK)
             {
                 ADLogger.Instance.E("[UnifiedLoadingController] OnFetchCompleted() error:" + response.GetError());
                 isFetchADFailed = true;

@@ -115,7 +115,7 @@ namespace weltaRex
         /// </summary>
         public void OnFetchCompleted(ADFetcherResponse response)
         {
-            if (response.GetError() != ADFetcherErrorType.ADFETCHER_ERROR_TYPE_NONE)
+            if (response.GetError() != ADFetcherErrorType.ADFETCHER_ERROR_TYPE_OK)
             {
                 ADLogger.Instance.E("[VideoPlacementUpdater] OnFetchCompleted() error:" + response.GetError());
                 return;

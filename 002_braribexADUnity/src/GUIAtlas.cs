@@ -66,6 +66,8 @@ public class GUIAtlas
 	public static Rect AboutAtlas_TEXT_TorlaNexSmall = new Rect(484f, 668f, 247f, 171f);
 	public static Rect AboutAtlas_TEXT_CrittersWereHarmed = new Rect(16f, 644f, 423f, 12f);
 	public static Rect AboutAtlas_TEXT_PlanetMuck = new Rect(5f, 411f, 445f, 232f);
+	// Its place on the atlas is not known; AboutPage never positions this sprite on screen.
+	public static Rect AboutAtlas_TEXT_EvroTro = new Rect(0f, 0f, 0f, 0f);
 	
 	public static Rect ChapterAtlas_GRAPHIC_MediumRedCrystal = new Rect(945f, 781f, 41f, 34f);
 	public static Rect ChapterAtlas_GRAPHIC_MediumBlueStar = new Rect(514f, 893f, 46f, 44f);

@@ -163,7 +163,7 @@ public class HUD : MonoBehaviour
 	public static void UpdateJoystick()
 	{
 		// Place the Joystick at the focus point if in a joystick mode
-		if (csGameManager.ControlScheme == csGameManager.ControlSchemes.JoystickFixed || csGameManager.ControlScheme == csGameManager.ControlSchemes.JoystickFree)
+		if (csGameManager.ControlScheme == csGameManager.ControlSchemes.JoystickFixed || csGameManager.ControlScheme == csGameManager.ControlSchemes.JoystickLoose)
 		{
 			if (DFocused)
 			{
@@ -227,7 +227,7 @@ public class HUD : MonoBehaviour
 					JoystickToggle.ScreenPosition = new Rect(0,0,0,0);
 				}
 			}
-			else if (csGameManager.ControlScheme == csGameManager.ControlSchemes.JoystickFree)
+			else if (csGameManager.ControlScheme == csGameManager.ControlSchemes.JoystickLoose)
 			{
 				if (DFocused)
 				{
@@ -339,7 +339,7 @@ public class HUD : MonoBehaviour
 			DFocused = true;
 		
 			// For joystick modes, must save focus when clicked down
-			if (csGameManager.ControlScheme == csGameManager.ControlSchemes.JoystickFixed || csGameManager.ControlScheme == csGameManager.ControlSchemes.JoystickFree)
+			if (csGameManager.ControlScheme == csGameManager.ControlSchemes.JoystickFixed || csGameManager.ControlScheme == csGameManager.ControlSchemes.JoystickLoose)
 			{
 				csGameManager.DFocus = new Vector2(mousePos.x, mousePos.y);
 				UpdateJoystick();

@@ -10,7 +10,7 @@ using System.Collections.Generic;
 
 public class Logo : MonoBehaviour
 {
-    public Sprite [] texs;
+    public UnityEngine.Sprite [] texs;
     public Image logo;
     public string  m_nextLevelName = "Level1";
     protected Vector2 screenSize;

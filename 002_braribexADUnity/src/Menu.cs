@@ -66,7 +66,9 @@ public class Menu : MonoBehaviour
 		Store,
 		SelectLevel,
 		activation,
-		startLoading
+		startLoading,
+		LoadLevel,
+		GetItem = Store
 	};
 	
 	private string select = string.Empty;

@@ -40,7 +40,7 @@ public class PlayEvents : MonoBehaviour
 				Menu.instance.SelectLevelPageIndexRight();
 				break;
 			case "Btn_Menu":
-				Loading.name = "menu";
+				xmtransLoading.loadTo = "Menu";
 				Application.LoadLevelAsync("Loading");
 				break;
 			case "Btn_Restart":

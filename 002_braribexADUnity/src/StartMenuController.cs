@@ -145,6 +145,9 @@ public class StartMenuController : MonoBehaviour
 	IEnumerator Start()
 	{
 		yield return null;
+		// First boot: after one frame the new csGameManager has woken; load the saved data and open the default menu.
+		if(!csGameManager.Initialized)
+			LoadRemainingSaveData();
 	}
 	
 	void InitializePostLoad()

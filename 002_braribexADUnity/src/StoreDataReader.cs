@@ -2,11 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
-public enum MoneyType
-{
-	GoldCoin,
-	RemCoin
-}
 public class StoreItemInfo
 {
 	public string m_NameId;
@@ -149,7 +144,7 @@ public class xmStoreDataReader: MonoBehaviour {
 				string[] strs= xmDataReader.GetDataByName (name, "Data_StorePropItem");
 				if (strs != null) 
 				{
-					StoreItemInfo inf = new StoreItemInfo(strs[0],strs[1],int.Parse(strs[2]),true,0,0,(int.Parse(strs[4])==0) ? false:true, (int.Parse(strs[3])==0)? MoneyType.GoldCoin : MoneyType.RemCoin);
+					StoreItemInfo inf = new StoreItemInfo(strs[0],strs[1],int.Parse(strs[2]),true,0,0,(int.Parse(strs[4])==0) ? false:true, (int.Parse(strs[3])==0)? MoneyType.GoldCoin : MoneyType.Dimand);
 					m_storePropItemData.Add(type,inf);
 				}
 

@@ -10,8 +10,8 @@ public class csConnectedTip : MonoBehaviour
 {
 
     public SpriteRenderer m_SpriteRenderer;
-    public Sprite m_ZHSprite;
-    public Sprite m_JAPSprite;
+    public UnityEngine.Sprite m_ZHSprite;
+    public UnityEngine.Sprite m_JAPSprite;
 
     void OnEnable()
     {

@@ -56,7 +56,14 @@ public class csGameManager : MonoBehaviour
 		JoystickFixed,
 		DPadLeft,
 		DPadRight,
-		PathDrawing
+		PathDrawing,
+		InitialTap
+	}
+	// Level states in the xm chapter arrays (xmGameData.chapterNLevelDatas): 5 passed, 0 locked.
+	public static class StatePerTryLevel
+	{
+		public const int PASSED = 5;
+		public const int LOCK = 0;
 	}
 
 	public static float GameVersion;
@@ -460,6 +467,9 @@ public class csGameManager : MonoBehaviour
 			if (name != "NONE")
 			{
 				int value = SetupMenu(CurrentMenu);
+				// The menu's own behaviour (Awake starts its input loop) is added once its sprites are set up.
+				Type menuType = Type.GetType(name);
+				if (menuType != null) Game.gameObject.AddComponent(menuType);
 				if (SpriteCamera.LayerNames.ContainsKey(name))
 				{
 					SpriteCamera.LayerNames[name] = value;

@@ -5,7 +5,7 @@
 using UnityEngine;
 
 public class csLocallizationSprite : MonoBehaviour {
-    public Sprite[] sp;
+    public UnityEngine.Sprite[] sp;
     SpriteRenderer sr;
     void Awake()
     {

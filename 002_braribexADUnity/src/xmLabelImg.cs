@@ -24,7 +24,7 @@ public class xmLabelImg : MonoBehaviour {
 
 	public void SetSliderAndValue(string value, string icon){
 		m_LabelValue.text = value;
-		m_ItemIcon.sprite = (Sprite)Resources.Load(icon, typeof (Sprite));
+		m_ItemIcon.sprite = (UnityEngine.Sprite)Resources.Load(icon, typeof (UnityEngine.Sprite));
 	}
 	
 }

@@ -30,7 +30,7 @@ public class xmLabelImgSlider : MonoBehaviour {
 		m_LabelValue.text = value;
 		// num is raw health, and the star row turns every 30 points into one full star.
 		m_SliderValue.SetSlider(num);
-		m_ItemIcon.sprite = (Sprite)Resources.Load(icon, typeof (Sprite));;
+		m_ItemIcon.sprite = (UnityEngine.Sprite)Resources.Load(icon, typeof (UnityEngine.Sprite));;
 	}
 
 	public void SetSlider(int num){

@@ -20,13 +20,13 @@ public class xmLevelItem : MonoBehaviour
         xmGameData.selectChapterLevelNum = levelLabelNum;
         if (xmGameData.selectChapterNum == 1 && xmGameData.selectLevelNum == 1)
         {
-            Menu.instance.OpenPage(Menu.MenuPageType.LoadLevel);
+            Menu.instance.OpenPage((int)Menu.MenuPageType.LoadLevel);
             xmtransLoading.loadTo = "Level" + levelId;
             Application.LoadLevelAsync("Loading");
         }
         else
         {
-            Menu.instance.OpenPage(Menu.MenuPageType.LoadLevel);
+            Menu.instance.OpenPage((int)Menu.MenuPageType.LoadLevel);
             Application.LoadLevelAsync("Level" + levelId);
         }
 

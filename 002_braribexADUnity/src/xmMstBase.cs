@@ -206,7 +206,7 @@ public class xmMstBase : MonoBehaviour {
 		if(xmGameSettings.m_GamePlayMode==GamePlayMode.Level)
 			return;
 		int mode = UnityEngine.Random.Range(1,3);
-		xmGameManager.Instance.RewardCommand(thisT.position,mode,0,0);
+		xmGameManager.Instance.RewardCommand(thisT.position,mode,new object[]{0,0});
 	}
 	
 	public bool CheckIsFrozen()

@@ -33,7 +33,7 @@ public class xmUIManagerBase : MonoBehaviour
     }
 
    
-    public void OpenPage(MENUTYPE type, UnityEngine.Events.UnityAction act)
+    public void OpenPage(MENUTYPE type, UnityEngine.Events.UnityAction act = null)
     {
     }
 

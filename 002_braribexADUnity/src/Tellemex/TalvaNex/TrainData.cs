@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 using System.Linq;
 
 namespace Tellemex.TalvaNex
