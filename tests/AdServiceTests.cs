@@ -17,23 +17,11 @@ public class AdServiceTests
 		public void OnFetchCompleted(ADFetcherResponse response) { Responses.Add(response); }
 	}
 
-	// example/FILE of the repository: above the test binaries, or above this source file.
-	static string Example(string file, [System.Runtime.CompilerServices.CallerFilePath] string source = "")
-	{
-		foreach (string start in new[] { AppContext.BaseDirectory, Path.GetDirectoryName(source) })
-			for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
-			{
-				string path = Path.Combine(dir.FullName, "example", file);
-				if (File.Exists(path)) return path;
-			}
-		throw new FileNotFoundException("example/" + file);
-	}
-
 	static void Start()
 	{
 		Host.Reset();
 		Host.Echo = false;
-		Environment.SetEnvironmentVariable("AD_INVENTORY", Example("ads.json"));
+		Environment.SetEnvironmentVariable("AD_INVENTORY", Repo.File("example/ads.json"));
 	}
 
 	[Fact]
@@ -129,7 +117,7 @@ public class AdServiceTests
 		var screen = new GameObject("Screen");
 		var renderer = screen.AddComponent<MeshRenderer>();
 		var video = screen.AddComponent<VideoTexture>();
-		video.videoURL = "file://" + Example("media/ad_video.mp4");
+		video.videoURL = "file://" + Repo.File("example/media/ad_video.mp4");
 		video.associatedMeshRenders = new[] { renderer };
 
 		Host.Run(150);   // 2.5 s of the 3 s video

@@ -3,6 +3,7 @@
 // GameObject with a method OnClick(dfControl, dfMouseEventArgs) gets it, then the same goes up to each
 // parent control. The host's `click PATH` input event calls DoClick on the object's dfControl.
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using UnityEngine;
 
 public class dfControl : MonoBehaviour
@@ -13,7 +14,7 @@ public class dfControl : MonoBehaviour
 
 	public void DoClick()
 	{
-		dfMouseEventArgs args = new dfMouseEventArgs(this);
+		dfMouseEventArgs args = new dfMouseEventArgs();
 		for (Transform t = transform; t != null; t = t.parent)
 		{
 			if (t.GetComponent<dfControl>() != null)
@@ -30,8 +31,16 @@ public class dfControl : MonoBehaviour
 			if (component == null)
 				continue;
 			MethodInfo method = component.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, signature, null);
-			if (method != null)
+			if (method == null)
+				continue;
+			try
+			{
 				method.Invoke(component, new object[] { control, args });
+			}
+			catch (TargetInvocationException e)
+			{
+				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+			}
 		}
 	}
 }

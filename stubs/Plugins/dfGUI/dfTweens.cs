@@ -1,6 +1,7 @@
 // Stand-ins for dfGUI's tweens (dfTweenPlayableBase, dfTweenFloat, dfTweenVector3, dfTweenColor32,
-// dfTweenGroup): Play moves the Target component's field or property named Property from StartValue
-// to EndValue over Length seconds (linear, on the frame clock); with no Target, Play does nothing.
+// dfTweenGroup): Play moves the field or property named Property of the Target component (or of the
+// first component on Target's object that has it) from StartValue to EndValue over Length seconds
+// (linear, on the frame clock); with no Target, Play does nothing.
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
@@ -43,19 +44,27 @@ public abstract class dfTweenComponent<T> : dfTweenPlayableBase
 		}
 	}
 
+	/// <summary>Sets Property on Target, or on the first component of Target's object that has it.</summary>
 	void Set(T value)
 	{
 		const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-		System.Type type = Target.GetType();
-		PropertyInfo property = type.GetProperty(Property, flags);
-		if (property != null)
+		List<Component> owners = new List<Component> { Target };
+		owners.AddRange(Target.GetComponents<Component>());
+		foreach (Component owner in owners)
 		{
-			property.SetValue(Target, value);
-			return;
+			PropertyInfo property = owner.GetType().GetProperty(Property, flags);
+			if (property != null && property.CanWrite)
+			{
+				property.SetValue(owner, value);
+				return;
+			}
+			FieldInfo field = owner.GetType().GetField(Property, flags);
+			if (field != null)
+			{
+				field.SetValue(owner, value);
+				return;
+			}
 		}
-		FieldInfo field = type.GetField(Property, flags);
-		if (field != null)
-			field.SetValue(Target, value);
 	}
 }
 

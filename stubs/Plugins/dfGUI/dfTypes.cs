@@ -1,23 +1,14 @@
 // Stand-ins for the dfGUI types that 002 names only in declarations (delegate, interface and
 // attribute signatures) and never reaches into: the event-args classes, the event-category attribute,
-// the gesture base, the pooled list, render data and touch info. dfMouseEventArgs carries the clicked control.
+// the gesture base, the pooled list, render data and touch info.
 using System;
 
 public class dfMouseEventArgs
 {
-	public dfControl Source;
-
-	public dfMouseEventArgs(dfControl source)
-	{
-		Source = source;
-	}
 }
 
 public class dfTouchEventArgs : dfMouseEventArgs
 {
-	public dfTouchEventArgs(dfControl source) : base(source)
-	{
-	}
 }
 
 public class dfKeyEventArgs
@@ -35,11 +26,8 @@ public class dfDragEventArgs
 [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
 public class dfEventCategoryAttribute : Attribute
 {
-	public string Category;
-
 	public dfEventCategoryAttribute(string category)
 	{
-		Category = category;
 	}
 }
 
