@@ -50,6 +50,7 @@ namespace UnityEngine
 		public static ScriptableObject CreateInstance(Type type)
 		{
 			var so = (ScriptableObject)Activator.CreateInstance(type, true);
+			Host.InitSerialized(so, 0);
 			Messages.Call(so, "Awake");
 			Messages.Call(so, "OnEnable");
 			return so;

@@ -69,7 +69,7 @@ namespace UnityEngine
 
 		static bool Serialized(FieldInfo f, bool engine)
 		{
-			if (f.IsStatic || f.IsInitOnly && !engine || f.IsNotSerialized) return false;
+			if (f.IsStatic || f.IsInitOnly && !engine || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
 			if (typeof(Delegate).IsAssignableFrom(f.FieldType) && !engine) return false;
 			return engine || f.IsPublic || f.IsDefined(typeof(SerializeField), false);
 		}

@@ -155,10 +155,40 @@ namespace UnityEngine
 				return nt;
 			}
 			var comp = (Component)Activator.CreateInstance(type, true);
+			InitSerialized(comp, 0);
 			Attach(g, comp);
 			if (s_suspend > 0) { if (!s_suspended.Contains(g)) s_suspended.Add(g); }
 			else Refresh(g);
 			return comp;
+		}
+
+		// As Unity's serializer leaves them, the serialized fields (public or [SerializeField]) of a project's
+		// script are never null: "" for strings, empty arrays and lists, new instances of [Serializable] classes.
+		internal static void InitSerialized(object o, int depth)
+		{
+			if (depth > 6) return;
+			for (var t = o.GetType(); t != null && t.Assembly != typeof(Object).Assembly && t != typeof(object); t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+					if (f.GetValue(o) != null) continue;
+					var ft = f.FieldType;
+					object v = null;
+					if (ft == typeof(string)) v = "";
+					else if (ft.IsArray && ft.GetArrayRank() == 1 && Serializable(ft.GetElementType())) v = Array.CreateInstance(ft.GetElementType(), 0);
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && Serializable(ft.GetGenericArguments()[0])) v = Activator.CreateInstance(ft);
+					else if (PlainSerializable(ft) && ft.GetConstructor(Type.EmptyTypes) != null) { v = Activator.CreateInstance(ft); InitSerialized(v, depth + 1); }
+					if (v != null) f.SetValue(o, v);
+				}
+		}
+		static bool PlainSerializable(Type t)
+		{
+			return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t)
+				&& !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly && !t.IsGenericType;
+		}
+		static bool Serializable(Type t)
+		{
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || (t.IsValueType && t.Assembly == typeof(Object).Assembly) || PlainSerializable(t);
 		}
 
 		// while suspended (scene build, Instantiate) no Awake/OnEnable runs; Resume runs them for what was built
