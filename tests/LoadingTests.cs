@@ -10,15 +10,7 @@ using Xunit;
 
 public class LoadingTests
 {
-	static string Example(string file)
-	{
-		for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-		{
-			string path = Path.Combine(dir.FullName, "example", file);
-			if (File.Exists(path)) return path;
-		}
-		throw new FileNotFoundException("example/" + file);
-	}
+	static string Example(string file) { return Repo.File("example/" + file); }
 
 	static int RunUntil(Func<bool> done, int frames)
 	{

@@ -18,6 +18,7 @@ public class PasswordProtection : MonoBehaviour
 
     private void Update()
     {
+        passwordInput += Input.inputString.Replace("\n", string.Empty);
         if (Input.GetKeyDown(KeyCode.Return))
         {
             CheckPassword();

@@ -1946,10 +1946,14 @@ public class csGameManager : MonoBehaviour
 	
 	public static void ShowAlert(string title, string msg, string button)
 	{
+		ShowAlert(title, msg, new List<string> { button });
 	}
 	
 	public static void ShowAlert(string title, string msg, List<string> buttons)
 	{
+		// The native alert answers with AlertButtonClicked(button text) or AlertButtonCanceled on this object, where the menus listen.
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			jc.GetStatic<AndroidJavaObject>("currentActivity").Call("ShowDialog", title, msg, Game.gameObject.name, buttons.ToArray());
 		if (buttons.Count == 1)
 		{
 		}

@@ -13,16 +13,17 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
 		internal static readonly List<Touch> s_touches = new List<Touch>();
 		internal static Vector3 s_mouse;
+		internal static string s_typed = "";   // this frame's typed text: `type TEXT` events, "\n" for Return
 
 		internal static void Reset()
 		{
-			s_held.Clear(); s_down.Clear(); s_up.Clear(); s_axes.Clear(); s_touches.Clear(); s_mouse = Vector3.zero;
+			s_held.Clear(); s_down.Clear(); s_up.Clear(); s_axes.Clear(); s_touches.Clear(); s_mouse = Vector3.zero; s_typed = "";
 			deviceOrientation = DeviceOrientation.Unknown;
 		}
 		// called by the frame loop before the frame's events are applied
 		internal static void NewFrame()
 		{
-			s_down.Clear(); s_up.Clear();
+			s_down.Clear(); s_up.Clear(); s_typed = "";
 			for (int i = s_touches.Count - 1; i >= 0; i--)
 			{
 				var t = s_touches[i];
@@ -47,7 +48,7 @@ namespace UnityEngine
 		internal static void SetKey(string key, bool down)
 		{
 			var k = Norm(key);
-			if (down) { if (s_held.Add(k)) s_down.Add(k); }
+			if (down) { if (s_held.Add(k)) s_down.Add(k); if (k == "return") s_typed += "\n"; }
 			else if (s_held.Remove(k)) s_up.Add(k);
 		}
 		internal static void SetTouch(int id, Vector2 pos, TouchPhase phase)
@@ -66,6 +67,7 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return s_held.Contains("mouse" + button); }
 		public static bool GetMouseButtonDown(int button) { return s_down.Contains("mouse" + button); }
 		public static float GetAxis(string axisName) { float v; return s_axes.TryGetValue(axisName, out v) ? v : 0f; }
+		public static string inputString { get { return s_typed; } }
 		public static Vector3 mousePosition { get { return s_mouse; } }
 		public static int touchCount { get { return s_touches.Count; } }
 		public static Touch GetTouch(int index) { return s_touches[index]; }

@@ -60,7 +60,7 @@ namespace UnityEngine
 					if (tok[0] == "object" && tok.Count >= 2)
 					{
 						bool prefab = tok.Contains("prefab");
-						cur = MakeObject(tok[1].TrimStart('/'), prefab, local, autoMade, made);
+						cur = MakeObject(Unquote(tok[1]).TrimStart('/'), prefab, local, autoMade, made);
 						foreach (var t in tok.Skip(2))
 						{
 							if (t == "inactive") cur.m_activeSelf = false;

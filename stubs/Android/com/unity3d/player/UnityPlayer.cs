@@ -1,6 +1,6 @@
 // Stand-in for the Android activity behind com.unity3d.player.UnityPlayer.currentActivity: the calls the game
 // makes on it. Billing (NormalPay) answers unpaid and never reports a purchase; analytics, toasts, dialogs,
-// MoreGames and Quit are only logged.
+// MoreGames and Quit are only logged; an alert with buttons waits for the input file's `dialog` event.
 using UnityEngine;
 
 namespace com.unity3d.player
@@ -50,6 +50,18 @@ namespace com.unity3d.player
 		public void ShowDialog(string title, string message)
 		{
 			Log("ShowDialog(" + title + ", " + message + ")");
+		}
+
+		// A native alert whose buttons answer by UnitySendMessage(receiver, "AlertButtonClicked", button text),
+		// or "AlertButtonCanceled" on back; the input file's `dialog N` / `dialog cancel` is the user's choice.
+		internal static string alertReceiver;
+		internal static string[] alertButtons;
+
+		public void ShowDialog(string title, string message, string receiver, string[] buttons)
+		{
+			Log("ShowDialog(" + title + ", " + message + ", [" + string.Join(", ", buttons) + "])");
+			alertReceiver = receiver;
+			alertButtons = buttons;
 		}
 
 		public void exitDialog()
