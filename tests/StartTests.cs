@@ -11,6 +11,9 @@ public class StartTests
 		Host.Reset();
 		Host.Echo = false;
 		Host.LoadAssemblies();
+		// a new program run: the game's statics as at start (other tests of this process have set them)
+		csGameManager.Initialized = false;
+		csGameManager.CurrentMenu = "NONE";
 		PlayerPrefs.LoadFile(prefs);
 		Host.LoadScene(Repo.File("example/" + scene + ".scene"));
 	}
