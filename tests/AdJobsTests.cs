@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using braribexADUnity.VRStandardAssets.Utils;
 using weltaRex;
 using Xunit;
 
@@ -15,6 +16,7 @@ public class AdJobsTests
 		Host.Reset();
 		Host.Echo = false;
 		Host.LoadAssemblies();
+		Host.ResourceDirs.Add(Repo.File("001_weltaRex/Resources"));
 		Environment.SetEnvironmentVariable("AD_INVENTORY", inventory ?? Repo.File("example/ads.json"));
 		Host.ScenesDir = Path.Combine(Path.GetTempPath(), "adjobs-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Host.ScenesDir);
@@ -170,5 +172,80 @@ public class AdJobsTests
 		Assert.Equal(1, Fired("videoPercentage 50%"));
 		Host.Run(10);
 		Assert.Equal(2, Host.Output.Count(l => l.Contains("fetch VIDEO(POS_VIDEO, 1)")));
+	}
+
+	// A8: the end-game screen fetches three ads for its three sprites; a gaze on a sprite plays its video, and the
+	// close button (002's EndGameCloseButtonEventTrigger) activates the preloaded next scene.
+	[Fact]
+	public void A8_EndGameShowsThreeSpritesPlaysTheGazedVideoAndClosesToTheNextScene()
+	{
+		Start();
+		Host.LoadSceneText("EndGame", Camera +
+			"object Config\n  + weltaRex.EndGameConfig AD_ID=\"test\" Position_ID=\"POS_ENDGAME\" NextSceneName=\"Next\"\n" +
+			"object EndGame\n  + weltaRex.EndGameController spriteController=@EndGame/Sprites videoScreen=@EndGame/Screen backButtonText=@EndGame/Close sceneObject=@EndGame\n" +
+			"object EndGame/Close\n  + UnityEngine.UI.Text\n  + weltaRex.ADLocalizedText\n  + VRInteractiveItem\n  + braribexADUnity.EndGameCloseButtonEventTrigger endGameController=@EndGame\n" +
+			"object EndGame/Sprites\n  + weltaRex.EndGameSpriteController canvases=[@EndGame/Sprites/Left;@EndGame/Sprites/Middle;@EndGame/Sprites/Right] leftSprite=@EndGame/Sprites/Left middleSprite=@EndGame/Sprites/Middle rightSprite=@EndGame/Sprites/Right\n" +
+			"object EndGame/Sprites/Left\n  + Canvas\n  + weltaRex.EndGameSprite focusAnimator=@EndGame/Sprites/Left titleText=@EndGame/Sprites/Left/Title priceText=@EndGame/Sprites/Left/Price rawImage=@EndGame/Sprites/Left/Image videoLoadingAnimator=@EndGame/Sprites/Left starImage=@EndGame/Sprites/Left/Stars tagButton=@EndGame/Sprites/Left/Tag videoVisionTracking=@EndGame/Sprites/Left/Tracking\n  + Animator\n  + VRInteractiveItem\n  + braribexADUnity.EndGameSpriteEventTrigger endGameSprite=@EndGame/Sprites/Left interactiveItem=@EndGame/Sprites/Left interactiveItemVideoScaleButton=@EndGame/Sprites/Left/Scale\n" +
+			"object EndGame/Sprites/Left/Title\n  + UnityEngine.UI.Text\nobject EndGame/Sprites/Left/Price\n  + UnityEngine.UI.Text\nobject EndGame/Sprites/Left/Image\n  + UnityEngine.UI.RawImage\nobject EndGame/Sprites/Left/Stars\n  + UnityEngine.UI.Image\n" +
+			"object EndGame/Sprites/Left/Tag\n  + UnityEngine.UI.Image\n  + UnityEngine.UI.Button\nobject EndGame/Sprites/Left/Scale\n  + VRInteractiveItem\nobject EndGame/Sprites/Left/Tracking\n  + weltaRex.VideoVisionTrackingBase MainCamera=@MainCamera\n" +
+			"object EndGame/Sprites/Middle\n  + Canvas\n  + weltaRex.EndGameSprite focusAnimator=@EndGame/Sprites/Middle titleText=@EndGame/Sprites/Middle/Title priceText=@EndGame/Sprites/Middle/Price rawImage=@EndGame/Sprites/Middle/Image videoLoadingAnimator=@EndGame/Sprites/Middle starImage=@EndGame/Sprites/Middle/Stars tagButton=@EndGame/Sprites/Middle/Tag videoVisionTracking=@EndGame/Sprites/Middle/Tracking\n  + Animator\n  + VRInteractiveItem\n  + braribexADUnity.EndGameSpriteEventTrigger endGameSprite=@EndGame/Sprites/Middle interactiveItem=@EndGame/Sprites/Middle interactiveItemVideoScaleButton=@EndGame/Sprites/Middle/Scale\n" +
+			"object EndGame/Sprites/Middle/Title\n  + UnityEngine.UI.Text\nobject EndGame/Sprites/Middle/Price\n  + UnityEngine.UI.Text\nobject EndGame/Sprites/Middle/Image\n  + UnityEngine.UI.RawImage\nobject EndGame/Sprites/Middle/Stars\n  + UnityEngine.UI.Image\n" +
+			"object EndGame/Sprites/Middle/Tag\n  + UnityEngine.UI.Image\n  + UnityEngine.UI.Button\nobject EndGame/Sprites/Middle/Scale\n  + VRInteractiveItem\nobject EndGame/Sprites/Middle/Tracking\n  + weltaRex.VideoVisionTrackingBase MainCamera=@MainCamera\n" +
+			"object EndGame/Sprites/Right\n  + Canvas\n  + weltaRex.EndGameSprite focusAnimator=@EndGame/Sprites/Right titleText=@EndGame/Sprites/Right/Title priceText=@EndGame/Sprites/Right/Price rawImage=@EndGame/Sprites/Right/Image videoLoadingAnimator=@EndGame/Sprites/Right starImage=@EndGame/Sprites/Right/Stars tagButton=@EndGame/Sprites/Right/Tag videoVisionTracking=@EndGame/Sprites/Right/Tracking\n  + Animator\n  + VRInteractiveItem\n  + braribexADUnity.EndGameSpriteEventTrigger endGameSprite=@EndGame/Sprites/Right interactiveItem=@EndGame/Sprites/Right interactiveItemVideoScaleButton=@EndGame/Sprites/Right/Scale\n" +
+			"object EndGame/Sprites/Right/Title\n  + UnityEngine.UI.Text\nobject EndGame/Sprites/Right/Price\n  + UnityEngine.UI.Text\nobject EndGame/Sprites/Right/Image\n  + UnityEngine.UI.RawImage\nobject EndGame/Sprites/Right/Stars\n  + UnityEngine.UI.Image\n" +
+			"object EndGame/Sprites/Right/Tag\n  + UnityEngine.UI.Image\n  + UnityEngine.UI.Button\nobject EndGame/Sprites/Right/Scale\n  + VRInteractiveItem\nobject EndGame/Sprites/Right/Tracking\n  + weltaRex.VideoVisionTrackingBase MainCamera=@MainCamera\n" +
+			"object EndGame/Screen\n  + Canvas\n  + Animator\n  + weltaRex.EndGameVideoScreen canvases=[@EndGame/Screen] rawImage=@EndGame/Screen/Video progressImage=@EndGame/Screen/Progress currentTimeText=@EndGame/Screen/Time totalTimeText=@EndGame/Screen/Total gameTitleText=@EndGame/Screen/Title videoLoadingAnimator=@EndGame/Screen tagButton=@EndGame/Screen/Tag videoVisionTracking=@EndGame/Screen/Tracking\n" +
+			"object EndGame/Screen/Video\n  + UnityEngine.UI.RawImage\nobject EndGame/Screen/Progress\n  + UnityEngine.UI.Image\nobject EndGame/Screen/Time\n  + UnityEngine.UI.Text\nobject EndGame/Screen/Total\n  + UnityEngine.UI.Text\nobject EndGame/Screen/Title\n  + UnityEngine.UI.Text\n" +
+			"object EndGame/Screen/Tag\n  + UnityEngine.UI.Image\n  + UnityEngine.UI.Button\nobject EndGame/Screen/Tracking\n  + weltaRex.VideoVisionTrackingBase MainCamera=@MainCamera\n");
+		File.WriteAllLines("/tmp/adjobs.log", Host.Output);
+		Func<string, EndGameSprite> sprite = name => Host.FindPath("EndGame/Sprites/" + name).GetComponent<EndGameSprite>();
+		var middle = Host.FindPath("EndGame/Sprites/Middle").GetComponent<Canvas>();
+
+		Host.Run(1);
+		Assert.False(middle.enabled);
+		Assert.True(RunUntil(() => middle.enabled, 60));
+		Assert.Equal("End game one", sprite("Left").titleText.text);
+		Assert.Equal("End game three", sprite("Right").titleText.text);
+		Assert.Equal("Close", Host.FindPath("EndGame/Close").GetComponent<UnityEngine.UI.Text>().text);
+
+		InputFile.Do("gaze", new[] { "EndGame/Sprites/Middle", "over" });
+		Assert.True(RunUntil(() => Fired("videoStarted") == 1, 60));
+		Assert.Contains(Host.Output, l => l.Contains("[Tracker] fire End game two videoStarted"));
+
+		InputFile.Do("click", new[] { "EndGame/Close" });
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Next", 10));
+	}
+
+	// A9: the banner HUD shows the fetched banner (AdvertisementRetriever) on its auto loop; the QT banner starts
+	// the external browser (stubs/SimpleBrowser, beside the data folder) with its page, then closes it.
+	[Fact]
+	public void A9_BannerShowsTheFetchedAdAndTheQTBannerStartsTheBrowser()
+	{
+		string dir = Start();
+		string inventory = Path.Combine(dir, "ads.json");
+		File.WriteAllText(inventory, "{\"ads\":[{\"type\":\"BANNER\",\"position\":\"YOUR_BANNER_POSITION_ID\",\"title\":\"Lunch time\"," +
+			"\"image\":{\"url\":\"file://" + Repo.File("example/media/ad_image.png") + "\"},\"icon\":{\"url\":\"file://" + Repo.File("example/media/ad_icon.png") + "\"}}]}");
+		Environment.SetEnvironmentVariable("AD_INVENTORY", inventory);
+		string browserLog = Path.Combine(Directory.GetParent(Application.dataPath).FullName, "SimpleBrowser", "SimpleBrowser.log");
+		File.Delete(browserLog);
+		Host.LoadSceneText("Game", Camera +
+			"object ADs_Banner_HMD_Fix\n  + CanvasGroup alpha=1\n  + ADBannerUpdater ADFakeData=false ADAutoLoopEditor=true showAdTimeMargin=0.5 showAdTimeInterval=2\n" +
+			"object ADs_Banner_HMD_Fix/AD_Img_Main\n  + UnityEngine.UI.RawImage\nobject ADs_Banner_HMD_Fix/AD_Img_Logo\n  + UnityEngine.UI.RawImage\n" +
+			"object ADs_Banner_HMD_Fix/AD_Text_Main\n  + UnityEngine.UI.Text\nobject ADs_Banner_HMD_Fix/AD_Text_Logo\n  + UnityEngine.UI.Text\nobject ADs_Banner_HMD_Fix/AD_Text_Time\n  + UnityEngine.UI.Text\n" +
+			"object QT\n  + QTBannerUpdater ADAutoLoopEditor=true showAdTimeMargin=0 showAdTimeInterval=0.5\n");
+		var banner = Host.FindPath("ADs_Banner_HMD_Fix").GetComponent<CanvasGroup>();
+
+		Host.Run(2);
+		Assert.Equal(0f, banner.alpha);
+		Assert.True(RunUntil(() => banner.alpha == 1f, 60));
+		Host.Run(1);
+		Assert.Equal("Lunch time", Host.FindPath("ADs_Banner_HMD_Fix/AD_Text_Main").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("ad_image.png", Host.FindPath("ADs_Banner_HMD_Fix/AD_Img_Main").GetComponent<UnityEngine.UI.RawImage>().texture.name);
+		Assert.True(RunUntil(() => banner.alpha == 0f, 150));
+
+		for (int n = 0; n < 100 && !(File.Exists(browserLog) && File.ReadAllText(browserLog).Contains("close")); n++) System.Threading.Thread.Sleep(50);
+		string[] requests = File.ReadAllLines(browserLog);
+		Assert.StartsWith("show {'url':'http://ads-banner.example/ad1.html'", requests[0]);
+		Assert.Equal("close", requests[1]);
 	}
 }

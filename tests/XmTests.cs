@@ -6,32 +6,18 @@ using Xunit;
 
 public class XmTests
 {
-	// G17: back from a level (Menu.currentPage SelectLevel), xmLevelSelectPanel fills chapter 1's level eggs from
-	// xmGameData as Menu.Awake reloaded it from the prefs: a passed level opens the next one, later ones stay locked.
-	// A click on a locked egg does nothing; a click on an open one loads its level.
-	[Fact]
-	public void G17_LevelPageOpensPassedLevelsAndLoadsTheClickedOne()
+	// The dfGUI menu scene: Menu with its pages P0..P6 (P1 start page with Btn_Start, P4 chapter page with the
+	// chapter items 2-4, P6 level page with its 36 level eggs), PlayEvents taking the clicks on Ctrl.
+	static string MenuScene()
 	{
-		Host.Reset();
-		Host.Echo = false;
-		GameObject game = new GameObject("csGameManager");
-		Object.DontDestroyOnLoad(game);
-		csGameManager.Game = game.AddComponent<csGameManager>();
-		xmGameData.ResetLevelData();
-		xmGameData.chapter1LevelDatas[2] = 5;	// level 1 passed, as xmGameEnd leaves it
-		xmGameData.level1StarNum[1] = 2;
-		xmGameData.SaveLevelData();
-		xmGameData.chapter1LevelDatas[2] = 0;
-		xmGameData.selectChapterNum = 1;
-		Menu.currentPage = Menu.MenuPageType.SelectLevel;
-
 		StringBuilder scene = new StringBuilder();
-		scene.Append("object Ctrl\n  + Menu menuPanels=[@Ctrl/P0;@Ctrl/P1;@Ctrl/P2;@Ctrl/P3;@Ctrl/P4;@Ctrl/P5;@Ctrl/P6] " +
+		scene.Append("object Ctrl\n  + dfPanel\n  + PlayEvents\n  + Menu menuPanels=[@Ctrl/P0;@Ctrl/P1;@Ctrl/P2;@Ctrl/P3;@Ctrl/P4;@Ctrl/P5;@Ctrl/P6] " +
 			"BtnLeft=@Ctrl/Left BtnRight=@Ctrl/Right joystickBt=@Ctrl/Joy pathfindBt=@Ctrl/Path currentAllStarsLabel=@Ctrl/Stars " +
-			"musicOpenLabel=@Ctrl/MusicOn musicCloseLabel=@Ctrl/MusicOff\n");
-		foreach (string b in new[] { "Left", "Right", "Joy", "Path" }) scene.Append("object Ctrl/" + b + "\n  + dfButton\n");
+			"musicOpenLabel=@Ctrl/MusicOn musicCloseLabel=@Ctrl/MusicOff chapterItems=[@Ctrl/P4/Chapter2;@Ctrl/P4/Chapter3;@Ctrl/P4/Chapter4]\n");
+		foreach (string b in new[] { "Left", "Right", "Joy", "Path", "P1/Btn_Start" }) scene.Append("object Ctrl/" + b + "\n  + dfButton\n");
 		foreach (string l in new[] { "Stars", "MusicOn", "MusicOff", "ChapterName" }) scene.Append("object Ctrl/" + l + "\n  + dfLabel\n");
 		for (int p = 0; p < 6; p++) scene.Append("object Ctrl/P" + p + "\n  + dfPanel\n");
+		for (int c = 2; c <= 4; c++) scene.Append("object Ctrl/P4/Chapter" + c + "\n  + dfButton\n  + xmChapterItem chapterId=" + c + "\n");
 		StringBuilder buttons = new StringBuilder("@Ctrl/P6/Btn_LevelItem1");
 		for (int i = 1; i <= 36; i++)
 		{
@@ -43,7 +29,40 @@ public class XmTests
 		}
 		scene.Append("object Ctrl/P6\n  + dfPanel\n  + dfTweenFloat\n  + dfCoverflow\n" +
 			"  + xmLevelSelectPanel mChapterName=@Ctrl/ChapterName coverFlow=@Ctrl/P6 levelPanel=@Ctrl/P6 allLevelButtons=[" + buttons + "]\n");
-		Host.LoadSceneText("Menu", scene.ToString());
+		return scene.ToString();
+	}
+
+	static void NewGame()
+	{
+		Host.Reset();
+		Host.Echo = false;
+		GameObject game = new GameObject("csGameManager");
+		Object.DontDestroyOnLoad(game);
+		csGameManager.Game = game.AddComponent<csGameManager>();
+		xmGameData.ResetLevelData();
+	}
+
+	static void Click(string path)
+	{
+		InputFile.LoadText((Time.frameCount + 1) + " click " + path + "\n");
+		Host.Run(2);
+	}
+
+	// G17: back from a level (Menu.currentPage SelectLevel), xmLevelSelectPanel fills chapter 1's level eggs from
+	// xmGameData as Menu.Awake reloaded it from the prefs: a passed level opens the next one, later ones stay locked.
+	// A click on a locked egg does nothing; a click on an open one loads its level.
+	[Fact]
+	public void G17_LevelPageOpensPassedLevelsAndLoadsTheClickedOne()
+	{
+		NewGame();
+		xmGameData.chapter1LevelDatas[2] = 5;	// level 1 passed, as xmGameEnd leaves it
+		xmGameData.level1StarNum[1] = 2;
+		xmGameData.SaveLevelData();
+		xmGameData.chapter1LevelDatas[2] = 0;
+		xmGameData.selectChapterNum = 1;
+		Menu.currentPage = Menu.MenuPageType.SelectLevel;
+
+		Host.LoadSceneText("Menu", MenuScene());
 		Host.Run(3);
 
 		Assert.Equal(5, xmGameData.chapter1LevelDatas[2]);
@@ -63,5 +82,134 @@ public class XmTests
 		Assert.Equal("Level2", SceneManager.GetActiveScene().name);
 		Assert.Equal(2, xmGameData.selectLevelNum);
 		Assert.Equal(2, xmGameData.selectChapterLevelNum);
+	}
+
+	// G17: the start page's Btn_Start (PlayEvents) opens the chapter page and hides the start page; a chapter
+	// opened by passing the one before it (xmChapterItem) selects that chapter and fills the level page with
+	// its level ids; a locked chapter does nothing.
+	[Fact]
+	public void G17_MenuPagesLeadToTheChosenChapter()
+	{
+		NewGame();
+		xmGameData.chapter2LevelDatas[1] = 5;	// chapter 1 passed
+		xmGameData.SaveLevelData();
+		xmGameData.selectChapterNum = 1;
+		Menu.currentPage = Menu.MenuPageType.Menu;
+		Host.LoadSceneText("Menu", MenuScene());
+		Host.Run(2);
+		Assert.True(Host.FindPath("Ctrl/P1").activeSelf);
+		Assert.False(Host.FindPath("Ctrl/P6").activeSelf);
+
+		Click("Ctrl/P1/Btn_Start");
+		Assert.True(Host.FindPath("Ctrl/P4").activeSelf);
+		Assert.False(Host.FindPath("Ctrl/P1").activeSelf);
+
+		Click("Ctrl/P4/Chapter3");
+		Assert.True(Host.FindPath("Ctrl/P4").activeSelf);
+		Assert.Equal(1, xmGameData.selectChapterNum);
+
+		Click("Ctrl/P4/Chapter2");
+		Assert.False(Host.FindPath("Ctrl/P4").activeSelf);
+		Assert.True(Host.FindPath("Ctrl/P6").activeSelf);
+		Assert.Equal(2, xmGameData.selectChapterNum);
+		Assert.Equal("Testing Facility", GameObject.Find("ChapterName").GetComponent<dfLabel>().Text);
+		xmLevelItem level1 = Host.FindPath("Ctrl/P6/Btn_LevelItem1").GetComponent<xmLevelItem>();
+		Assert.Equal(37, level1.levelId);
+		Assert.False(level1.isLock);
+		System.Console.Error.WriteLine("DBG " + string.Join(",", xmGameData.chapter2LevelDatas) + " / " + string.Join(",", xmGameData.level2StarNum) + " lbl=" + Host.FindPath("Ctrl/P6/Btn_LevelItem2").GetComponent<xmLevelItem>().levelLabelNum);
+		System.Console.Error.WriteLine(string.Join("\n", Host.Output));
+		Assert.True(Host.FindPath("Ctrl/P6/Btn_LevelItem2").GetComponent<xmLevelItem>().isLock);
+	}
+
+	// A dfGUI level scene: xmGameUI with its pages G0..G10 (PlayEvents takes the clicks on UI), xmGameEnd,
+	// xmCurrentChallange, MessageItem (the item popup), the maze controller, a finish pad and the player.
+	static string LevelScene()
+	{
+		StringBuilder scene = new StringBuilder();
+		scene.Append("object UI\n  + dfPanel\n  + PlayEvents\n  + dfTabstrip\n  + xmGameUI tabStrip=@UI gameUIPanel=[@UI/G0");
+		for (int i = 1; i <= 10; i++) scene.Append(";@UI/G" + i);
+		scene.Append("] pauseMusicBt=@UI/G3/Btn_PauseAudio UIItem1Number=@UI/N1 UIItem2Number=@UI/N2 UIItem3Number=@UI/N3 " +
+			"UIItem4Number=@UI/N4 topPanel=@UI/Top buttomPanel=@UI/Buttom\n");
+		for (int i = 0; i <= 10; i++) scene.Append("object UI/G" + i + "\n  + dfPanel\n");
+		foreach (string b in new[] { "G3/Btn_PauseAudio", "G3/Btn_PauseBack", "G2/Btn_Item1", "G5/Btn_StoreBack", "Msg/Left", "Msg/Right" })
+			scene.Append("object UI/" + b + "\n  + dfButton\n");
+		foreach (string l in new[] { "N1", "N2", "N3", "N4", "EndTitle", "E1", "E2", "E3", "ChLabel", "Msg/Title", "Msg/Text", "Msg/LeftText", "Msg/RightText" })
+			scene.Append("object UI/" + l + "\n  + dfLabel\n");
+		foreach (string l in new[] { "Top", "Buttom", "Msg" }) scene.Append("object UI/" + l + "\n  + dfPanel\n");
+		foreach (string l in new[] { "S1", "S2", "S3", "ChIdol" }) scene.Append("object UI/" + l + "\n  + dfSprite\n");
+		foreach (string l in new[] { "I1", "I2", "I3" }) scene.Append("object UI/" + l + "\n  + Animator\n");
+		scene.Append("object UI/Msg/Left\n  + xmMessageItemClick\nobject UI/Msg/Right\n  + xmMessageItemClick\n");
+		scene.Append("object UI/Msg\n  + MessageItem panel=@UI/Msg mTitle=@UI/Msg/Title mMessage=@UI/Msg/Text mLeftBtLabel=@UI/Msg/LeftText " +
+			"mRightBtLabel=@UI/Msg/RightText left=@UI/Msg/Left right=@UI/Msg/Right\n");
+		scene.Append("object UI/End\n  + xmGameEnd endTitleName=@UI/EndTitle evaluateTitle1=@UI/E1 evaluateTitle2=@UI/E2 evaluateTitle3=@UI/E3 " +
+			"nodeSprite1=@UI/S1 nodeSprite2=@UI/S2 nodeSprite3=@UI/S3 idil1Anim=@UI/I1 idil2Anim=@UI/I2 idil3Anim=@UI/I3\n");
+		scene.Append("object UI/Challange\n  + xmCurrentChallange label=@UI/ChLabel idolSprite=@UI/ChIdol\n");
+		scene.Append("object Maze\n  + MazeController\nobject Pad\n  + BoxCollider\n  + FinishPadTrigger\n");
+		scene.Append("object Player inactive\n  + CEPlayer IsFrozen=true\n");
+		return scene.ToString();
+	}
+
+	static void StartLevel(int chapter, int levelId, int chapterLevel)
+	{
+		xmGameData.SaveLevelData();
+		xmGameData.selectChapterNum = chapter;
+		xmGameData.selectLevelNum = levelId;
+		xmGameData.selectChapterLevelNum = chapterLevel;
+		Host.LoadSceneText("Level" + levelId, LevelScene());
+		csGameManager.Player = Host.FindPath("Player").GetComponent<CEPlayer>();
+		Host.Run(150);	// xmCurrentChallange takes the level's challenge after 2 s
+	}
+
+	// G18: the player reaching the finish pad ends the level (csGameManager.LevelCompleted): xmGameEnd rates it,
+	// here two marks (level done, not seen; no crystal), keeps the stars, opens the next level and saves.
+	[Fact]
+	public void G18_FinishedLevelShowsItsRatingUnlocksTheNextAndSaves()
+	{
+		NewGame();
+		StartLevel(1, 2, 2);
+		Assert.Equal("挑战:逃脱", GameObject.Find("ChLabel").GetComponent<dfLabel>().Text);
+
+		InputFile.LoadText((Time.frameCount + 1) + " trigger Pad Player enter\n");
+		Host.Run(150);
+		Assert.True(Host.FindPath("UI/G6").GetComponent<dfPanel>().IsVisible);
+		Assert.Equal(xmGameData.evaluateTitle[2], GameObject.Find("EndTitle").GetComponent<dfLabel>().Text);
+		Assert.Equal("no hook", GameObject.Find("S2").GetComponent<dfSprite>().SpriteName);
+		Assert.Equal("Hook", GameObject.Find("S3").GetComponent<dfSprite>().SpriteName);
+		xmGameData.ResetLevelData();	// back from what was saved
+		Assert.Equal(2, xmGameData.level1StarNum[2]);
+		Assert.Equal(5, xmGameData.chapter1LevelDatas[3]);
+		Assert.Equal(0, xmGameData.chapter1LevelDatas[4]);
+	}
+
+	// G18: Escape pauses the level; with no item left, the item button asks to go to the store, its OK opens the
+	// store page and the store's back button returns to the HUD.
+	[Fact]
+	public void G18_PauseAndTheItemButtonWithoutItemsLeadToTheStore()
+	{
+		NewGame();
+		csGameManager.ControlScheme = csGameManager.ControlSchemes.JoystickFixed;
+		StartLevel(1, 2, 2);
+		Assert.True(Host.FindPath("UI/G2").GetComponent<dfPanel>().IsVisible);
+
+		InputFile.LoadText((Time.frameCount + 1) + " key Escape down\n" + (Time.frameCount + 2) + " key Escape up\n");
+		Host.Run(3);
+		Assert.True(Host.FindPath("UI/G3").GetComponent<dfPanel>().IsVisible);
+		Assert.False(csGameManager.GameplayActive);
+		Assert.True(Time.timeScale < 0.001f);
+		Click("UI/G3/Btn_PauseBack");
+		Assert.True(csGameManager.GameplayActive);
+		Assert.Equal(1f, Time.timeScale);
+
+		Click("UI/G2/Btn_Item1");
+		Assert.True(Host.FindPath("UI/Msg").GetComponent<dfPanel>().IsVisible);
+		System.Console.Error.WriteLine(string.Join("\n", Host.Output));
+		Assert.Equal("道具不足\n是否进入商店购买", GameObject.Find("Text").GetComponent<dfLabel>().Text);
+		Click("UI/Msg/Right");
+		Assert.False(Host.FindPath("UI/Msg").GetComponent<dfPanel>().IsVisible);
+		Assert.True(Host.FindPath("UI/G5").GetComponent<dfPanel>().IsVisible);
+		Click("UI/G5/Btn_StoreBack");
+		Assert.True(Host.FindPath("UI/G2").GetComponent<dfPanel>().IsVisible);
+		Assert.False(Host.FindPath("UI/G5").GetComponent<dfPanel>().IsVisible);
+		Assert.Equal(0, xmGameData.gameItem1Num);
 	}
 }

@@ -122,7 +122,7 @@ namespace weltaRex
 #endif
             }
 
-            ADController.Instance.FetchEndGame(EndGameConfig.Instance.Position_ID.Trim(), 1, this);
+            ADController.Instance.FetchEndGame(EndGameConfig.Instance.Position_ID.Trim(), 3, this);
         }
 
         private void Update()

@@ -452,6 +452,7 @@ public class CEPlayer : CECharacter {
 	}
 	void Update ()
 	{
+		OnEnterFrame();
 	}
 
 	private static Dictionary<string, int> vu = null;

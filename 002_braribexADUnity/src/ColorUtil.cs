@@ -30,10 +30,10 @@ public static class ColorUtil
 	public static Texture2D RotateTexture(Texture2D tex, float angle)
 	{
 		Texture2D rotated = new Texture2D(tex.width, tex.height);
-		// The start is the corner (-w/2, -h/2) rotated and moved back by half the size, so the
-		// rotation pivots on the texture centre.
-		float startX = ColorUtil.rot_x(angle, -tex.width / 2f, -tex.height / 2f) + (float)tex.width / 2f;
-		float startY = ColorUtil.rot_y(angle, -tex.width / 2f, -tex.height / 2f) + (float)tex.height / 2f;
+		// The start is the first pixel's centre (0.5 - w/2, 0.5 - h/2) rotated and moved back by half
+		// the size, so the rotation pivots on the texture centre.
+		float startX = ColorUtil.rot_x(angle, 0.5f - tex.width / 2f, 0.5f - tex.height / 2f) + (float)tex.width / 2f;
+		float startY = ColorUtil.rot_y(angle, 0.5f - tex.width / 2f, 0.5f - tex.height / 2f) + (float)tex.height / 2f;
 		// Unit steps rotated once up front, so the loops only add them and need no trigonometry
 		// per pixel.
 		float rowStepX = ColorUtil.rot_x(angle, 1f, 0f);
@@ -48,13 +48,13 @@ public static class ColorUtil
 			float sampleY = columnY;
 			for (int j = 0; j < tex.height; j++)
 			{
-				sampleX += rowStepX;
-				sampleY += rowStepY;
 				// Positions that land outside the source come back as Color.clear from getPixel.
 				rotated.SetPixel((int)Mathf.Floor((float)i), (int)Mathf.Floor((float)j), ColorUtil.getPixel(tex, sampleX, sampleY));
+				sampleX += columnStepX;
+				sampleY += columnStepY;
 			}
-			columnX += columnStepX;
-			columnY += columnStepY;
+			columnX += rowStepX;
+			columnY += rowStepY;
 		}
 		// SetPixel writes are not visible until Apply uploads them.
 		rotated.Apply();
@@ -67,7 +67,7 @@ public static class ColorUtil
 		int pixelY = (int)Mathf.Floor(y);
 		Color result;
 		// Any coordinate below zero or past the width or height gives a transparent pixel.
-		if (pixelX > tex.width || pixelX < 0 || pixelY > tex.height || pixelY < 0)
+		if (pixelX >= tex.width || pixelX < 0 || pixelY >= tex.height || pixelY < 0)
 		{
 			result = Color.clear;
 		}

@@ -438,6 +438,7 @@ public class CustomizationMenu : MonoBehaviour
     CustomizationMenuInstance = this;
     startTime = 0;
     lastTime = Time.realtimeSinceStartup;
+    StartCoroutine(CoroutineUpdate());
   }
 
   void Start()
@@ -783,6 +784,7 @@ public class CustomizationMenu : MonoBehaviour
   void ConfirmPurchaseItem(int id)
   {
     CustomizationMenu.ConfirmationId = id;
+    csGameManager.ShowAlert("Purchase", "Buy this hat for 200 crystals?", new List<string> { "Yes", "No" });
   }
   IEnumerator PurchaseItem(int id)
   {

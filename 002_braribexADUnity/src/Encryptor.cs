@@ -53,8 +53,9 @@ public class Encryptor
 			{
 				using (CryptoStream cs = new CryptoStream(destination, this.CryptoProvider.CreateDecryptor(), CryptoStreamMode.Read))
 				{
-					byte[] bytes = new byte[destination.Length];
-					cs.Read(bytes, 0, decryptThis.Length);
+					MemoryStream plain = new MemoryStream();
+					cs.CopyTo(plain);
+					byte[] bytes = plain.ToArray();
 					cs.Flush();
 			
 					return Serializer<TSource>.Deserialize( bytes );

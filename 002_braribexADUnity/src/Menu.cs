@@ -139,7 +139,7 @@ public class Menu : MonoBehaviour
 				}
 			}else{
 				if(menuPanels[i].gameObject.active){
-					menuPanels[i].gameObject.SetActiveRecursively(true);
+					menuPanels[i].gameObject.SetActiveRecursively(false);
 				}
 			}
 		}

@@ -157,6 +157,11 @@ public class StartMenu : MonoBehaviour
         
         // rght alignment
         ButtonOptions.ScreenPosition = new Rect(width - ButtonOptions.TexturePosition.width * 1 * modX, height - ButtonOptions.TexturePosition.height * 1 * modY, ButtonOptions.TexturePosition.width * modX, ButtonOptions.TexturePosition.height * modY);
+        ButtonCrystal.ScreenPosition = new Rect(0.1f, 0.1f, ButtonCrystal.TexturePosition.width * modX, ButtonCrystal.TexturePosition.height * modY);
+        ButtonGear.ScreenPosition = new Rect(centerX - ButtonGear.TexturePosition.width * modX * 0.5f, height - ButtonGear.TexturePosition.height * modY, ButtonGear.TexturePosition.width * modX, ButtonGear.TexturePosition.height * modY);
+        // the splat in the top right corner behind the info button, the store button at the top
+        ButtonStore.ScreenPosition = new Rect(width - ButtonStore.TexturePosition.width * modX, 0.1f, ButtonStore.TexturePosition.width * modX, ButtonStore.TexturePosition.height * modY);
+        StoreButton.ScreenPosition = new Rect(centerX - StoreButton.TexturePosition.width * modX * 0.5f, 0.1f, StoreButton.TexturePosition.width * modX, StoreButton.TexturePosition.height * modY);
 	}
 
     public static void ShowAdExclamation()

@@ -1395,7 +1395,7 @@ public class csGameManager : MonoBehaviour
 		Debug.Log("LevelCompleted Current Level is"+xmGameData.selectChapterLevelNum);
 		if (!GameplayEnded)
 		{
-			MazeController.m_Instance.GameCompleted();
+			MazeController.m_Instance?.GameCompleted();
 
 
 			Debug.Log("Level Completed called");
@@ -1405,13 +1405,25 @@ public class csGameManager : MonoBehaviour
 			Debug.Log("Gameplay was active");
 			GameplayEnded = true;
 			GameplayActive = false;
+			if (ActiveLevelScript != null)
+			{
+				ActiveLevelScript.SendMessage("OnLevelComplete", SendMessageOptions.DontRequireReceiver);
+			}
+			if (xmGameUI.instance != null)
+			{
+				xmGameUI.instance.StartCoroutine(xmGameUI.instance.ShowEnd());
+			}
+			else
+			{
+				FadeToFunction("TallyScreen");
+			}
 		
 		 }
 	}
 	
 	public static void LevelFailed()
 	{        
-        MazeController.m_Instance.GameFailed();
+        MazeController.m_Instance?.GameFailed();
 		if (!GameplayEnded)
 		{
 			LevelsFailedThisSession += 1f;
@@ -1620,6 +1632,7 @@ public class csGameManager : MonoBehaviour
 				{
 					GameplayEnded = true;
 				}
+				ReloadLevel();
 				break;
 			case "NextLevel":
 				{
@@ -1633,6 +1646,7 @@ public class csGameManager : MonoBehaviour
 				{
 					Debug.Log("by syletor Fading to tally");
 					yield return null;
+					LoadTallyScreen();
 					break;
 				}
 			case "BonusTallyScreen":

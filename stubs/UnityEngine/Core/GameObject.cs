@@ -57,7 +57,9 @@ namespace UnityEngine
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActiveRecursively(bool state)
 		{
-			foreach (var t in m_transform.Walk()) t.gameObject.SetActive(state);
+			// every state first, then one Awake/OnEnable/OnDisable pass, so an Awake sees its children active as in Unity
+			foreach (var t in m_transform.Walk()) t.gameObject.m_activeSelf = state;
+			Host.Refresh(this);
 		}
 		// a cube (the only primitive the project makes): an object with a BoxCollider, named after the type
 		public static GameObject CreatePrimitive(PrimitiveType type)

@@ -143,7 +143,7 @@ namespace UnityEngine
 			return g;
 		}
 
-		static string Unquote(string v)
+		internal static string Unquote(string v)
 		{
 			if (v.Length >= 2 && v[0] == '"' && v[v.Length - 1] == '"')
 				return v.Substring(1, v.Length - 2).Replace("\\n", "\n").Replace("\\\"", "\"").Replace("\\\\", "\\");
@@ -177,7 +177,7 @@ namespace UnityEngine
 			{
 				int colon = item.IndexOf(':'), dot = item.LastIndexOf('.');
 				if (!item.StartsWith("@") || colon < 0 || dot < colon) throw new ArgumentException("expected @Path:Type.Method, not " + item);
-				var g = Ref(item.Substring(1, colon - 1), local);
+				var g = Ref(Unquote(item.Substring(1, colon - 1)), local);
 				var ct = Host.FindType(item.Substring(colon + 1, dot - colon - 1));
 				var comp = ct == null ? null : g.GetComponent(ct);
 				if (comp == null) throw new ArgumentException(item + ": no such component");
@@ -226,7 +226,7 @@ namespace UnityEngine
 			{
 				if (v.StartsWith("@"))
 				{
-					var g = Ref(v.Substring(1), local);
+					var g = Ref(Unquote(v.Substring(1)), local);
 					if (type.IsAssignableFrom(typeof(GameObject))) return g;
 					var c = g.GetComponent(type);
 					if (c == null) throw new ArgumentException(v + " has no " + type.Name);
