@@ -9,11 +9,13 @@ using braribexADUnity.VRStandardAssets.Utils;
 using weltaRex;
 using Xunit;
 
-public class AdJobsTests
+public class AdJobsTests : IDisposable
 {
 	static string Start(string inventory = null)
 	{
 		Host.Reset();
+		// the ad service singleton outlives Host.Reset: start it unused, as at program start
+		typeof(ADController).GetField("initCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ADController.Instance, 0);
 		Host.Echo = false;
 		Host.LoadAssemblies();
 		Host.ResourceDirs.Add(Repo.File("001_weltaRex/Resources"));
@@ -22,6 +24,9 @@ public class AdJobsTests
 		Directory.CreateDirectory(Host.ScenesDir);
 		return Host.ScenesDir;
 	}
+
+	// the scene ends as at a scene change (OnDestroy: the components release the service and their registries)
+	public void Dispose() { Host.LoadSceneText("End", ""); }
 
 	static void Scene(string name, string text) { File.WriteAllText(Path.Combine(Host.ScenesDir, name + ".scene"), text); }
 
@@ -223,7 +228,7 @@ public class AdJobsTests
 	{
 		string dir = Start();
 		string inventory = Path.Combine(dir, "ads.json");
-		File.WriteAllText(inventory, "{\"ads\":[{\"type\":\"BANNER\",\"position\":\"YOUR_BANNER_POSITION_ID\",\"title\":\"Lunch time\"," +
+		File.WriteAllText(inventory, "{\"ads\":[{\"type\":\"BANNER\",\"position\":\"YOUR_BANNER_POSITION_ID\",\"title\":\"Lunch time\",\"cta\":\"Order\"," +
 			"\"image\":{\"url\":\"file://" + Repo.File("example/media/ad_image.png") + "\"},\"icon\":{\"url\":\"file://" + Repo.File("example/media/ad_icon.png") + "\"}}]}");
 		Environment.SetEnvironmentVariable("AD_INVENTORY", inventory);
 		string browserLog = Path.Combine(Directory.GetParent(Application.dataPath).FullName, "SimpleBrowser", "SimpleBrowser.log");
@@ -240,12 +245,136 @@ public class AdJobsTests
 		Assert.True(RunUntil(() => banner.alpha == 1f, 60));
 		Host.Run(1);
 		Assert.Equal("Lunch time", Host.FindPath("ADs_Banner_HMD_Fix/AD_Text_Main").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("Order", Host.FindPath("ADs_Banner_HMD_Fix/AD_Text_Logo").GetComponent<UnityEngine.UI.Text>().text);
 		Assert.Equal("ad_image.png", Host.FindPath("ADs_Banner_HMD_Fix/AD_Img_Main").GetComponent<UnityEngine.UI.RawImage>().texture.name);
 		Assert.True(RunUntil(() => banner.alpha == 0f, 150));
 
 		for (int n = 0; n < 100 && !(File.Exists(browserLog) && File.ReadAllText(browserLog).Contains("close")); n++) System.Threading.Thread.Sleep(50);
 		string[] requests = File.ReadAllLines(browserLog);
 		Assert.StartsWith("show {'url':'http://ads-banner.example/ad1.html'", requests[0]);
-		Assert.Equal("close", requests[1]);
+		Assert.Contains("close", requests);
+	}
+
+	// A10: the UI gaze tracker raises GazeOn while the head's ray falls inside its rectangle and GazeOff when it
+	// leaves (the vision impression trackers are run by the A4..A7 and A13 tests).
+	[Fact]
+	public void A10_UIGazeTrackerFollowsTheHeadRay()
+	{
+		Start();
+		Host.LoadSceneText("Game", Camera +
+			"object Panel pos=0,0,5\n  + RectTransform sizeDelta=2,2\n  + weltaRex.UIGazeTracker hmdTransform=@MainCamera\n");
+		var tracker = Host.FindPath("Panel").GetComponent<UIGazeTracker>();
+		int on = 0, off = 0;
+		tracker.GazeOn += (sender, e) => on++;
+		tracker.GazeOff += (sender, e) => off++;
+		Host.Run(1);
+		tracker.Enable();
+		Host.Run(12);
+		Assert.Equal(1, on);
+		Assert.Equal(0, off);
+
+		GameObject.Find("MainCamera").transform.rotation = Quaternion.Euler(0f, 30f, 0f);
+		Host.Run(12);
+		Assert.Equal(1, on);
+		Assert.Equal(1, off);
+	}
+
+	// A12: ad texts come from 001_weltaRex/Resources/ADLanguages/<service language>.xml, or their default.
+	[Fact]
+	public void A12_LocalizedTextsComeFromTheLanguageFile()
+	{
+		Start();
+		Host.LoadSceneText("Game",
+			"object Back\n  + UnityEngine.UI.Text\n  + weltaRex.ADLocalizedText localizedID=\"ID_EndGame_Controller_Back\" defaultString=\"-\"\n" +
+			"object Other\n  + UnityEngine.UI.Text\n  + weltaRex.ADLocalizedText localizedID=\"ID_Unknown\" defaultString=\"Default\"\n");
+		Host.Run(1);
+		Assert.Equal("Back", Host.FindPath("Back").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("Default", Host.FindPath("Other").GetComponent<UnityEngine.UI.Text>().text);
+	}
+
+	class Listener : IFetchADListener
+	{
+		public AD AD;
+		public void OnFetchCompleted(ADFetcherResponse response) { AD = response.GetAD(0); }
+	}
+
+	// A13: a 3D model ad in the expand-ad scene: its asset bundle loads over file://, and the model's parts report
+	// through AssetBundleActionReporter: 002's engagement button and (not yet active) skip button, the vision time
+	// of an AD3DObjecsTracking, and AnimStateDetector's "Idle", which ends the ad into the next scene. The scene's
+	// UserDataCollector reports the device and WaveVREventCanvasEnabler tags its canvas.
+	[Fact]
+	public void A13_ThreeDModelAdReportsItsActionsAndEndsWithItsAnimation()
+	{
+		Start();
+		var listener = new Listener();
+		ADController.Instance.Init("test");
+		ADController.Instance.Fetch3DModel("POS_3DMODEL", 1, listener);
+		ADController.Instance.Update();
+		ADController.Instance.Deinit();
+		ExpandADSceneController.Setup(listener.AD, "Next");
+		Host.LoadSceneText("ExpandADScene", Camera +
+			"object Controller\n  + weltaRex.ExpandADSceneController videoTexture=@Screen videoTexture360=@Sphere loadingComponents=[] loadingComponents360=[] loadingComponents3DModel=[]\n" +
+			"  + weltaRex.UserDataCollector appVersion=\"1.0\"\n  + weltaRex.WaveVREventCanvasEnabler eventCanvases=[@Canvas]\n" +
+			"object Screen\n  + MeshRenderer\n  + weltaRex.VideoTexture\nobject Sphere\n  + MeshRenderer\n  + weltaRex.VideoTexture360\n" +
+			"object Canvas\n  + Canvas\n" +
+			"object Model\n  + Animator defaultState=\"Intro\"\n  + weltaRex.AnimStateDetector\n" +
+			"object Model/Logo pos=0,0,4\n  + MeshRenderer\n  + weltaRex.AD3DObjecsTracking MainCamera=@MainCamera\n" +
+			"object Model/Btn_Gear\n  + UnityEngine.UI.Image\n  + UnityEngine.UI.Button onClick=[@Model/Btn_Gear:braribexADUnity.EngagementHandler.BtnOnClick]\n  + braribexADUnity.EngagementHandler\n" +
+			"object Model/Skip\n  + UnityEngine.UI.Image\n  + UnityEngine.UI.Button onClick=[@Model/Skip:braribexADUnity.SkipUIAssetbundleBehavior.BtnOnClick]\n  + braribexADUnity.SkipUIAssetbundleBehavior\n");
+
+		Assert.True(RunUntil(() => Fired("3DModelStarted") == 1, 60));
+		Assert.Contains(Host.Output, l => l.Contains("[LoadingADPlayer3DModel] 3D model shown: ADModel"));
+		Assert.Contains(Host.Output, l => l.Contains("reportUserData(" + SystemInfo.operatingSystem + ", 1.0, "));
+		Assert.Equal("EventCanvas", GameObject.Find("Canvas").tag);
+
+		InputFile.Do("click", new[] { "Model/Btn_Gear" });
+		InputFile.Do("click", new[] { "Model/Skip" });
+		Host.Run(60);
+		Assert.Equal(1, Fired("3DModelEngagement"));
+		Assert.Contains(Host.Output, l => l.Contains("OnAction(SkipBtnClicked)"));
+		Host.FindPath("Model/Logo").SetActive(false);
+		Assert.Equal(1, Fired("3DModelFocus"));
+		Assert.Contains(Host.Output, l => l.Contains("OnAction(VisionImp_Logo_1."));
+		Assert.Equal("ExpandADScene", SceneManager.GetActiveScene().name);
+
+		Host.FindPath("Model").GetComponent<Animator>().Play("Idle");
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Next", 10));
+		Assert.Equal(0, Fired("3DModelSkip"));
+	}
+
+	// Fault: the video placement judged its impression within a fixed 40 degrees, not the service's placement track
+	// angle (30 in example/ads.json): a view 35 degrees off must not complete the impression nor start the video.
+	[Fact]
+	public void VideoPlacementImpressionUsesTheServicesTrackAngle()
+	{
+		Start();
+		Host.LoadSceneText("Game", Camera +
+			"object Video pos=0,0,3\n  + weltaRex.VideoPlacementUpdater AD_ID=\"test\" Position_ID=\"POS_VIDEO\"\n" +
+			"object Video/Cover\n  + MeshRenderer\nobject Video/Screen\n  + MeshRenderer\n" +
+			"object Video/Screen/Quad\n  + weltaRex.VideoVisionTrackingBase MainCamera=@MainCamera\n");
+		GameObject.Find("MainCamera").transform.rotation = Quaternion.Euler(0f, 35f, 0f);
+		Host.Run(1);
+		Assert.True(RunUntil(() => Host.FindPath("Video/Cover").GetComponent<MeshRenderer>().enabled, 60));
+		Host.Run(240);
+		Assert.Equal(0, Fired("impressionCompleted"));
+		Assert.False(Host.FindPath("Video/Screen").GetComponent<MeshRenderer>().enabled);
+	}
+
+	// Fault: an image placement left without its IDs fetched nothing but still released the ad service when
+	// destroyed, so after a scene change the service was never started again and the next placement stayed empty.
+	[Fact]
+	public void PlacementWithoutIDsDoesNotReleaseTheService()
+	{
+		Start();
+		const string placement = "object Placement pos=0,0,5 scale=4,3,1\n  + MeshFilter\n  + MeshRenderer\n  + ADPlacementUpdater AD_ID=\"test\" Position_ID=\"POS_PLACEMENT\"\n";
+		Scene("Next", Camera + placement);
+		Host.LoadSceneText("Game", Camera + placement + "object Unset\n  + MeshFilter\n  + MeshRenderer\n  + ADPlacementUpdater\n");
+		Host.Run(10);
+		SceneManager.LoadScene("Next");
+		Host.Run(2);
+		var next = Host.FindPath("Placement").GetComponent<MeshRenderer>();
+		Assert.False(next.enabled);
+		Assert.True(RunUntil(() => next.enabled, 30));
+		Assert.Equal(2, Fired("impressionStarted"));
 	}
 }

@@ -9,19 +9,43 @@ using Xunit;
 public class MenuTests
 {
 	// a fresh start, as a new process has it: the game's static state back to its first values
-	static void Boot()
+	static void Boot(string scene = null)
 	{
 		Host.Reset();
 		Host.Echo = false;
 		Host.LoadAssemblies();
 		csGameManager.Initialized = false;
 		csGameManager.CurrentMenu = "NONE";
+		csGameManager.CurrentChapter = 0;
 		SpriteCamera.LayerNames.Clear();
 		SpriteCamera.RenderList.Clear();
 		SpriteCollection.RemoveLayers();
 		SelrolinGUIInterpolation.Initialized = false;
-		Host.LoadScene(Repo.File("example/BootNoDRM.scene"));
+		Host.LoadScene(scene ?? Repo.File("example/BootNoDRM.scene"));
 		AssertMenu("StartMenu", 600);
+	}
+
+	// the scenes the menus load by name: MainMenu is the boot scene again, InterLevel holds the tally controller
+	static void BootWithScenes()
+	{
+		string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "menutests-scenes");
+		System.IO.Directory.CreateDirectory(dir);
+		string boot = System.IO.File.ReadAllText(Repo.File("example/BootNoDRM.scene"));
+		System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "BootNoDRM.scene"), boot);
+		System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "MainMenu.scene"), boot);
+		System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "InterLevel.scene"),
+			"object InterLevel\n  + AudioSource\n  + InterLevelController ChallengeComplete=asset:a LevelComplete=asset:b NewItem=asset:c sRetry=asset:d sNext=asset:e sMain=asset:f\n");
+		System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Transition.scene"),
+			"object Transition\n  + AudioSource\n  + TransitionMenuController\n");
+		Boot(System.IO.Path.Combine(dir, "BootNoDRM.scene"));
+		// the tally screens' critter prefabs (Resources/Intros), as blank templates with their script
+		foreach (string name in new[] { "Good", "Great", "Excellent" })
+		{
+			var intro = (GameObject)Resources.Load("Intros/PostLevel_" + name);
+			intro.AddComponent<Animation>();
+			var script = (PostLevel_BaseScript)intro.AddComponent(Host.FindType("PostLevel_" + name + "Script"));
+			script.Critter = intro;
+		}
 	}
 
 	static void AssertMenu(string menu, int frames = 120)
@@ -63,12 +87,12 @@ public class MenuTests
 		Host.Run(90);
 	}
 
+	// a key press goes through the input file: a frame starts by clearing last frame's key-downs
 	static void Key(string key)
 	{
-		InputFile.Do("key", new[] { key, "down" });
-		Host.Run(1);
-		InputFile.Do("key", new[] { key, "up" });
-		Host.Run(1);
+		int f = Time.frameCount;
+		InputFile.LoadText(f + " key " + key + " down\n" + (f + 1) + " key " + key + " down\n" + (f + 3) + " key " + key + " up\n");
+		Host.Run(5);
 	}
 
 	[Fact]
@@ -182,5 +206,135 @@ public class MenuTests
 		// back goes to the pause menu
 		Tap(CustomizationMenu.ButtonBack);
 		AssertMenu("PauseMenu");
+	}
+
+	[Fact]
+	public void InLevelMenus_Pause_Help_Tally()
+	{
+		BootWithScenes();
+		csGameManager.CurrentZone = 0;
+		csGameManager.CurrentChapter = 1;
+		csGameManager.CurrentLevel = 2;
+
+		// the pause menu: help pages tap through and come back, resume goes to the HUD
+		csGameManager.DisplayMenu("PauseMenu");
+		Host.Run(5);
+		Tap(PauseMenu.HelpButton);
+		AssertMenu("HelpScreen");
+		HelpScreen.IsFirstPlay = false;
+		for (int page = 0; page < 8; page++)
+			Tap(480, 320);
+		AssertMenu("PauseMenu");
+		Tap(PauseMenu.UnpauseButton);
+		AssertMenu("HUD");
+		Assert.Equal(csGameManager.GameTimeScale, Time.timeScale);
+
+		// the tally screen after a level; Continue asks for a rating through the native alert first
+		UnityEngine.PlayerPrefs.SetInt("RVWCTR", 3);
+		csGameManager.LoadTallyScreen();
+		AssertMenu("PostLevelMenu", 30);
+		Host.Run(200);
+		int level = csGameManager.CurrentLevel;
+		Tap(PostLevelMenu.Continue);
+		Host.Run(200);
+		Assert.True(PostLevelMenu.AskingForRating);
+		Assert.Contains(Host.Output, l => l.Contains("ShowDialog(") && l.Contains("[Awesome, Later]"));
+		InputFile.Do("dialog", new[] { "1" });
+		Host.Run(90);
+		Assert.False(PostLevelMenu.AskingForRating);
+		Assert.Equal(level + 1, csGameManager.CurrentLevel);
+		Assert.Equal("Level1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+
+		// the bonus tally's menu button goes back to the level select of the main menu scene
+		csGameManager.LoadBonusTallyScreen();
+		AssertMenu("PostBonusMenu", 30);
+		Host.Run(200);
+		Tap(PostBonusMenu.MainMenu);
+		AssertMenu("LevelSelect", 400);
+		Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
+	public void MotionComicChain_MediaMenu_MediaViewer()
+	{
+		BootWithScenes();
+
+		// the transition scene before the first level plays comic 1, then parts 2 and 3, then loads the level
+		csGameManager.CurrentLevel = 1;
+		csGameManager.MotionComicId = 0;
+		Application.LoadLevel("Transition");
+		var seen = new System.Collections.Generic.List<int>();
+		for (int n = 0; n < 900 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "Level1"; n++)
+		{
+			Host.Frame();
+			if (csGameManager.CurrentMenu == "MotionComic" && (seen.Count == 0 || seen[seen.Count - 1] != csGameManager.MotionComicId))
+				seen.Add(csGameManager.MotionComicId);
+		}
+		Assert.Equal(new[] { 1, 2, 3 }, seen);
+		Assert.Equal("Level1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		Assert.Equal(1, PreviewLabs.PlayerPrefs.GetInt("MC3"));
+
+		// the comic gallery: the page the comic unlocked opens the viewer, whose back button returns
+		csGameManager.DisplayMenu("MediaMenu");
+		Host.Run(10);
+		Swipe(900, 300, 320);
+		Swipe(900, 300, 320);
+		Assert.Equal(2f, MediaMenu.activePage);
+		Tap(MediaMenu.Icons[2]);
+		AssertMenu("MediaViewer");
+		Assert.Equal(3, csGameManager.MediaID);
+		Tap(MediaViewer.ButtonBack);
+		AssertMenu("MediaMenu");
+		Key("Escape");
+		AssertMenu("StartMenu");
+	}
+
+	[Fact]
+	public void PreLevel_Offer_SelectController_MoreMuck_Gamecenter()
+	{
+		BootWithScenes();
+
+		// a level with something new shows its card in the InterLevel scene; a tap after 2 s loads the level
+		csGameManager.CurrentZone = 0;
+		csGameManager.CurrentChapter = 1;
+		csGameManager.CurrentLevel = 1 + csGameManager.Zones[0].Chapters[1].Levels.FindIndex(l => l.FirstTimeDisplay != null);
+		Assert.NotNull(csGameManager.Zones[0].Chapters[1].Levels[csGameManager.GetAdjustedIndex()].FirstTimeDisplay);
+		csGameManager.IsPreLevel = true;
+		Application.LoadLevel("InterLevel");
+		AssertMenu("PreLevelMenu", 30);
+		Host.Run(180);
+		Tap(480, 320);
+		Host.Run(10);
+		Assert.Equal("Level" + csGameManager.CurrentLevel, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+
+		// the tip shown before play pauses the game; a tap resumes to the HUD
+		csGameManager.DisplayMenu("PreLevelOfferMenu");
+		Host.Run(180);
+		Tap(480, 320);
+		AssertMenu("HUD");
+		Assert.Equal(csGameManager.GameTimeScale, Time.timeScale);
+
+		// the control choice of the prologue starts the level script and shows the prologue HUD
+		new GameObject("Player").AddComponent<CEPlayer>();
+		new GameObject("Start").tag = "StartPoint";
+		csGameManager.ActiveLevelScript = new GameObject("Level").AddComponent<LevelScript>();
+		csGameManager.DisplayMenu("SelectController");
+		Host.Run(5);
+		Tap(SelectController.SetControl_Line);
+		System.IO.File.WriteAllLines("/tmp/menus_out.txt", Host.Output);
+		AssertMenu("PrologueHUD");
+		Assert.Equal(csGameManager.ControlSchemes.PathDrawing, csGameManager.ControlScheme);
+
+		// the ad carousel and the game-center page go back to the start menu
+		csGameManager.DisplayMenu("MoreMuckMenu");
+		Host.Run(10);
+		Tap(MoreMuckMenu.ButtonBack);
+		AssertMenu("StartMenu");
+		csGameManager.DisplayMenu("GamecenterMenu");
+		Host.Run(5);
+		Tap(GamecenterMenu.LeaderboardButton);
+		Assert.Equal("GamecenterMenu", csGameManager.CurrentMenu);
+		Tap(GamecenterMenu.BackButton);
+		AssertMenu("StartMenu");
 	}
 }

@@ -283,4 +283,70 @@ public class VrTests
 		Host.Run(3);
 		Assert.Equal("Boot", SceneManager.GetActiveScene().name);
 	}
+
+	// A maze level as LoadingScene opens it (selectedLevel 2): the level script with Level11's hooks and the maze
+	// controller holding three missions (finish, stay unseen, use no prop), the player, a ghost prop, the finish
+	// pad, a fire pit and a label over the player (TextMove).
+	static void StartMaze()
+	{
+		Start();
+		csGameManager.Initialized = false;
+		csGameManager.CurrentMenu = "NONE";
+		Host.LoadScene(Repo.File("example/BootNoDRM.scene"));	// the game's boot makes the csGameManager
+		Host.Run(3);
+		PlayerPrefs.SetInt("LevelStar_1", 3);
+		PlayerPrefs.SetInt("selectedLevel", 2);
+		Host.LoadSceneText("Level3",
+			"object \"Main Camera\" tag=MainCamera pos=0,20,-10\n  + Camera\nobject MainCameraRoot\n" +
+			"object Level\n  + LevelScript mainCamTrans=@\"Main Camera\" mainCamRootTrans=@MainCameraRoot\n  + Level11\n" +
+			"  + MazeController missions=[1;4;7] pick_1=@Picks/P1 pick_2=@Picks/P2 pick_3=@Picks/P3\n" +
+			"object Picks/P1\nobject Picks/P2\nobject Picks/P3\nobject Start tag=StartPoint pos=3,0,4\n" +
+			"object Player layer=9\n  + BoxCollider\n  + CEPlayer players=[@Player/P0;@Player/P1] crystalMats=[@Player/P0;@Player/P1] " +
+			"materials=[@Player/P0;@Player/P1] pifengMat=@Player/Pifeng Assailants=[] RoamingWaypoints=[]\n" +
+			"object Player/NormalMan/body\n  + SkinnedMeshRenderer\nobject Player/head_warrior1\n  + SkinnedMeshRenderer\n" +
+			"object Player/Pifeng\n  + MeshRenderer\nobject Player/P0\n  + SkinnedMeshRenderer\n  + Animator\n  + Animation\n" +
+			"object Player/P1\n  + SkinnedMeshRenderer\n  + Animator\n  + Animation\n" +
+			"object Ghost\n  + BoxCollider\n  + Pickup_Ghost\nobject Pad\n  + BoxCollider\n  + FinishPadTrigger\n" +
+			"object Fire\n  + BoxCollider\n  + Trap_Firepit IsActive=true AffectsPlayer=true ActivationDelay=1000 fire=@Fire\n  + ParticleEmitter\n" +
+			"object Audio\n  + AudioSource\n  + AudioManager invisible=@Audio\n" +
+			"object Label\n  + TextMesh\n  + TextMove targetTransform=@Player\n");
+		Host.Run(30);
+	}
+
+	// G16: the label floats over the player facing the camera. A prop loses the no-prop mission; reaching the
+	// finish completes the level with the two missions held: two stars for level 2, kept for the menu.
+	[Fact]
+	public void G16_MazeCompletedWithAMissionLostKeepsTheStarsOfTheOthers()
+	{
+		StartMaze();
+		MazeController maze = MazeController.m_Instance;
+		Transform label = Host.FindPath("Label").transform;
+		Assert.Equal(new Vector3(3, 13, 4), label.position);
+		Assert.True(Vector3.Angle(label.forward, new Vector3(0, 20, -10) - label.position) < 0.1f);
+
+		Next("trigger Ghost Player enter");
+		Host.Run(2);
+		Assert.Equal(1, maze.propsGot);
+		Next("trigger Pad Player enter");
+		Host.Run(2);
+		Assert.True(maze.isGameEnded);
+		Assert.Equal(2, PlayerPrefs.GetInt("LevelStar_2"));
+		Assert.Equal(2, PlayerPrefs.GetInt("lastLevel"));
+		Assert.Contains(Host.Output, l => l.EndsWith("Level11 Completed"));
+	}
+
+	// G16: the player burnt in a fire pit fails the level: Level11's hook reports it, no star is kept.
+	[Fact]
+	public void G16_MazeFailedKeepsNoStar()
+	{
+		StartMaze();
+		MazeController maze = MazeController.m_Instance;
+		Host.Run(30);	// the fire pit burns 0.5 s after the start
+		Next("trigger Fire Player enter");
+		Host.Run(200);
+		Assert.True(maze.isGameEnded);
+		Assert.Contains(Host.Output, l => l.EndsWith("Level11 Failed"));
+		Assert.False(PlayerPrefs.HasKey("LevelStar_2"));
+		Assert.Equal(2, PlayerPrefs.GetInt("lastLevel"));
+	}
 }

@@ -1,22 +1,31 @@
 // The xm game (issue 9) through the project's own code: dfGUI pages built from scene text, run frame by frame.
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 public class XmTests
 {
-	// The dfGUI menu scene: Menu with its pages P0..P6 (P1 start page with Btn_Start, P4 chapter page with the
-	// chapter items 2-4, P6 level page with its 36 level eggs), PlayEvents taking the clicks on Ctrl.
-	static string MenuScene()
+	// The dfGUI menu scene: Menu with its pages P0..P10 (P1 start page with Btn_Start, the gift code and the sign-up,
+	// P4 chapter page with the chapter items 2-4, P6 level page with its 36 level eggs, P8 the message page),
+	// PlayEvents taking the clicks on Ctrl, xmStoreSDK asking the payment server at `server`.
+	static string MenuScene(string server = "http://payment.example/")
 	{
 		StringBuilder scene = new StringBuilder();
-		scene.Append("object Ctrl\n  + dfPanel\n  + PlayEvents\n  + Menu menuPanels=[@Ctrl/P0;@Ctrl/P1;@Ctrl/P2;@Ctrl/P3;@Ctrl/P4;@Ctrl/P5;@Ctrl/P6] " +
+		scene.Append("object Ctrl\n  + dfPanel\n  + PlayEvents\n  + Menu menuPanels=[@Ctrl/P0;@Ctrl/P1;@Ctrl/P2;@Ctrl/P3;@Ctrl/P4;@Ctrl/P5;@Ctrl/P6;@Ctrl/P7;@Ctrl/P8;@Ctrl/P9;@Ctrl/P10] " +
+			"activeTextBox=@Ctrl/P1/Code signPhoneBox=@Ctrl/P1/Phone Btn_Sign=@Ctrl/P1/Btn_SignUp " +
 			"BtnLeft=@Ctrl/Left BtnRight=@Ctrl/Right joystickBt=@Ctrl/Joy pathfindBt=@Ctrl/Path currentAllStarsLabel=@Ctrl/Stars " +
 			"musicOpenLabel=@Ctrl/MusicOn musicCloseLabel=@Ctrl/MusicOff chapterItems=[@Ctrl/P4/Chapter2;@Ctrl/P4/Chapter3;@Ctrl/P4/Chapter4]\n");
-		foreach (string b in new[] { "Left", "Right", "Joy", "Path", "P1/Btn_Start" }) scene.Append("object Ctrl/" + b + "\n  + dfButton\n");
-		foreach (string l in new[] { "Stars", "MusicOn", "MusicOff", "ChapterName" }) scene.Append("object Ctrl/" + l + "\n  + dfLabel\n");
-		for (int p = 0; p < 6; p++) scene.Append("object Ctrl/P" + p + "\n  + dfPanel\n");
+		foreach (string b in new[] { "Left", "Right", "Joy", "Path", "P1/Btn_Start", "P1/Btn_Gift", "P1/Btn_SignUp", "P8/Btn_GiftOK" })
+			scene.Append("object Ctrl/" + b + "\n  + dfButton\n");
+		foreach (string l in new[] { "Stars", "MusicOn", "MusicOff", "ChapterName", "P8/Title", "P8/Content" }) scene.Append("object Ctrl/" + l + "\n  + dfLabel\n");
+		scene.Append("object Ctrl/P1/Code\n  + dfTextbox\nobject Ctrl/P1/Phone\n  + dfTextbox\n");
+		scene.Append("object Ctrl/Message\n  + xmMessageMenu titleLabel=@Ctrl/P8/Title contentLabel=@Ctrl/P8/Content\n");
+		scene.Append("object SDK\n  + xmStoreSDK useActiveCode=\"" + server + "UseActiveCode\" activeSignUpURL=\"" + server + "ActivityRegistration\"\n");
+		for (int p = 0; p <= 10; p++) if (p != 6) scene.Append("object Ctrl/P" + p + "\n  + dfPanel\n");
 		for (int c = 2; c <= 4; c++) scene.Append("object Ctrl/P4/Chapter" + c + "\n  + dfButton\n  + xmChapterItem chapterId=" + c + "\n");
 		StringBuilder buttons = new StringBuilder("@Ctrl/P6/Btn_LevelItem1");
 		for (int i = 1; i <= 36; i++)
@@ -116,8 +125,6 @@ public class XmTests
 		xmLevelItem level1 = Host.FindPath("Ctrl/P6/Btn_LevelItem1").GetComponent<xmLevelItem>();
 		Assert.Equal(37, level1.levelId);
 		Assert.False(level1.isLock);
-		System.Console.Error.WriteLine("DBG " + string.Join(",", xmGameData.chapter2LevelDatas) + " / " + string.Join(",", xmGameData.level2StarNum) + " lbl=" + Host.FindPath("Ctrl/P6/Btn_LevelItem2").GetComponent<xmLevelItem>().levelLabelNum);
-		System.Console.Error.WriteLine(string.Join("\n", Host.Output));
 		Assert.True(Host.FindPath("Ctrl/P6/Btn_LevelItem2").GetComponent<xmLevelItem>().isLock);
 	}
 
@@ -131,19 +138,23 @@ public class XmTests
 		scene.Append("] pauseMusicBt=@UI/G3/Btn_PauseAudio UIItem1Number=@UI/N1 UIItem2Number=@UI/N2 UIItem3Number=@UI/N3 " +
 			"UIItem4Number=@UI/N4 topPanel=@UI/Top buttomPanel=@UI/Buttom\n");
 		for (int i = 0; i <= 10; i++) scene.Append("object UI/G" + i + "\n  + dfPanel\n");
-		foreach (string b in new[] { "G3/Btn_PauseAudio", "G3/Btn_PauseBack", "G2/Btn_Item1", "G5/Btn_StoreBack", "Msg/Left", "Msg/Right" })
+		foreach (string b in new[] { "G3/Btn_PauseAudio", "G3/Btn_PauseBack", "G2/Btn_Item1", "G5/Btn_StoreBack" })
 			scene.Append("object UI/" + b + "\n  + dfButton\n");
 		foreach (string l in new[] { "N1", "N2", "N3", "N4", "EndTitle", "E1", "E2", "E3", "ChLabel", "Msg/Title", "Msg/Text", "Msg/LeftText", "Msg/RightText" })
 			scene.Append("object UI/" + l + "\n  + dfLabel\n");
-		foreach (string l in new[] { "Top", "Buttom", "Msg" }) scene.Append("object UI/" + l + "\n  + dfPanel\n");
+		foreach (string l in new[] { "Top", "Buttom" }) scene.Append("object UI/" + l + "\n  + dfPanel\n");
 		foreach (string l in new[] { "S1", "S2", "S3", "ChIdol" }) scene.Append("object UI/" + l + "\n  + dfSprite\n");
 		foreach (string l in new[] { "I1", "I2", "I3" }) scene.Append("object UI/" + l + "\n  + Animator\n");
-		scene.Append("object UI/Msg/Left\n  + xmMessageItemClick\nobject UI/Msg/Right\n  + xmMessageItemClick\n");
-		scene.Append("object UI/Msg\n  + MessageItem panel=@UI/Msg mTitle=@UI/Msg/Title mMessage=@UI/Msg/Text mLeftBtLabel=@UI/Msg/LeftText " +
+		scene.Append("object UI/Msg/Left\n  + dfButton\n  + xmMessageItemClick\nobject UI/Msg/Right\n  + dfButton\n  + xmMessageItemClick\n");
+		scene.Append("object UI/Msg\n  + dfPanel\n  + MessageItem panel=@UI/Msg mTitle=@UI/Msg/Title mMessage=@UI/Msg/Text mLeftBtLabel=@UI/Msg/LeftText " +
 			"mRightBtLabel=@UI/Msg/RightText left=@UI/Msg/Left right=@UI/Msg/Right\n");
 		scene.Append("object UI/End\n  + xmGameEnd endTitleName=@UI/EndTitle evaluateTitle1=@UI/E1 evaluateTitle2=@UI/E2 evaluateTitle3=@UI/E3 " +
 			"nodeSprite1=@UI/S1 nodeSprite2=@UI/S2 nodeSprite3=@UI/S3 idil1Anim=@UI/I1 idil2Anim=@UI/I2 idil3Anim=@UI/I3\n");
 		scene.Append("object UI/Challange\n  + xmCurrentChallange label=@UI/ChLabel idolSprite=@UI/ChIdol\n");
+		scene.Append("object UI/G9/Btn_LuckyBox_Ok\n  + dfButton\nobject UI/G10/Box/Left\n  + dfButton\n  + xmMessageBoxClick\n" +
+			"object UI/G10/Box/Right\n  + dfButton\n  + xmMessageBoxClick\n" +
+			"object UI/G10/Box\n  + dfPanel\n  + MessageItemLuckyBox1 panel=@UI/G10/Box left=@UI/G10/Box/Left right=@UI/G10/Box/Right\n");
+		scene.Append("object SDK\n  + xmStoreSDK\n");
 		scene.Append("object Maze\n  + MazeController\nobject Pad\n  + BoxCollider\n  + FinishPadTrigger\n");
 		scene.Append("object Player inactive\n  + CEPlayer IsFrozen=true\n");
 		return scene.ToString();
@@ -202,7 +213,6 @@ public class XmTests
 
 		Click("UI/G2/Btn_Item1");
 		Assert.True(Host.FindPath("UI/Msg").GetComponent<dfPanel>().IsVisible);
-		System.Console.Error.WriteLine(string.Join("\n", Host.Output));
 		Assert.Equal("道具不足\n是否进入商店购买", GameObject.Find("Text").GetComponent<dfLabel>().Text);
 		Click("UI/Msg/Right");
 		Assert.False(Host.FindPath("UI/Msg").GetComponent<dfPanel>().IsVisible);
@@ -211,5 +221,118 @@ public class XmTests
 		Assert.True(Host.FindPath("UI/G2").GetComponent<dfPanel>().IsVisible);
 		Assert.False(Host.FindPath("UI/G5").GetComponent<dfPanel>().IsVisible);
 		Assert.Equal(0, xmGameData.gameItem1Num);
+	}
+
+	// A loopback payment server: a gift code "GOOD" is accepted ("00"), others are not ("01"); a sign-up succeeds.
+	static HttpListener PaymentServer(out string url)
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		url = "http://127.0.0.1:" + port + "/";
+		HttpListener server = new HttpListener();
+		server.Prefixes.Add(url);
+		server.Start();
+		new Thread(() =>
+		{
+			while (server.IsListening)
+			{
+				HttpListenerContext context;
+				try { context = server.GetContext(); } catch (HttpListenerException) { return; } catch (System.ObjectDisposedException) { return; }
+				string message = context.Request.QueryString["message"] ?? "";
+				string reply = context.Request.Url.AbsolutePath.EndsWith("UseActiveCode") ? (message.Contains("\"GOOD\"") ? "{\"result\":\"00\"}" : "{\"result\":\"01\"}")
+					: "{\"result\":\"00\"}";
+				byte[] body = Encoding.UTF8.GetBytes(reply);
+				context.Response.OutputStream.Write(body, 0, body.Length);
+				context.Response.Close();
+			}
+		}) { IsBackground = true }.Start();
+		return server;
+	}
+
+	// G19: the gift code goes to the payment server (a setting, here a loopback server): an accepted code gives
+	// 1000 coins and 5 of items 1 and 2 and saves; a failed request (server gone) takes the wrong-code path and
+	// gives nothing; a sign-up with an 11-digit phone is accepted and marks "Signed".
+	[Fact]
+	public void G19_GiftCodeAndSignUpAskThePaymentServer()
+	{
+		string url;
+		HttpListener server = PaymentServer(out url);
+		try
+		{
+			NewGame();
+			xmGameData.SaveLevelData();
+			Menu.currentPage = Menu.MenuPageType.Menu;
+			Host.LoadSceneText("Menu", MenuScene(url));
+			Host.Run(2);
+
+			Host.FindPath("Ctrl/P1/Code").GetComponent<dfTextbox>().Text = "GOOD";
+			Click("Ctrl/P1/Btn_Gift");
+			Assert.True(Host.FindPath("Ctrl/P8").activeSelf);
+			Assert.Equal("恭喜,激活成功！", Host.FindPath("Ctrl/P8/Title").GetComponent<dfLabel>().Text);
+			xmGameData.ResetLevelData();
+			Assert.Equal("1000", xmGameData.currentCoins);
+			Assert.Equal(5, xmGameData.gameItem2Num);
+			Click("Ctrl/P8/Btn_GiftOK");
+			Assert.True(Host.FindPath("Ctrl/P1").activeSelf);
+
+			server.Stop();
+			Click("Ctrl/P1/Btn_Gift");
+			Assert.Equal("激活码错误！", Host.FindPath("Ctrl/P8/Title").GetComponent<dfLabel>().Text);
+			Assert.Equal("1000", xmGameData.currentCoins);
+			Click("Ctrl/P8/Btn_GiftOK");
+
+			server = PaymentServer(out url);
+			Host.FindPath("SDK").GetComponent<xmStoreSDK>().activeSignUpURL = url + "ActivityRegistration";
+			Host.FindPath("Ctrl/P1/Phone").GetComponent<dfTextbox>().Text = "13800000000";
+			Click("Ctrl/P1/Btn_SignUp");
+			Assert.Equal("报名成功", Host.FindPath("Ctrl/P8/Content").GetComponent<dfLabel>().Text);
+			Assert.Equal(5, PlayerPrefs.GetInt("Signed"));
+			Assert.False(Menu.instance.isSigning);
+		}
+		finally
+		{
+			server.Close();
+		}
+	}
+
+	// G19: the lucky box in a level asks the billing for crystals (NormalPay 4); the billing answers unpaid, so
+	// nothing is credited and the box stays unbought.
+	[Fact]
+	public void G19_LuckyBoxPurchaseStaysUnpaid()
+	{
+		NewGame();
+		StartLevel(1, 2, 2);
+		Click("UI/G9/Btn_LuckyBox_Ok");
+		Assert.True(Host.FindPath("UI/G10").GetComponent<dfPanel>().IsVisible);
+		Assert.True(Host.FindPath("UI/G10/Box").GetComponent<dfPanel>().IsVisible);
+		Click("UI/G10/Box/Right");
+		Host.Run(60);
+		Assert.Contains(Host.Output, line => line.Contains("NormalPay(4)") && line.Contains("not paid"));
+		xmGameData.ResetLevelData();
+		Assert.Equal("0", xmGameData.currentCrystal);
+		Assert.Equal("0", xmGameData.currentCoins);
+		Assert.False(PlayerPrefs.HasKey("LuckyBox2"));
+	}
+
+	// G19: the store's data tables (Resources/Texts) as xmStoreDataReader reads them: the characters' store rows
+	// and hero rows, the props with their currency, the pets with their skill.
+	[Fact]
+	public void G19_StoreReadsItsDataTables()
+	{
+		NewGame();
+		Host.ResourceDirs.Add(Repo.File("002_braribexADUnity/Resources"));
+		Host.LoadSceneText("Store", "object Store\n  + xmStoreDataReader\n");
+		Host.Run(1);
+		xmStoreDataReader store = xmStoreDataReader.Instance;
+		Assert.Equal(200, store.m_storeCharacterItemData[EHeroType.Croc].m_Price);
+		Assert.True(store.m_storeCharacterItemData[EHeroType.Croc].m_IsNew);
+		Assert.Equal(EHeroType.Jack, store.m_StoreHeroInfoList[0].m_HeroType);
+		Assert.Equal(100, store.m_storeWeaponItemData[WeaponType.Axe].m_Price);
+		Assert.Equal(MoneyType.Dimand, store.m_storePropItemData[PropType.FrozenTrap].m_MoneyType);
+		Assert.Equal(PropType.PuppetDoll, store.m_StorePropInfoList[0].m_propType);
+		Assert.Equal(10, store.m_storePetItemData[PetType.Pet01].m_Material1Num);
+		Assert.NotNull(store.m_StorePetInfoList[0]);
 	}
 }

@@ -76,6 +76,7 @@ public class AD3DPlacementUpdater : MonoBehaviour, IFetchADListener, IVisionImpT
     }
     void OnDestroy ()
     {
+        if (!string.IsNullOrEmpty(AD_ID) && !string.IsNullOrEmpty(Position_ID))
         ADController.Instance.Deinit();
     }
     void Update ()

@@ -310,6 +310,7 @@ public class ADBannerUpdater : MonoBehaviour, IFetchADListener
                 msg.AppendLine("AD:CTA:" + ad.GetCTA());
                 msg.AppendLine("AD:TargetURL:" + ad.GetTargetURL());
                 title = ad.GetTitle();
+                cta = ad.GetCTA();
 
                 ADCampaign ac = ad.GetCampaign();
 

@@ -259,7 +259,7 @@ namespace weltaRex
         }
         
         /// <summary>
-        /// Lays a 40-column grid over the scaled placement rectangle. The ratio and dwell time come
+        /// Tracks the scaled placement rectangle within the placement track angle. The angle, ratio and dwell time come
         /// from ADController, with milliseconds converted to seconds (2000 ms becomes 2.0 s). The
         /// OnImpressed handler is attached before Enable, so it cannot miss the event.
         /// </summary>
@@ -272,10 +272,10 @@ namespace weltaRex
 
             visionImpUpdater = gameObject.AddComponent<VisionImpTrackerUpdater>();
             Vector2 size = new Vector2(VV_PLACEMENT_WIDTH, VV_PLACEMENT_HEIGHT);
-            int columns = 40;
+            int angle = ADController.Instance.GetPlacementTrackAngle();
             float effectPercentage = ADController.Instance.GetPlacementTrackRatio();
             float effectTime = ADController.Instance.GetPlacementEffectMillisecond() / 1000.0f;
-            visionImpUpdater.Setup(this.transform, size, columns, effectPercentage, effectTime);
+            visionImpUpdater.Setup(this.transform, size, angle, effectPercentage, effectTime);
             visionImpUpdater.OnImpressed += () => {
                 ADLogger.Instance.I("[VideoPlacementUpdater] on impressed");
                 // report impression completed to ADServer

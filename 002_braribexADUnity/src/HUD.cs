@@ -108,6 +108,14 @@ public class HUD : MonoBehaviour
 		SpriteCollection.PushBack(layer,Fader);
 		Fader.TexturePosition = new Rect(GUIAtlas.HUDAtlas_GRAPHIC_Fader);
 		
+		Present = new Sprite(HudAtlas);
+		SpriteCollection.PushBack(layer, Present);
+		Present.TexturePosition = new Rect(GUIAtlas.HUDAtlas_GRAPHIC_Present);
+		
+		GoggleOverlay = new Sprite(HudAtlas);
+		SpriteCollection.PushBack(layer, GoggleOverlay);
+		GoggleOverlay.TexturePosition = new Rect(GUIAtlas.HUDAtlas_GRAPHIC_GoggleOverlay);
+		
 		DFocused = false;
 		LastActive = false;
 		HideHudElements = false;

@@ -634,12 +634,13 @@ public class PostLevelMenu : MonoBehaviour
 		
 		SetupLoadingScreen();
 		
-		if(PlayerPrefs.GetInt("RVWDON")!=1 && PlayerPrefs.GetInt("RVWCTR")>=3)
+		if(UnityEngine.PlayerPrefs.GetInt("RVWDON")!=1 && UnityEngine.PlayerPrefs.GetInt("RVWCTR")>=3)
 		{
 			
 			
-			PlayerPrefs.SetInt("RVWCTR", 0);
+			UnityEngine.PlayerPrefs.SetInt("RVWCTR", 0);
 			AskingForRating = true;
+			csGameManager.ShowAlert("Rate this game", "Enjoying the game? Please rate it!", new System.Collections.Generic.List<string> { "Awesome", "Later" });
 			while(AskingForRating)
 				yield return null;
 		}
@@ -712,15 +713,15 @@ public class PostLevelMenu : MonoBehaviour
 		switch (text)
 		{
 		case "Awesome":
-			PlayerPrefs.SetInt("RVWCTR", 0);
-			PlayerPrefs.SetInt("RVWDON", 1);
+			UnityEngine.PlayerPrefs.SetInt("RVWCTR", 0);
+			UnityEngine.PlayerPrefs.SetInt("RVWDON", 1);
 			csGameManager.PlayerCrystalsEarned+=50;
 			csGameManager.TrackEvent("userRatedTheApp");
 			Application.OpenURL(@"http://www.gamestudio.example/ratethisapp_android_googleplay.php");
 			AskingForRating = false;
 			break;
 		case "Later":
-			PlayerPrefs.SetInt("RVWCTR", 0);
+			UnityEngine.PlayerPrefs.SetInt("RVWCTR", 0);
 			AskingForRating = false;
 			break;
 		case "Okay":

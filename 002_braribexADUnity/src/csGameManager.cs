@@ -554,6 +554,9 @@ public class csGameManager : MonoBehaviour
 		case "SelectController":
 			result = SelectController.Setup();
 			break;
+		case "GamecenterMenu":
+			result = GamecenterMenu.Setup();
+			break;
 		default:
 			result = StartMenu.Setup();
 			break;
@@ -630,6 +633,9 @@ public class csGameManager : MonoBehaviour
 			break;
 		case "SelectController":
 			SelectController.Close();
+			break;
+		case "GamecenterMenu":
+			GamecenterMenu.Close();
 			break;
 		}
 	}
@@ -1569,7 +1575,12 @@ public class csGameManager : MonoBehaviour
 	public static int GetAchievementCount()
 	{
 		Debug.Log("GetAchieventCount debug");
-		return 0;
+		int num = 0;
+		foreach (KeyValuePair<string, Dictionary<string, int>> levelDatum in LevelData)
+		{
+			num += levelDatum.Value["A"];
+		}
+		return num;
 	}
 	
 	public static int GetCompletedCount()

@@ -229,6 +229,7 @@ public class xmMenuInGame : xmUIManagerBase
         }else{
 
            xmPanelInGame ingame = m_menuPanels[MENUTYPE.InGame] as xmPanelInGame;
+           m_KeyPanel = ingame.GetComponentInChildren<xmKeyPanel>();
         }
 
         return m_KeyPanel;

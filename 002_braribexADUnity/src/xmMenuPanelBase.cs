@@ -89,7 +89,7 @@ public class xmMenuPanelBase : MonoBehaviour {
 
         }else{
 
-            if (gameObject.activeSelf) {
+            if (!gameObject.activeSelf) {
 
                 gameObject._SetActiveRecursively(true);
             }

@@ -63,6 +63,7 @@ public class xmMstBase : MonoBehaviour {
 		m_IsDead=false;
 		m_BaseCollider.enabled=true;
 		SetMstData(m_enemyType,m_level);
+		xmGameManager.Instance.m_DamagedPool[gameObject]=DamagedAction;
 		StopAtk();
 		StartCoroutine(JumpOut());
 	}

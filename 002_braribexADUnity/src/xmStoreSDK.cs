@@ -34,8 +34,8 @@ public class xmStoreSDK : MonoBehaviour
     public static xmStoreSDK instance;
     private readonly string checkActiveURL = "http://payment.example/PayMobilePbs/servlet/activeCode/QueryActiveCode";
     private readonly string key = "YOUR_PAYMENT_KEY";
-    private readonly string useActiveCode = "http://payment.example/PayMobilePbs/servlet/activeCode/UseActiveCode";
-    private readonly string activeSignUpURL = "http://payment.example/PayMobilePbs/servlet/Activity/ActivityRegistration";
+    public string useActiveCode = "http://payment.example/PayMobilePbs/servlet/activeCode/UseActiveCode";
+    public string activeSignUpURL = "http://payment.example/PayMobilePbs/servlet/Activity/ActivityRegistration";
 
 
     public event BuyCrystal1Success buyCrystal1Success;

@@ -35,6 +35,28 @@ public class xmUIManagerBase : MonoBehaviour
    
     public void OpenPage(MENUTYPE type, UnityEngine.Events.UnityAction act = null)
     {
+        // The other pages hide, this one shows; act becomes the back button's action (none: no back button).
+        m_menuType = type;
+        foreach (KeyValuePair<MENUTYPE, xmMenuPanelBase> page in m_menuPanels)
+        {
+            if (page.Key != type)
+            {
+                page.Value.HideAll();
+            }
+        }
+        if (m_menuPanels.ContainsKey(type))
+        {
+            m_menuPanels[type].ShowPanel();
+        }
+        if (act != null)
+        {
+            ShowBackBtn();
+            SetBackBtnAction(act);
+        }
+        else
+        {
+            HideBackBtn();
+        }
     }
 
 
@@ -115,6 +137,7 @@ public class xmUIManagerBase : MonoBehaviour
         if (xmMenu.instance != null)
         {
             xmPanelMenu menuPanel = m_menuPanels[MENUTYPE.Menu] as xmPanelMenu;
+            menuPanel.m_topPanel.SetBackBtnAction(act);
         }
     }
 

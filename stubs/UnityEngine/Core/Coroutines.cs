@@ -32,7 +32,7 @@ namespace UnityEngine
 		{
 			if (routine == null) return null;
 			var c = new Coroutine { m_owner = owner, m_routine = routine, m_methodName = methodName };
-			if (owner == null || owner.m_destroyed || owner.gameObject == null || !owner.gameObject.activeInHierarchy)
+			if (owner == null || owner.m_destroyed || owner.gameObject == null || !owner.gameObject.activeInHierarchy || owner.gameObject.m_isAsset)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + (owner == null ? "" : owner.name) + "' is inactive!");
 				c.m_done = true;

@@ -84,6 +84,8 @@ namespace UnityEngine
 		internal override Bounds LocalBox { get { return new Bounds(center, new Vector3(2f * radius, Mathf.Max(height, 2f * radius), 2f * radius)); } }
 		public CollisionFlags Move(Vector3 motion)
 		{
+			// a downward move stops on the top of a solid collider below (the ground); no other collision
+			if (motion.y < 0f) motion.y = Mathf.Max(motion.y, -Physics.DropToGround(this, -motion.y));
 			transform.position += motion;
 			float dt = Time.deltaTime;
 			velocity = dt > 0f ? motion / dt : Vector3.zero;
@@ -140,6 +142,20 @@ namespace UnityEngine
 	{
 		const int DefaultRaycastLayers = ~4;
 		const int AllLayers = -1;
+
+		// how far a controller may fall (at most `distance`) before its bottom meets a solid collider of another object
+		internal static float DropToGround(CharacterController cc, float distance)
+		{
+			var b = cc.bounds;
+			var o = new Vector3(b.center.x, b.min.y + 0.01f, b.center.z);
+			foreach (var c in Colliders(AllLayers))
+			{
+				var h = default(RaycastHit);
+				if (c.gameObject != cc.gameObject && !c.isTrigger && Hit(c, o, Vector3.down, distance + 0.01f, 0f, ref h))
+					distance = Mathf.Max(0f, h.distance - 0.01f);
+			}
+			return distance;
+		}
 
 		static IEnumerable<Collider> Colliders(int mask)
 		{

@@ -2,8 +2,8 @@
 //   object Path/Name [tag=T] [layer=N] [pos=x,y,z] [rot=x,y,z] [scale=x,y,z] [inactive] [prefab]
 //     + TypeName field=value ...
 // builds the objects, sets the components' fields/properties by reflection (values: numbers, true/false, "text",
-// enum names, x,y[,z[,w]] vectors/rects/colours, @Path references, asset:Name, res:Path, [a;b;c] arrays/lists),
-// then runs Awake/OnEnable on the scene.
+// enum names, x,y[,z[,w]] vectors/rects/colours, @Path references, asset:Name, res:Path, [a;b;c] arrays/lists,
+// [@Path:Type.Method] event listeners; a path with blanks in quotes), then runs Awake/OnEnable on the scene.
 using System;
 using System.Collections;
 using System.Collections.Generic;
