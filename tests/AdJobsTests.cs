@@ -5,13 +5,12 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using braribexADUnity.VRStandardAssets.Utils;
 using weltaRex;
 using Xunit;
 
 public class AdJobsTests : IDisposable
 {
-	static string Start(string inventory = null)
+	static string Start()
 	{
 		Host.Reset();
 		// the ad service singleton outlives Host.Reset: start it unused, as at program start
@@ -19,14 +18,18 @@ public class AdJobsTests : IDisposable
 		Host.Echo = false;
 		Host.LoadAssemblies();
 		Host.ResourceDirs.Add(Repo.File("001_weltaRex/Resources"));
-		Environment.SetEnvironmentVariable("AD_INVENTORY", inventory ?? Repo.File("example/ads.json"));
+		Environment.SetEnvironmentVariable("AD_INVENTORY", Repo.File("example/ads.json"));
 		Host.ScenesDir = Path.Combine(Path.GetTempPath(), "adjobs-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Host.ScenesDir);
 		return Host.ScenesDir;
 	}
 
 	// the scene ends as at a scene change (OnDestroy: the components release the service and their registries)
-	public void Dispose() { Host.LoadSceneText("End", ""); }
+	public void Dispose()
+	{
+		Host.LoadSceneText("End", "");
+		Directory.Delete(Host.ScenesDir, true);
+	}
 
 	static void Scene(string name, string text) { File.WriteAllText(Path.Combine(Host.ScenesDir, name + ".scene"), text); }
 
@@ -36,12 +39,11 @@ public class AdJobsTests : IDisposable
 		{
 			if (done()) return true;
 			Host.Frame();
-			File.WriteAllLines("/tmp/adjobs.log", Host.Output);
 		}
 		return done();
 	}
 
-	static int Fired(string tracker) { File.WriteAllLines("/tmp/adjobs.log", Host.Output); return Host.Output.Count(l => l.Contains("[Tracker] fire ") && l.Contains(" " + tracker + " (")); }
+	static int Fired(string tracker) { return Host.Output.Count(l => l.Contains("[Tracker] fire ") && l.Contains(" " + tracker + " (")); }
 
 	const string Camera = "object MainCamera tag=MainCamera\n  + Camera\n";
 
@@ -85,6 +87,35 @@ public class AdJobsTests : IDisposable
 		Assert.True(RunUntil(() => video.IsVideoStart(), 60));
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Next", 300));
 		Assert.Equal(1, Fired("videoStarted"));
+	}
+
+	// A4 on GearVR: ExpandADSceneController_GearVR plays a 360 child ad on the video sphere, with the base scene's
+	// renderers and colliders hidden while it shows, then activates NextSceneName when the video ends.
+	[Fact]
+	public void A4_GearVRExpandADScenePlays360AdWithTheSceneHiddenThenTheNextScene()
+	{
+		Start();
+		var listener = new Listener();
+		ADController.Instance.Init("test");
+		ADController.Instance.Fetch360Video("POS_360VIDEO", 1, listener);
+		ADController.Instance.Update();
+		ADController.Instance.Deinit();
+		ExpandADSceneController.Setup(listener.AD, "Next");
+		Host.LoadSceneText("ExpandADScene_gearvr", Camera +
+			"object Controller\n  + weltaRex.ExpandADSceneController_GearVR videoTexture=@Screen videoTexture360=@Sphere controllerCanvas=@Controls thisIsAD=@ThisIsAD baseSceneObject=@Base sceneObjectColliders=[@Base/Box] loadingComponents=[] loadingComponents360=[] loadingComponents3DModel=[]\n" +
+			"object Screen\n  + MeshRenderer\n  + weltaRex.VideoTexture\nobject Sphere\n  + MeshRenderer\n  + weltaRex.VideoTexture360 associatedMeshRenders=[@Sphere]\n" +
+			"object ThisIsAD\n  + CanvasGroup\nobject Base/Box pos=0,0,3\n  + MeshRenderer\n  + BoxCollider\n" +
+			"object Controls\n  + CanvasGroup\n  + weltaRex.ControllerCanvas leftPanel=@Controls canvas=@Controls rightPanel=@Controls/Right\n  + weltaRex.DummyControllerLeftPanel\n" +
+			"object Controls/Right\n  + weltaRex.ControllerRightPanel videoProgressImage=@Controls/Right/Progress videoCurrentTimeText=@Controls/Right/Time videoTotalTimeText=@Controls/Right/Total addFavoriteButton=@Controls/Right/Favorite skipADButton=@Controls/Right/Skip skipADAfterTimeText=@Controls/Right/After skipADNowText=@Controls/Right/Now\n" +
+			"object Controls/Right/Progress\n  + RectTransform\n  + UnityEngine.UI.Image\nobject Controls/Right/Time\n  + UnityEngine.UI.Text\nobject Controls/Right/Total\n  + UnityEngine.UI.Text\n" +
+			"object Controls/Right/Favorite\n  + UnityEngine.UI.Button\nobject Controls/Right/Skip\n  + UnityEngine.UI.Button\nobject Controls/Right/After\n  + UnityEngine.UI.Text text=\"Skip in 5\"\nobject Controls/Right/Now\n  + UnityEngine.UI.Text\n");
+		var box = Host.FindPath("Base/Box");
+
+		Assert.True(RunUntil(() => !box.GetComponent<BoxCollider>().enabled, 150));
+		Assert.False(box.GetComponent<MeshRenderer>().enabled);
+		Assert.Equal(1, Fired("videoStarted"));
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Next", 240));
+		Assert.Equal(1, Fired("videoCompleted"));
 	}
 
 	// A5: a focused in-app ad fires its click tracker once, plays its child video in the "Focused" state and
@@ -179,30 +210,33 @@ public class AdJobsTests : IDisposable
 		Assert.Equal(2, Host.Output.Count(l => l.Contains("fetch VIDEO(POS_VIDEO, 1)")));
 	}
 
+	// an end-game sprite of the A8 scene, with 002's gaze trigger
+	static string EndGameSprite(string name)
+	{
+		string p = "EndGame/Sprites/" + name;
+		return "object " + p + "\n  + Canvas\n  + Animator\n  + VRInteractiveItem\n" +
+			"  + weltaRex.EndGameSprite focusAnimator=@" + p + " titleText=@" + p + "/Title priceText=@" + p + "/Price rawImage=@" + p + "/Image videoLoadingAnimator=@" + p + " starImage=@" + p + "/Stars tagButton=@" + p + "/Tag videoVisionTracking=@" + p + "/Tracking\n" +
+			"  + braribexADUnity.EndGameSpriteEventTrigger endGameSprite=@" + p + " interactiveItem=@" + p + " interactiveItemVideoScaleButton=@" + p + "/Scale\n" +
+			"object " + p + "/Title\n  + UnityEngine.UI.Text\nobject " + p + "/Price\n  + UnityEngine.UI.Text\nobject " + p + "/Image\n  + UnityEngine.UI.RawImage\nobject " + p + "/Stars\n  + UnityEngine.UI.Image\n" +
+			"object " + p + "/Tag\n  + UnityEngine.UI.Image\n  + UnityEngine.UI.Button\nobject " + p + "/Scale\n  + VRInteractiveItem\nobject " + p + "/Tracking\n  + weltaRex.VideoVisionTrackingBase MainCamera=@MainCamera\n";
+	}
+
 	// A8: the end-game screen fetches three ads for its three sprites; a gaze on a sprite plays its video, and the
-	// close button (002's EndGameCloseButtonEventTrigger) activates the preloaded next scene.
+	// close button (002's EndGameCloseButtonEventTrigger) activates the preloaded next scene, or quits without one.
 	[Fact]
 	public void A8_EndGameShowsThreeSpritesPlaysTheGazedVideoAndClosesToTheNextScene()
 	{
 		Start();
-		Host.LoadSceneText("EndGame", Camera +
+		string scene = Camera +
 			"object Config\n  + weltaRex.EndGameConfig AD_ID=\"test\" Position_ID=\"POS_ENDGAME\" NextSceneName=\"Next\"\n" +
 			"object EndGame\n  + weltaRex.EndGameController spriteController=@EndGame/Sprites videoScreen=@EndGame/Screen backButtonText=@EndGame/Close sceneObject=@EndGame\n" +
 			"object EndGame/Close\n  + UnityEngine.UI.Text\n  + weltaRex.ADLocalizedText\n  + VRInteractiveItem\n  + braribexADUnity.EndGameCloseButtonEventTrigger endGameController=@EndGame\n" +
 			"object EndGame/Sprites\n  + weltaRex.EndGameSpriteController canvases=[@EndGame/Sprites/Left;@EndGame/Sprites/Middle;@EndGame/Sprites/Right] leftSprite=@EndGame/Sprites/Left middleSprite=@EndGame/Sprites/Middle rightSprite=@EndGame/Sprites/Right\n" +
-			"object EndGame/Sprites/Left\n  + Canvas\n  + weltaRex.EndGameSprite focusAnimator=@EndGame/Sprites/Left titleText=@EndGame/Sprites/Left/Title priceText=@EndGame/Sprites/Left/Price rawImage=@EndGame/Sprites/Left/Image videoLoadingAnimator=@EndGame/Sprites/Left starImage=@EndGame/Sprites/Left/Stars tagButton=@EndGame/Sprites/Left/Tag videoVisionTracking=@EndGame/Sprites/Left/Tracking\n  + Animator\n  + VRInteractiveItem\n  + braribexADUnity.EndGameSpriteEventTrigger endGameSprite=@EndGame/Sprites/Left interactiveItem=@EndGame/Sprites/Left interactiveItemVideoScaleButton=@EndGame/Sprites/Left/Scale\n" +
-			"object EndGame/Sprites/Left/Title\n  + UnityEngine.UI.Text\nobject EndGame/Sprites/Left/Price\n  + UnityEngine.UI.Text\nobject EndGame/Sprites/Left/Image\n  + UnityEngine.UI.RawImage\nobject EndGame/Sprites/Left/Stars\n  + UnityEngine.UI.Image\n" +
-			"object EndGame/Sprites/Left/Tag\n  + UnityEngine.UI.Image\n  + UnityEngine.UI.Button\nobject EndGame/Sprites/Left/Scale\n  + VRInteractiveItem\nobject EndGame/Sprites/Left/Tracking\n  + weltaRex.VideoVisionTrackingBase MainCamera=@MainCamera\n" +
-			"object EndGame/Sprites/Middle\n  + Canvas\n  + weltaRex.EndGameSprite focusAnimator=@EndGame/Sprites/Middle titleText=@EndGame/Sprites/Middle/Title priceText=@EndGame/Sprites/Middle/Price rawImage=@EndGame/Sprites/Middle/Image videoLoadingAnimator=@EndGame/Sprites/Middle starImage=@EndGame/Sprites/Middle/Stars tagButton=@EndGame/Sprites/Middle/Tag videoVisionTracking=@EndGame/Sprites/Middle/Tracking\n  + Animator\n  + VRInteractiveItem\n  + braribexADUnity.EndGameSpriteEventTrigger endGameSprite=@EndGame/Sprites/Middle interactiveItem=@EndGame/Sprites/Middle interactiveItemVideoScaleButton=@EndGame/Sprites/Middle/Scale\n" +
-			"object EndGame/Sprites/Middle/Title\n  + UnityEngine.UI.Text\nobject EndGame/Sprites/Middle/Price\n  + UnityEngine.UI.Text\nobject EndGame/Sprites/Middle/Image\n  + UnityEngine.UI.RawImage\nobject EndGame/Sprites/Middle/Stars\n  + UnityEngine.UI.Image\n" +
-			"object EndGame/Sprites/Middle/Tag\n  + UnityEngine.UI.Image\n  + UnityEngine.UI.Button\nobject EndGame/Sprites/Middle/Scale\n  + VRInteractiveItem\nobject EndGame/Sprites/Middle/Tracking\n  + weltaRex.VideoVisionTrackingBase MainCamera=@MainCamera\n" +
-			"object EndGame/Sprites/Right\n  + Canvas\n  + weltaRex.EndGameSprite focusAnimator=@EndGame/Sprites/Right titleText=@EndGame/Sprites/Right/Title priceText=@EndGame/Sprites/Right/Price rawImage=@EndGame/Sprites/Right/Image videoLoadingAnimator=@EndGame/Sprites/Right starImage=@EndGame/Sprites/Right/Stars tagButton=@EndGame/Sprites/Right/Tag videoVisionTracking=@EndGame/Sprites/Right/Tracking\n  + Animator\n  + VRInteractiveItem\n  + braribexADUnity.EndGameSpriteEventTrigger endGameSprite=@EndGame/Sprites/Right interactiveItem=@EndGame/Sprites/Right interactiveItemVideoScaleButton=@EndGame/Sprites/Right/Scale\n" +
-			"object EndGame/Sprites/Right/Title\n  + UnityEngine.UI.Text\nobject EndGame/Sprites/Right/Price\n  + UnityEngine.UI.Text\nobject EndGame/Sprites/Right/Image\n  + UnityEngine.UI.RawImage\nobject EndGame/Sprites/Right/Stars\n  + UnityEngine.UI.Image\n" +
-			"object EndGame/Sprites/Right/Tag\n  + UnityEngine.UI.Image\n  + UnityEngine.UI.Button\nobject EndGame/Sprites/Right/Scale\n  + VRInteractiveItem\nobject EndGame/Sprites/Right/Tracking\n  + weltaRex.VideoVisionTrackingBase MainCamera=@MainCamera\n" +
+			EndGameSprite("Left") + EndGameSprite("Middle") + EndGameSprite("Right") +
 			"object EndGame/Screen\n  + Canvas\n  + Animator\n  + weltaRex.EndGameVideoScreen canvases=[@EndGame/Screen] rawImage=@EndGame/Screen/Video progressImage=@EndGame/Screen/Progress currentTimeText=@EndGame/Screen/Time totalTimeText=@EndGame/Screen/Total gameTitleText=@EndGame/Screen/Title videoLoadingAnimator=@EndGame/Screen tagButton=@EndGame/Screen/Tag videoVisionTracking=@EndGame/Screen/Tracking\n" +
 			"object EndGame/Screen/Video\n  + UnityEngine.UI.RawImage\nobject EndGame/Screen/Progress\n  + UnityEngine.UI.Image\nobject EndGame/Screen/Time\n  + UnityEngine.UI.Text\nobject EndGame/Screen/Total\n  + UnityEngine.UI.Text\nobject EndGame/Screen/Title\n  + UnityEngine.UI.Text\n" +
-			"object EndGame/Screen/Tag\n  + UnityEngine.UI.Image\n  + UnityEngine.UI.Button\nobject EndGame/Screen/Tracking\n  + weltaRex.VideoVisionTrackingBase MainCamera=@MainCamera\n");
-		File.WriteAllLines("/tmp/adjobs.log", Host.Output);
+			"object EndGame/Screen/Tag\n  + UnityEngine.UI.Image\n  + UnityEngine.UI.Button\nobject EndGame/Screen/Tracking\n  + weltaRex.VideoVisionTrackingBase MainCamera=@MainCamera\n";
+		Host.LoadSceneText("EndGame", scene);
 		Func<string, EndGameSprite> sprite = name => Host.FindPath("EndGame/Sprites/" + name).GetComponent<EndGameSprite>();
 		var middle = Host.FindPath("EndGame/Sprites/Middle").GetComponent<Canvas>();
 
@@ -219,6 +253,11 @@ public class AdJobsTests : IDisposable
 
 		InputFile.Do("click", new[] { "EndGame/Close" });
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Next", 10));
+
+		Host.LoadSceneText("EndGame", scene.Replace("NextSceneName=\"Next\"", "NextSceneName=\"\""));
+		Host.Run(10);
+		InputFile.Do("click", new[] { "EndGame/Close" });
+		Assert.True(Host.QuitRequested);
 	}
 
 	// A9: the banner HUD shows the fetched banner (AdvertisementRetriever) on its auto loop; the QT banner starts
@@ -334,7 +373,7 @@ public class AdJobsTests : IDisposable
 		Assert.Contains(Host.Output, l => l.Contains("OnAction(SkipBtnClicked)"));
 		Host.FindPath("Model/Logo").SetActive(false);
 		Assert.Equal(1, Fired("3DModelFocus"));
-		Assert.Contains(Host.Output, l => l.Contains("OnAction(VisionImp_Logo_1."));
+		Assert.Contains(Host.Output, l => l.Contains("OnAction(VisionImp_Logo_1"));
 		Assert.Equal("ExpandADScene", SceneManager.GetActiveScene().name);
 
 		Host.FindPath("Model").GetComponent<Animator>().Play("Idle");
@@ -360,7 +399,7 @@ public class AdJobsTests : IDisposable
 		Assert.False(Host.FindPath("Video/Screen").GetComponent<MeshRenderer>().enabled);
 	}
 
-	// Fault: an image placement left without its IDs fetched nothing but still released the ad service when
+	// Fault: an image or 3D placement left without its IDs fetched nothing but still released the ad service when
 	// destroyed, so after a scene change the service was never started again and the next placement stayed empty.
 	[Fact]
 	public void PlacementWithoutIDsDoesNotReleaseTheService()
@@ -368,7 +407,8 @@ public class AdJobsTests : IDisposable
 		Start();
 		const string placement = "object Placement pos=0,0,5 scale=4,3,1\n  + MeshFilter\n  + MeshRenderer\n  + ADPlacementUpdater AD_ID=\"test\" Position_ID=\"POS_PLACEMENT\"\n";
 		Scene("Next", Camera + placement);
-		Host.LoadSceneText("Game", Camera + placement + "object Unset\n  + MeshFilter\n  + MeshRenderer\n  + ADPlacementUpdater\n");
+		Host.LoadSceneText("Game", Camera + placement +
+			"object Unset\n  + MeshFilter\n  + MeshRenderer\n  + ADPlacementUpdater\nobject Unset3D\n  + MeshFilter\n  + MeshRenderer\n  + AD3DPlacementUpdater\n");
 		Host.Run(10);
 		SceneManager.LoadScene("Next");
 		Host.Run(2);

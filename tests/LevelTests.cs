@@ -11,7 +11,7 @@ public class LevelTests
 {
 	// the player with the child models CEPlayer looks up, a ground to stand on, the level script with its hooks
 	const string Level =
-		"object \"Main Camera\" tag=MainCamera pos=0,20,-10\n  + Camera\n" +
+		"object \"Main Camera\" tag=MainCamera pos=0,20,-10\n  + Camera\n  + CameraController\n" +
 		"object MainCameraRoot\n" +
 		"object Level\n  + LevelScript mainCamTrans=@\"Main Camera\" mainCamRootTrans=@MainCameraRoot\n  + Level67\n  + Level12\n" +
 		"object Ground layer=11 pos=0,-0.5,0\n  + BoxCollider size=200,1,200\n" +
@@ -22,6 +22,7 @@ public class LevelTests
 		"object Player/NormalMan/body\n  + SkinnedMeshRenderer\n" +
 		"object Player/head_warrior1\n  + SkinnedMeshRenderer\n" +
 		"object Player/Pifeng\n  + MeshRenderer\n" +
+		"object Player/Trailbone\n" +
 		"object Player/P0\n  + SkinnedMeshRenderer\n  + Animator\n  + Animation\n" +
 		"object Player/P1\n  + SkinnedMeshRenderer\n  + Animator\n  + Animation\n";
 
@@ -44,6 +45,7 @@ public class LevelTests
 		File.WriteAllText(Path.Combine(dir, "InterLevel.scene"), "object Tally\n  + InterLevelController\n");
 		File.WriteAllText(Path.Combine(dir, "Level1.scene"), Level + extra);
 		Host.ScenesDir = dir;
+		csGameManager.ResetLevelStats();	// as LoadLevel does
 		xmGameData.selectPlayerId = 1;
 		xmGameData.selectChapterNum = 1;
 		xmGameData.selectLevelNum = 1;
@@ -80,21 +82,115 @@ public class LevelTests
 		Assert.Equal("PostLevelMenu", csGameManager.CurrentMenu);
 	}
 
+	// G7/G9/G11: a burning fire pit kills the player; after the burn the level fails (the hook hears it) and the fade
+	// reloads the level: the player stands on the start point again.
+	[Fact]
+	public void G7_FirePitBurnsThePlayerAndTheLevelIsRetried()
+	{
+		Play("object Pit pos=-10,0,0\n  + BoxCollider isTrigger=true\n  + ParticleEmitter\n" +
+			"  + Trap_Firepit fire=@Pit AffectsPlayer=true IsActive=true ActivationDelay=100\n");
+		csGameManager.Player.transform.position = new Vector3(-10, 1, 0);
+		LevelScript first = LevelScript.Instance;
+		int burned = csGameManager.KOdByFirePit;
+		InputFile.Do("trigger", new[] { "Pit", "Player", "enter" });
+		Host.Run(10);
+		Assert.True(csGameManager.Player.HasDied);
+		Assert.Equal(burned + 1, csGameManager.KOdByFirePit);
+		Host.Run(150);
+		Assert.Contains(Host.Output, l => l.EndsWith("Level67 Failed"));
+		Assert.Contains(Host.Output, l => l.EndsWith("Reloading Level"));
+		Assert.Equal("Level1", Scene);
+		Assert.NotSame(first, LevelScript.Instance);
+		Assert.Equal(new Vector3(5, 1, 5), PlayerAt);
+		Assert.False(csGameManager.Player.HasDied);
+	}
+
+	// G8/G9: a drag on the HUD's loose joystick sets the focus and the touch; the player runs the drag's way
+	// (CEPlayer's Update runs the REObject frame chain) and the camera follows it.
+	[Fact]
+	public void G9_JoystickDragRunsThePlayerAndTheCameraFollows()
+	{
+		Play("");
+		Host.Run(5);
+		InputFile.Do("mouse", new[] { "480", "320", "down" });
+		Host.Run(2);
+		InputFile.Do("mouse", new[] { "600", "320" });
+		Host.Run(40);
+		Assert.Equal(new Vector2(600, 320), csGameManager.DTouch);
+		Assert.True(PlayerAt.x > 9, "player at " + PlayerAt);
+		Assert.Equal(5f, PlayerAt.z, 1);
+		Vector3 cam = GameObject.Find("Main Camera").transform.position;
+		Assert.True(Mathf.Abs(cam.x - PlayerAt.x) < 3, "camera at " + cam);
+	}
+
+	// G9: a lightning pickup speeds the player up for 7.5 s, then the speed falls back.
+	[Fact]
+	public void G9_LightningPickupSpeedsThePlayerForItsTime()
+	{
+		Play("object Bolt pos=8,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Lightning\n");
+		InputFile.Do("trigger", new[] { "Bolt", "Player", "enter" });
+		Host.Run(5);
+		Assert.Equal(13f, csGameManager.Player.BonusSpeed);
+		Assert.Equal(48f, csGameManager.Player.AttackRange);
+		Assert.Null(GameObject.Find("Bolt"));
+		Host.Run(460);
+		Assert.Equal(0f, csGameManager.Player.BonusSpeed);
+		Assert.Equal(24f, csGameManager.Player.AttackRange);
+	}
+
+	// G8/G11: a present shows the HUD's present sprite (Setup now makes it); a taco adds a crystal and is saved.
+	[Fact]
+	public void G11_PresentAndTacoPickups()
+	{
+		xmGameData.currentCrystal = "3";
+		Play(Maze + "object Present pos=8,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Present poof=asset:Poof\n" +
+			"object Taco pos=9,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Taco poof=asset:Poof\n");
+		InputFile.Do("trigger", new[] { "Present", "Player", "enter" });
+		InputFile.Do("trigger", new[] { "Taco", "Player", "enter" });
+		Host.Run(30);
+		Assert.Equal(1f, HUD.Present.Alpha);
+		Assert.Equal("4", xmGameData.currentCrystal);
+		Assert.Equal(1, PlayerPrefs.GetInt("CL1C1"));
+		Assert.Equal(1, MazeController.m_Instance.gemsGot);
+		Assert.Null(GameObject.Find("Taco"));
+	}
+
+	// G10: a guard facing the player within its view distance sees it (the maze controller hears of it), runs to it
+	// over the Seeker's path and catches it: the level fails. Behind a wall the same guard sees nothing.
+	[Fact]
+	public void G10_GuardSeesChasesAndCatchesThePlayerButNotThroughAWall()
+	{
+		const string guard =
+			"object Guard pos=18,0,5 rot=0,-90,0\n  + Animation\n" +
+			"  + NPC_WelkGuard RoamingWaypoints=[18,0,5;18,0,25] Assailants=[] pAlerted=asset:FX pConfused=asset:FX pAttack=asset:FX\n" +
+			"object Guard/Enemy\n  + Animation\n  + Animator\n" +
+			"object Guard/Enemy/anger\n  + Animator\n";
+		Play(Maze + guard + "object Wall layer=8 pos=12,1,5\n  + BoxCollider size=1,4,6\n");
+		Host.Run(120);
+		Assert.False(MazeController.m_Instance.isDetected);
+		Assert.False(csGameManager.Player.HasDied);
+
+		int caught = csGameManager.KOdByWelkGuard;
+		Play(Maze + guard);
+		for (int i = 0; i < 12; i++) { Host.Run(10); var g = Object.FindObjectOfType<NPC_WelkGuard>(); System.Console.WriteLine("DBG " + g.transform.position + " tgt=" + g.Target + " fov=" + g.ObjectInFieldOfView(csGameManager.Player.transform) + " " + PlayerAt + " " + g.Sleeping + " det=" + MazeController.m_Instance.isDetected + " " + csGameManager.GameplayActive + csGameManager.Alarmed+ csGameManager.Player.StealthMode); }
+		Assert.True(MazeController.m_Instance.isDetected);
+		Assert.Equal(caught + 1, csGameManager.KOdByWelkGuard);
+		Assert.True(MazeController.m_Instance.isGameEnded);
+	}
+
 	[Fact]
 	public void G7_Explore()
 	{
-		Play("object Finish pos=20,0,5\n  + BoxCollider isTrigger=true\n  + FinishPadTrigger\n" +
-			"object Pit pos=-10,0,0\n  + BoxCollider isTrigger=true\n  + ParticleEmitter\n  + Trap_Firepit fire=@Pit AffectsPlayer=true IsActive=true ActivationDelay=100\n");
-		Host.Run(60);
-		InputFile.Do("mouse", new[]{"480","320","down"});
-		Host.Run(2);
-		InputFile.Do("mouse", new[]{"600","320"});
-		Host.Run(60);
-		System.Console.WriteLine("player at " + PlayerAt + " " + csGameManager.DFocus + csGameManager.DTouch + csGameManager.DMagnitude);
-		InputFile.Do("mouse", new[]{"600","320","up"});
-		InputFile.Do("trigger", new[]{"Pit","Player","enter"});
-		Host.Run(200);
+		const string guard =
+			"object Guard pos=18,0,5 rot=0,-90,0\n  + Animation\n" +
+			"  + NPC_WelkGuard RoamingWaypoints=[18,0,5;18,0,25] Assailants=[] pAlerted=asset:FX pConfused=asset:FX pAttack=asset:FX\n" +
+			"object Guard/Enemy\n  + Animation\n  + Animator\n" +
+			"object Guard/Enemy/anger\n  + Animator\n";
+		Play(Maze + guard);
+		System.Console.WriteLine("disabled " + REGame.Disabled);
+		Play(Maze + guard);
+		System.Console.WriteLine("disabled " + REGame.Disabled);
+		for (int i = 0; i < 12; i++) { Host.Run(10); var g = Object.FindObjectOfType<NPC_WelkGuard>(); System.Console.WriteLine(g.transform.position + " " + g.transform.forward + " tgt=" + g.Target + " fov=" + g.ObjectInFieldOfView(csGameManager.Player.transform) + " " + PlayerAt + " " + g.Sleeping + " det=" + MazeController.m_Instance.isDetected + (MazeController.m_Instance == Object.FindObjectOfType<MazeController>()) + " t=" + MazeController.m_Instance.timer); }
 		foreach (var l in Host.Output) System.Console.WriteLine(l);
-		System.Console.WriteLine(csGameManager.CurrentMenu + " player at " + csGameManager.Player?.transform.position);
 	}
 }

@@ -100,10 +100,9 @@ public class MenuTests
 	{
 		Boot();
 
-		// the options button sits in the bottom right corner (y up from the bottom for the mouse)
+		// the options button sits in the bottom right corner: (910, 590) from the top left, the mouse at (910, 50)
 		Tap(910, 590);
 		AssertMenu("SettingsMenu");
-		bool music = csGameManager.Setting_MusicEnabled;
 		Tap(SettingsMenu.Option_Music_Off);
 		Assert.False(csGameManager.Setting_MusicEnabled);
 		Tap(SettingsMenu.SetControl_Line);
@@ -113,6 +112,8 @@ public class MenuTests
 
 		Tap(StartMenu.ButtonInfo);
 		AssertMenu("AboutPage");
+		Tap(AboutPage.Selrolin_PrivacyPolicy);
+		Assert.Contains(Host.Output, l => l.Contains("privacypolicy.html"));
 		Tap(AboutPage.ButtonBack);
 		AssertMenu("StartMenu");
 
@@ -124,6 +125,8 @@ public class MenuTests
 		Tap(StartMenu.ButtonGear);
 		Host.Run(60);
 		Assert.False(StartMenu.ButtonGearAnimateOut);
+		Tap(StartMenu.ButtonCrystal);
+		Assert.Contains(SelrolinGUIInterpolation.ActiveInterps, i => i.obj == StartMenu.ButtonCrystal && i.isActive);
 
 		// the splat opens the store, whose back button returns
 		Tap(StartMenu.ButtonStore.ScreenPosition.x + 20, StartMenu.ButtonStore.ScreenPosition.y + 20);
@@ -176,7 +179,7 @@ public class MenuTests
 		Tap(StoreMenu.Containers[0]);
 		Host.Run(30);
 		Assert.Equal(crystals, csGameManager.PlayerCrystals);
-		Tap(10, 320);
+		Tap(10, 320); // a tap anywhere closes the listing's panel
 		Tap(StoreMenu.ButtonBack);
 		AssertMenu("StartMenu");
 
@@ -234,6 +237,9 @@ public class MenuTests
 		csGameManager.LoadTallyScreen();
 		AssertMenu("PostLevelMenu", 30);
 		Host.Run(200);
+		Tap(PostLevelMenu.FacebookShare);
+		Host.Run(30);
+		Assert.False(PostLevelMenu.ClickReceived);
 		int level = csGameManager.CurrentLevel;
 		Tap(PostLevelMenu.Continue);
 		Host.Run(200);
@@ -314,14 +320,13 @@ public class MenuTests
 		AssertMenu("HUD");
 		Assert.Equal(csGameManager.GameTimeScale, Time.timeScale);
 
-		// the control choice of the prologue starts the level script and shows the prologue HUD
-		new GameObject("Player").AddComponent<CEPlayer>();
-		new GameObject("Start").tag = "StartPoint";
-		csGameManager.ActiveLevelScript = new GameObject("Level").AddComponent<LevelScript>();
+		// the control choice of the prologue tells the level script (here a bare one) and shows the prologue HUD
+		var level = new GameObject("Level");
+		level.SetActive(false);
+		csGameManager.ActiveLevelScript = level.AddComponent<LevelScript>();
 		csGameManager.DisplayMenu("SelectController");
 		Host.Run(5);
 		Tap(SelectController.SetControl_Line);
-		System.IO.File.WriteAllLines("/tmp/menus_out.txt", Host.Output);
 		AssertMenu("PrologueHUD");
 		Assert.Equal(csGameManager.ControlSchemes.PathDrawing, csGameManager.ControlScheme);
 
@@ -336,5 +341,28 @@ public class MenuTests
 		Assert.Equal("GamecenterMenu", csGameManager.CurrentMenu);
 		Tap(GamecenterMenu.BackButton);
 		AssertMenu("StartMenu");
+	}
+
+	[Fact]
+	public void GuiTweens_ReachTheirEndValues()
+	{
+		Host.Reset();
+		Host.Echo = false;
+		Host.LoadAssemblies();
+		SelrolinGUIInterpolation.Initialized = false;
+		var sprite = new Sprite(null, new Rect(100, 50, 200, 100));
+		var thumped = new Sprite(null, new Rect(0, 0, 10, 10));
+
+		SelrolinGUIInterpolation.InterpolateGUI(sprite, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(0.6f, 0, 0), 0.5f);
+		SelrolinGUIInterpolation.InterpolateGUI(sprite, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEINOUT, new Vector3(0, 0, 0), new Vector3(-120, 5, 0), 0.5f);
+		SelrolinGUIInterpolation.InterpolateGUI(thumped, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.THUMP, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 1f);
+		Host.Run(10);
+		Assert.InRange(sprite.Alpha, 0.01f, 0.59f);
+		Host.Run(80);
+
+		Assert.Equal(0.6f, sprite.Alpha);
+		Assert.Equal(new Rect(-20, 55, 200, 100), sprite.ScreenPosition);
+		Assert.Equal(1f, thumped.Scale);
+		Assert.Empty(SelrolinGUIInterpolation.ActiveInterps.Where(i => i.isActive));
 	}
 }

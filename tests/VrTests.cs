@@ -27,7 +27,8 @@ public class VrTests
 
 	// The VR main menu: the HVR controller rig (HVRControllerTrace poses the controller, whose forward is the menu's
 	// ray), csInputManager, the localisation manager, maze levels 1-3 in front of, right of and left of the
-	// controller (2 and 3 behind star locks), arrows above, the tip board below, the crystal behind.
+	// controller (2 and 3 behind star locks), the arrow buttons above (next page) and
+	// up-left (last page), the tip board below, the crystal behind.
 	static string MenuScene(int locked2Stars, int locked3Stars)
 	{
 		StringBuilder s = new StringBuilder();
@@ -44,7 +45,9 @@ public class VrTests
 			"swipeTutorial=@Menu/SwipeTutorial tapTutorial=@Menu/TapTutorial tutorialText=@Menu/TutorialText crystal=@Menu/Crystal root=@Menu/Root " +
 			"loading=@Menu/Loading logo=@Menu/Logo BGM=@Menu starNumText=@Menu/Stars " +
 			"lockManager_1=@Menu/Root/Levels/Lock2 lockManager_2=@Menu/Root/Levels/Lock3 lockManager_3=@Menu/Root/Levels/Lock3\n");
-		s.Append("object Menu/Arrow1 tag=button pos=0.5,9.5,0.5\n  + BoxCollider size=2,2,2\nobject Menu/Arrow2 tag=button pos=0.5,9.5,0.5\n  + BoxCollider size=2,2,2\n");
+		s.Append("object Menu/Arrow1\nobject Menu/Arrow2\n");	// the page marks
+		s.Append("object Menu/Buttons/Arrow1 tag=button pos=0.5,9.5,0.5\n  + BoxCollider size=2,2,2\n" +
+			"object Menu/Buttons/Arrow2 tag=button pos=-6.57,6.57,0.5\n  + BoxCollider size=2,2,2\n");
 		s.Append("object Menu/tipBoard tag=button pos=0.5,-10.5,0.5\n  + BoxCollider size=2,2,2\n  + Animator\n");
 		s.Append("object Menu/Crystal tag=button pos=0.5,-0.5,-9.5\n  + BoxCollider size=2,2,2\n");
 		foreach (string o in new[] { "LevelsIcon", "ShopIcon", "Shop", "TapAnim", "SwipeAnim", "AnimBoard", "LoadingPage", "SwipeTutorial", "TapTutorial" }) s.Append("object Menu/" + o + "\n");
@@ -105,7 +108,7 @@ public class VrTests
 		Assert.Equal("Loading", SceneManager.GetActiveScene().name);
 	}
 
-	// G14/G15: touchpad swipes turn the level pages; the ray on the arrows does the same; the crystal lifts the
+	// G14/G15: touchpad swipes and the ray on the arrow buttons turn the level pages and switch the page marks; the crystal lifts the
 	// menu and shows the swipe tip in the localised text of Texts/Local_chi. The tip board opens its animation;
 	// the first back closes it, the next back quits.
 	[Fact]
@@ -115,7 +118,7 @@ public class VrTests
 		Host.LoadSceneText("MainMenu", MenuScene(4, 9));
 		Next("hvr status Connected");
 		Host.Run(10);
-		GameObject arrow1 = Host.FindPath("Menu/Arrow1"), arrow2 = Host.FindPath("Menu/Arrow2");
+		GameObject arrow1 = Host.FindPath("Menu/Arrow1", false), arrow2 = Host.FindPath("Menu/Arrow2", false);
 		Animator pages = Host.FindPath("Menu/Root/Levels").GetComponent<Animator>();
 
 		Next("hvr swipe right");
@@ -123,15 +126,19 @@ public class VrTests
 		Assert.True(pages.GetCurrentAnimatorStateInfo(0).IsName("Level2In"));
 		Assert.True(arrow1.activeSelf);
 		Assert.False(arrow2.activeSelf);
+		Next("hvr posture -45,-90,0 | hvr button Touchpad_Touch down");
+		Host.Run(2);
+		Assert.True(pages.GetCurrentAnimatorStateInfo(0).IsName("Level1In"));
+		Assert.False(arrow1.activeSelf);
+		Assert.True(arrow2.activeSelf);
+		Next("hvr posture -90,0,0 | hvr button Touchpad_Touch down");
+		Host.Run(2);
+		Assert.True(pages.GetCurrentAnimatorStateInfo(0).IsName("Level2In"));
+		Assert.True(arrow1.activeSelf);
 		Next("hvr swipe left");
 		Host.Run(2);
 		Assert.True(pages.GetCurrentAnimatorStateInfo(0).IsName("Level1In"));
 		Assert.False(arrow1.activeSelf);
-
-		Next("hvr posture -90,0,0 | hvr button Touchpad_Touch down");	// Arrow2 (the one shown) turns back to page 1
-		Host.Run(2);
-		Assert.True(pages.GetCurrentAnimatorStateInfo(0).IsName("Level1In"));
-		Assert.True(arrow2.activeSelf);
 
 		float rootY = Host.FindPath("Menu/Root").transform.position.y;
 		Next("hvr posture 0,180,0 | hvr button Touchpad_Touch down");
@@ -292,6 +299,7 @@ public class VrTests
 		Start();
 		csGameManager.Initialized = false;
 		csGameManager.CurrentMenu = "NONE";
+		csGameManager.GameplayActive = false;	// the player stands still
 		Host.LoadScene(Repo.File("example/BootNoDRM.scene"));	// the game's boot makes the csGameManager
 		Host.Run(3);
 		PlayerPrefs.SetInt("LevelStar_1", 3);

@@ -5,6 +5,7 @@ using System.Text;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 public class XmTests
@@ -93,9 +94,9 @@ public class XmTests
 		Assert.Equal(2, xmGameData.selectChapterLevelNum);
 	}
 
-	// G17: the start page's Btn_Start (PlayEvents) opens the chapter page and hides the start page; a chapter
-	// opened by passing the one before it (xmChapterItem) selects that chapter and fills the level page with
-	// its level ids; a locked chapter does nothing.
+	// G17: the start page's Btn_Start (PlayEvents) opens the chapter page and hides the start page; a locked
+	// chapter asks the billing for it, which answers unpaid, so it stays locked; a chapter opened by passing the
+	// one before it (xmChapterItem) selects that chapter and fills the level page with its level ids.
 	[Fact]
 	public void G17_MenuPagesLeadToTheChosenChapter()
 	{
@@ -116,6 +117,8 @@ public class XmTests
 		Click("Ctrl/P4/Chapter3");
 		Assert.True(Host.FindPath("Ctrl/P4").activeSelf);
 		Assert.Equal(1, xmGameData.selectChapterNum);
+		Assert.Contains(Host.Output, line => line.Contains("NormalPay(7)") && line.Contains("not paid"));
+		Assert.True(Host.FindPath("Ctrl/P4/Chapter3").GetComponent<xmChapterItem>().isLock);
 
 		Click("Ctrl/P4/Chapter2");
 		Assert.False(Host.FindPath("Ctrl/P4").activeSelf);
@@ -190,6 +193,7 @@ public class XmTests
 		Assert.Equal(2, xmGameData.level1StarNum[2]);
 		Assert.Equal(5, xmGameData.chapter1LevelDatas[3]);
 		Assert.Equal(0, xmGameData.chapter1LevelDatas[4]);
+		Assert.Contains(Host.Output, line => line.Contains("CompleteGame(1, 2, 2)"));
 	}
 
 	// G18: Escape pauses the level; with no item left, the item button asks to go to the store, its OK opens the
@@ -334,5 +338,125 @@ public class XmTests
 		Assert.Equal(PropType.PuppetDoll, store.m_StorePropInfoList[0].m_propType);
 		Assert.Equal(10, store.m_storePetItemData[PetType.Pet01].m_Material1Num);
 		Assert.NotNull(store.m_StorePetInfoList[0]);
+	}
+
+	// G20: the uGUI menu (xmMenu over xmUIManagerBase): at start the menu page shows; the story button opens the
+	// level page (menu body hidden, store button hidden, back button on); the top bar's back button returns.
+	[Fact]
+	public void G20_UguiMenuOpensPagesAndGoesBack()
+	{
+		NewGame();
+		Host.LoadSceneText("MainMenu",
+			"object UIRoot\n  + xmMenu\n" +
+			"object UIRoot/MenuPage/Body/Story\n  + Button onClick=[@UIRoot:xmMenu.Btn_GameStory]\n" +
+			"object UIRoot/MenuPage/Top/Back\n  + Button\nobject UIRoot/MenuPage/Top/Store\n  + Button\n" +
+			"object UIRoot/MenuPage/Top\n  + xmPanelMenuTop m_btnBack=@UIRoot/MenuPage/Top/Back m_btnStore=@UIRoot/MenuPage/Top/Store\n" +
+			"object UIRoot/MenuPage\n  + xmPanelMenu m_menuType=Menu m_panelObj=@UIRoot/MenuPage/Body m_topPanel=@UIRoot/MenuPage/Top\n" +
+			"object UIRoot/LevelSelect\n  + xmPanelLevelSelect m_menuType=LevelSelect\n");
+		Host.Run(2);
+		Assert.True(Host.FindPath("UIRoot/MenuPage/Body").activeSelf);
+		Assert.False(Host.FindPath("UIRoot/LevelSelect").activeSelf);
+
+		Click("UIRoot/MenuPage/Body/Story");
+		Assert.Equal(MENUTYPE.LevelSelect, xmMenu.instance.m_menuType);
+		Assert.True(Host.FindPath("UIRoot/LevelSelect").activeSelf);
+		Assert.False(Host.FindPath("UIRoot/MenuPage/Body").activeSelf);
+		Assert.False(Host.FindPath("UIRoot/MenuPage/Top/Store").activeSelf);
+		Assert.True(Host.FindPath("UIRoot/MenuPage/Top/Back").activeSelf);
+
+		Click("UIRoot/MenuPage/Top/Back");
+		Assert.True(Host.FindPath("UIRoot/MenuPage/Body").activeSelf);
+		Assert.False(Host.FindPath("UIRoot/LevelSelect").activeSelf);
+	}
+
+	// The arena: xmGameManager, the pools (monsters by kind, effects, shots), the spawn manager with two spawn
+	// points, xmMenuInGame with the in-game page (key panel), the win and fail pages and the item popup.
+	static void LoadArena()
+	{
+		NewGame();
+		Host.ResourceDirs.Add(Repo.File("002_braribexADUnity/Resources"));
+		xmGameSettings.m_currentGameWave = 1;
+		xmGameSettings.m_GamePlayMode = GamePlayMode.Endless;
+		xmGameSettings.m_selectMapIndex = 1;
+		StringBuilder scene = new StringBuilder();
+		scene.Append("object _GameCam\n  + Camera\nobject Game\n  + xmGameManager\nobject Audio\n  + AudioSource\n  + xmAudioManager\n");
+		foreach (string kind in new[] { "Skeleton", "Wolf" })
+			scene.Append("object " + kind + "Prefab prefab\n  + SphereCollider\n  + xmMstNormal m_enemyType=" + kind + "\n");
+		scene.Append("object FxPrefab prefab\nobject ShotPrefab prefab\n  + xmProjectileNormal\n");
+		scene.Append("object Cache\n  + xmCacheManager\nobject Cache/Mst\n  + xmMstCache m_Type=MonsterNormal m_MstPrefabs=[@SkeletonPrefab;@WolfPrefab]\n");
+		foreach (string pool in new[] { "BloodEffect", "AttackEffect", "HitEffectWhite" })
+			scene.Append("object Cache/" + pool + "\n  + xmCache m_Type=" + pool + " Prefab=@FxPrefab MaxCount=1\n");
+		scene.Append("object Cache/Shots\n  + xmCache m_Type=NormalTest Prefab=@ShotPrefab MaxCount=1\n");
+		scene.Append("object Spawn0 tag=SpawnPosition pos=0,0,20\nobject Spawn1 tag=SpawnPosition pos=0,0,10\nobject Spawner\n  + xmSpawnManager\n");
+		scene.Append("object InGameUI\n  + xmMenuInGame m_menuType=InGame\n");
+		scene.Append("object InGameUI/InGame/Keys/K1\n  + UnityEngine.UI.Image\n  + Animator\nobject InGameUI/InGame/Keys/K2\n  + UnityEngine.UI.Image\n  + Animator\n" +
+			"object InGameUI/InGame/Keys\n  + xmKeyPanel anim1=@InGameUI/InGame/Keys/K1 anim2=@InGameUI/InGame/Keys/K2 img1=@InGameUI/InGame/Keys/K1 img2=@InGameUI/InGame/Keys/K2\n" +
+			"object InGameUI/InGame\n  + xmPanelInGame m_menuType=InGame\n");
+		StringBuilder items = new StringBuilder();
+		for (int i = 0; i < 4; i++)
+		{
+			scene.Append("object InGameUI/Win/M" + i + "\n  + UnityEngine.UI.Text\n  + Animator\n  + xmMsgItem m_text=@InGameUI/Win/M" + i + " anim=@InGameUI/Win/M" + i + "\n");
+			items.Append((i > 0 ? ";" : "") + "@InGameUI/Win/M" + i);
+		}
+		scene.Append("object InGameUI/Win/Continue\n  + Button\nobject InGameUI/Win\n  + xmPanelWin m_menuType=Win m_continueBtn=@InGameUI/Win/Continue msgList=[" + items + "]\n");
+		scene.Append("object InGameUI/Fail\n  + xmPanelFail m_menuType=Fail\n");
+		scene.Append("object InGameUI/Popup/Text\n  + UnityEngine.UI.Text\nobject InGameUI/Popup\n  + RectTransform\n  + xmPopupGetItem m_menuType=PopupGetItem1 m_Text=@InGameUI/Popup/Text\n");
+		Host.LoadSceneText("Level1", scene.ToString());
+	}
+
+	// G20: 3 s in (endless mode), wave 1 of Data_SpawnMap1 (2 Skeleton, 1 Wolf) comes out of the monster pool
+	// with its Data_Mst stats; a player's shot (a pooled projectile) damages the monster it reaches through
+	// xmGameManager's damage pool; the monster dies, leaves the wave list, adds to the score and the kill count
+	// and gives its reward, all without a fault.
+	[Fact]
+	public void G20_WaveSpawnsMonstersByKindAndAShotKillsOne()
+	{
+		LoadArena();
+		Host.Run(200);
+		xmGameManager game = xmGameManager.Instance;
+		Assert.Equal(3, game.m_currentMstList.Count);
+		Assert.Equal(2, game.m_currentMstList.FindAll(m => m.m_enemyType == EnemyType.Skeleton).Count);
+		xmMstBase wolf = game.m_currentMstList.Find(m => m.m_enemyType == EnemyType.Wolf);
+		Assert.True(wolf.gameObject.activeSelf);
+		Assert.Equal(60, wolf.m_mstInfor.Health);
+
+		GameObject shot = xmCacheManager.m_Instance.Get(CacheType.NormalTest);
+		xmProjectile projectile = shot.GetComponent<xmProjectile>();
+		projectile.Init(WeaponType.Axe, new Vector3(0, 0, 0), Quaternion.identity, 100, 20f);
+		projectile.isFromPlayer = true;
+		shot._SetActiveRecursively(true);
+		Host.Run(120);
+		Assert.Equal(2, game.m_currentMstList.Count);
+		Assert.Equal(1, game.m_KilledMstNum);
+		Assert.True(game.Score > 0);
+		Host.Run(200);
+		Assert.DoesNotContain(Host.Output, line => line.Contains("Exception"));
+		Assert.Equal(2, game.m_currentMstList.FindAll(m => m.gameObject.activeSelf).Count);
+	}
+
+	// G20: both keys (xmGameManager.GetKey) show on the in-game key panel and win the level 3 s later; a wrong
+	// number in the 3,1,4,1,5,9,2,6 puzzle fails it (fail music, then the fail page).
+	[Fact]
+	public void G20_KeysWinTheLevelAndAWrongNumberFailsIt()
+	{
+		LoadArena();
+		Host.Run(2);
+		xmGameManager.Instance.GetKey(KEYTYPE.Left);
+		xmGameManager.Instance.GetKey(KEYTYPE.Right);
+		Assert.True(Host.FindPath("InGameUI/InGame/Keys/K1").GetComponent<Image>().enabled);
+		Assert.True(Host.FindPath("InGameUI/InGame/Keys/K2").GetComponent<Image>().enabled);
+		Host.Run(190);
+		Assert.Equal(MENUTYPE.Win, xmMenuInGame.instance.m_menuType);
+		Assert.True(Host.FindPath("InGameUI/Win").activeSelf);
+		Assert.False(Host.FindPath("InGameUI/InGame").activeSelf);
+		Assert.True(xmGameSettings.GameIsPause);
+
+		LoadArena();
+		Host.Run(2);
+		foreach (int n in new[] { 3, 1, 4, 2 }) xmGameManager.Instance.GotNum(n);
+		Host.Run(70);
+		Assert.Equal(MENUTYPE.Fail, xmMenuInGame.instance.m_menuType);
+		Assert.True(Host.FindPath("InGameUI/Fail").activeSelf);
+		Assert.Contains(Host.Output, line => line.Contains("ChangeAudio"));
 	}
 }

@@ -77,7 +77,7 @@ public class AD3DPlacementUpdater : MonoBehaviour, IFetchADListener, IVisionImpT
     void OnDestroy ()
     {
         if (!string.IsNullOrEmpty(AD_ID) && !string.IsNullOrEmpty(Position_ID))
-        ADController.Instance.Deinit();
+            ADController.Instance.Deinit();
     }
     void Update ()
     {

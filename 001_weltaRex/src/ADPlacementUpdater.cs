@@ -78,7 +78,8 @@ public class ADPlacementUpdater : OutterADSceneUpdaterBase, IFetchADListener, IV
 
     void OnDestroy ()
     {
-        ADController.Instance.Deinit();
+        if (!string.IsNullOrEmpty(AD_ID) && !string.IsNullOrEmpty(Position_ID))
+            ADController.Instance.Deinit();
     }
 
     void Update ()

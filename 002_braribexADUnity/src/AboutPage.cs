@@ -209,6 +209,10 @@ public class AboutPage : MonoBehaviour
 		Sprite sprite = EA_About;
 		baseY = 160;
 		sprite.ScreenPosition = new Rect(TouchX + WidthMod * a + WidthHalf - sprite.TexturePosition.width * 0.5f * AspectX, HeightHalf - (sprite.TexturePosition.height * 0.5f + baseY) * AspectY, sprite.TexturePosition.width * AspectX, sprite.TexturePosition.height * AspectY);
+		sprite = Selrolin_PrivacyPolicy;
+		baseY = -170;
+		sprite.ScreenPosition = new Rect(TouchX + WidthMod * a + WidthHalf - sprite.TexturePosition.width * 0.5f * AspectX, HeightHalf - (sprite.TexturePosition.height * 0.5f + baseY) * AspectY, sprite.TexturePosition.width * AspectX, sprite.TexturePosition.height * AspectY);
+		
 		Panels[a].SetSize(new Vector2(500 * AspectX, 420 * AspectY));
 		Panels[a].SetPosition(new Vector2(TouchX + WidthMod * a + WidthHalf, HeightHalf + 35 * AspectY));
 		Panels[a].SetAlpha(0.35f);

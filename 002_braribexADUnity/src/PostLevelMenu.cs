@@ -690,7 +690,7 @@ public class PostLevelMenu : MonoBehaviour
 			csGameManager.ShowAlert("Error", "Internet not available", "Okay");
 			yield return 0;
 		}
-		
+		ClickReceived = false;
 	}
 	
 	private static void completionHandler(string error, object result)

@@ -163,6 +163,7 @@ public class REObject : MonoBehaviour
 	
 	public virtual void OnInitialized()
 	{
+		REGame.Disabled = false;	// a new scene's objects start: the last scene's registry was disabled on unload
 		ID = REGame.GetGameInstanceObject().RegisterObject(this);
 	}
 	

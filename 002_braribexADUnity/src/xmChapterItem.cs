@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A chapter button of the chapter page (Menu.chapterItems holds chapters 2-4). A chapter is open when
-/// it was bought (chapterLocks 5) or its first level was opened by passing the chapter before it.
+/// it was bought (chapterLocks 5) or its first level was opened by passing the chapter before it; a click on a
+/// locked chapter 2 or 3 asks the billing for it.
 /// </summary>
 public class xmChapterItem : MonoBehaviour
 {
@@ -34,6 +35,16 @@ public class xmChapterItem : MonoBehaviour
     {
         if (isLock)
         {
+            // A locked chapter is offered for sale (xmStoreSDK.PurchaseChapterSuccess opens it when paid).
+            xmGameData.toPurchaseChapterid = chapterId;
+            if (chapterId == 2)
+            {
+                xmStoreSDK.instance.ToBuyChapter2();
+            }
+            else if (chapterId == 3)
+            {
+                xmStoreSDK.instance.ToBuyChapter3();
+            }
             return;
         }
         xmGameData.selectChapterNum = chapterId;
