@@ -288,10 +288,12 @@ public class AdJobsTests : IDisposable
 		Assert.Equal("ad_image.png", Host.FindPath("ADs_Banner_HMD_Fix/AD_Img_Main").GetComponent<UnityEngine.UI.RawImage>().texture.name);
 		Assert.True(RunUntil(() => banner.alpha == 0f, 150));
 
-		for (int n = 0; n < 100 && !(File.Exists(browserLog) && File.ReadAllText(browserLog).Contains("close")); n++) System.Threading.Thread.Sleep(50);
-		string[] requests = File.ReadAllLines(browserLog);
-		Assert.StartsWith("show {'url':'http://ads-banner.example/ad1.html'", requests[0]);
-		Assert.Contains("close", requests);
+		// the browser runs as its own process, started from the updater's threads: wait for its log
+		string show = "show {'url':'http://ads-banner.example/ad1.html','distance':-0.8,'width':521,'height':170,";
+		Func<string[]> requests = () => File.Exists(browserLog) ? File.ReadAllLines(browserLog) : new string[0];
+		for (int n = 0; n < 100 && !(requests().Contains("close") && requests().Any(l => l.StartsWith(show))); n++) System.Threading.Thread.Sleep(50);
+		Assert.Contains(requests(), l => l.StartsWith(show));
+		Assert.Contains("close", requests());
 	}
 
 	// A10: the UI gaze tracker raises GazeOn while the head's ray falls inside its rectangle and GazeOff when it

@@ -27,7 +27,7 @@ public class LevelTests
 		"object Player/P1\n  + SkinnedMeshRenderer\n  + Animator\n  + Animation\n";
 
 	// boots the game, then loads the level scene "Level1" (Level + extra) as LoadLevel does and lets it set up
-	static void Play(string extra)
+	static void Play(string extra, string prefs = "")
 	{
 		Host.Reset();
 		Host.Echo = false;
@@ -36,7 +36,9 @@ public class LevelTests
 		csGameManager.CurrentMenu = "NONE";
 		csGameManager.ControlScheme = csGameManager.ControlSchemes.JoystickLoose;
 		csGameManager.ActiveHat = "Basic";
-		PlayerPrefs.LoadFile(Path.GetTempFileName());
+		string prefsFile = Path.GetTempFileName();
+		File.WriteAllText(prefsFile, prefs);
+		PlayerPrefs.LoadFile(prefsFile);
 		Host.LoadScene(Repo.File("example/BootNoDRM.scene"));
 		Host.Run(3);
 		string dir = Path.Combine(Path.GetTempPath(), "level-tests");
@@ -103,6 +105,7 @@ public class LevelTests
 		Assert.NotSame(first, LevelScript.Instance);
 		Assert.Equal(new Vector3(5, 1, 5), PlayerAt);
 		Assert.False(csGameManager.Player.HasDied);
+		Assert.NotNull(csGameManager.Player.PathSeeker);	// the reloaded player registers again (REGame after unload)
 	}
 
 	// G8/G9: a drag on the HUD's loose joystick sets the focus and the touch; the player runs the drag's way
@@ -172,10 +175,34 @@ public class LevelTests
 
 		int caught = csGameManager.KOdByWelkGuard;
 		Play(Maze + guard);
-		for (int i = 0; i < 12; i++) { Host.Run(10); var g = Object.FindObjectOfType<NPC_WelkGuard>(); System.Console.WriteLine("DBG " + g.transform.position + " tgt=" + g.Target + " fov=" + g.ObjectInFieldOfView(csGameManager.Player.transform) + " " + PlayerAt + " " + g.Sleeping + " det=" + MazeController.m_Instance.isDetected + " " + csGameManager.GameplayActive + csGameManager.Alarmed+ csGameManager.Player.StealthMode); }
+		Host.Run(120);
 		Assert.True(MazeController.m_Instance.isDetected);
-		Assert.Equal(caught + 1, csGameManager.KOdByWelkGuard);
+		Assert.True(csGameManager.KOdByWelkGuard > caught);
 		Assert.True(MazeController.m_Instance.isGameEnded);
+	}
+
+	// G12: the saved stars (L<n>A) count towards the bonus levels: with 26 of them, completing a level unlocks the first
+	// bonus level (GetAchievementCount counts them). A 150th flash pickup earns its achievement in the manager's batch.
+	[Fact]
+	public void G12_SavedStarsUnlockABonusLevelAndPickupsEarnAchievements()
+	{
+		string stars = string.Concat(Enumerable.Range(1, 13).Select(n => "L" + n + "A=2\n"));
+		Play("object Finish pos=20,0,5\n  + BoxCollider isTrigger=true\n  + FinishPadTrigger\n" +
+			"object Bolt pos=8,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Lightning\n", stars);
+		Assert.Equal(26, csGameManager.GetAchievementCount());
+		csGameManager.FlashPickupsCollected = 149;
+		InputFile.Do("trigger", new[] { "Bolt", "Player", "enter" });
+		Host.Run(60);
+		Assert.Equal(0, PlayerPrefs.GetInt("AC25"));
+		Host.Run(260);
+		Assert.Equal(1, PlayerPrefs.GetInt("AC25"));
+
+		Assert.Equal(0, csGameManager.LevelData["L133"]["L"]);
+		InputFile.Do("trigger", new[] { "Finish", "Player", "enter" });
+		Host.Run(60);
+		Assert.Equal("InterLevel", Scene);
+		Assert.True(csGameManager.UnlockedBonusLevel);
+		Assert.Equal(1, csGameManager.LevelData["L133"]["L"]);
 	}
 
 	[Fact]

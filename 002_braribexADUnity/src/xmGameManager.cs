@@ -99,7 +99,7 @@ public class xmGameManager : MonoBehaviour {
 
 		this.m_GameCamT = GameObject.Find("_GameCam").transform;
 		this.m_GameCam = m_GameCamT.GetComponent<Camera>();
-		//XXRewardCommand = KilledAwardResult;
+		RewardCommand = KilledAwardResult;
 
 		ContinueGame();
 		xmInputManager.SetCurrentInputList(xmGameSettings.m_JoystickType);
