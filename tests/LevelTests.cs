@@ -11,9 +11,8 @@ public class LevelTests
 {
 	// the player with the child models CEPlayer looks up, a ground to stand on, the level script with its hooks
 	const string Level =
-		"object \"Main Camera\" tag=MainCamera pos=0,20,-10\n  + Camera\n  + CameraController\n" +
-		"object MainCameraRoot\n" +
-		"object Level\n  + LevelScript mainCamTrans=@\"Main Camera\" mainCamRootTrans=@MainCameraRoot\n  + Level67\n  + Level12\n" +
+		"object \"Main Camera\" tag=MainCamera pos=5,30,5 rot=90,0,0\n  + Camera\n  + CameraController\n" +
+		"object Level\n  + LevelScript mainCamTrans=@\"Main Camera\" mainCamRootTrans=@\"Main Camera\"\n  + Level67\n  + Level12\n" +
 		"object Ground layer=11 pos=0,-0.5,0\n  + BoxCollider size=200,1,200\n" +
 		"object Start tag=StartPoint pos=5,0,5\n" +
 		"object Player\n" +
@@ -27,7 +26,7 @@ public class LevelTests
 		"object Player/P1\n  + SkinnedMeshRenderer\n  + Animator\n  + Animation\n";
 
 	// boots the game, then loads the level scene "Level1" (Level + extra) as LoadLevel does and lets it set up
-	static void Play(string extra, string prefs = "")
+	static void Play(string extra, string prefs = "", System.Action setup = null)
 	{
 		Host.Reset();
 		Host.Echo = false;
@@ -51,6 +50,7 @@ public class LevelTests
 		xmGameData.selectPlayerId = 1;
 		xmGameData.selectChapterNum = 1;
 		xmGameData.selectLevelNum = 1;
+		if (setup != null) setup();
 		Application.LoadLevel("Level1");
 		Host.Run(2);
 		csGameManager.GameplayActive = true;	// the level's start page (xmGameUI) does this
@@ -203,6 +203,35 @@ public class LevelTests
 		Assert.Equal("InterLevel", Scene);
 		Assert.True(csGameManager.UnlockedBonusLevel);
 		Assert.Equal(1, csGameManager.LevelData["L133"]["L"]);
+	}
+
+	// G8: in path-drawing mode the level adds the LineDrawer; a drag over the ground named "Pathfinding" draws a route
+	// (the Seeker stand-in answers each leg), and the player walks it to the drag's end.
+	[Fact]
+	public void G8_DrawnPathLeadsThePlayer()
+	{
+		Play("object Pathfinding layer=8 pos=0,-0.5,0\n  + BoxCollider size=200,1,200\n", "", () =>
+		{
+			csGameManager.ControlScheme = csGameManager.ControlSchemes.PathDrawing;
+			((GameObject)Resources.Load("Effects/TargetPrefab")).AddComponent<MeshRenderer>();	// the prefab's marker
+		});
+		Host.Run(40);
+		Assert.NotNull(csGameManager.ActiveLineDrawer);
+		InputFile.Do("mouse", new[] { "480", "320", "down" });
+		for (int x = 480; x <= 720; x += 20)
+		{
+			Host.Run(1);
+			InputFile.Do("mouse", new[] { x.ToString(), "320" });
+		}
+		Host.Run(3);
+		InputFile.Do("mouse", new[] { "720", "320", "up" });
+		Host.Run(5);
+		Assert.False(csGameManager.ActiveLineDrawer.isDrawing);
+		System.Console.WriteLine("path " + string.Join(" ", csGameManager.ActiveLineDrawer.Path));
+		foreach (var l in Host.Output) System.Console.WriteLine(l);
+		Host.Run(300);
+		Assert.True(PlayerAt.x > 12, "player at " + PlayerAt);
+		Assert.Equal(5f, PlayerAt.z, 0);
 	}
 
 	[Fact]

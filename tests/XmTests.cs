@@ -141,7 +141,7 @@ public class XmTests
 		scene.Append("] pauseMusicBt=@UI/G3/Btn_PauseAudio UIItem1Number=@UI/N1 UIItem2Number=@UI/N2 UIItem3Number=@UI/N3 " +
 			"UIItem4Number=@UI/N4 topPanel=@UI/Top buttomPanel=@UI/Buttom\n");
 		for (int i = 0; i <= 10; i++) scene.Append("object UI/G" + i + "\n  + dfPanel\n");
-		foreach (string b in new[] { "G3/Btn_PauseAudio", "G3/Btn_PauseBack", "G2/Btn_Item1", "G5/Btn_StoreBack" })
+		foreach (string b in new[] { "G3/Btn_PauseAudio", "G3/Btn_PauseBack", "G2/Btn_Item1", "G5/Btn_StoreBack", "G6/Btn_EndNext" })
 			scene.Append("object UI/" + b + "\n  + dfButton\n");
 		foreach (string l in new[] { "N1", "N2", "N3", "N4", "EndTitle", "E1", "E2", "E3", "ChLabel", "Msg/Title", "Msg/Text", "Msg/LeftText", "Msg/RightText" })
 			scene.Append("object UI/" + l + "\n  + dfLabel\n");
@@ -175,7 +175,8 @@ public class XmTests
 	}
 
 	// G18: the player reaching the finish pad ends the level (csGameManager.LevelCompleted): xmGameEnd rates it,
-	// here two marks (level done, not seen; no crystal), keeps the stars, opens the next level and saves.
+	// here two marks (level done, not seen; no crystal), keeps the stars, opens the next level and saves; the
+	// end page's next button plays that level.
 	[Fact]
 	public void G18_FinishedLevelShowsItsRatingUnlocksTheNextAndSaves()
 	{
@@ -184,7 +185,7 @@ public class XmTests
 		Assert.Equal("挑战:逃脱", GameObject.Find("ChLabel").GetComponent<dfLabel>().Text);
 
 		InputFile.LoadText((Time.frameCount + 1) + " trigger Pad Player enter\n");
-		Host.Run(150);
+		Host.Run(135);
 		Assert.True(Host.FindPath("UI/G6").GetComponent<dfPanel>().IsVisible);
 		Assert.Equal(xmGameData.evaluateTitle[2], GameObject.Find("EndTitle").GetComponent<dfLabel>().Text);
 		Assert.Equal("no hook", GameObject.Find("S2").GetComponent<dfSprite>().SpriteName);
@@ -194,6 +195,11 @@ public class XmTests
 		Assert.Equal(5, xmGameData.chapter1LevelDatas[3]);
 		Assert.Equal(0, xmGameData.chapter1LevelDatas[4]);
 		Assert.Contains(Host.Output, line => line.Contains("CompleteGame(1, 2, 2)"));
+
+		Click("UI/G6/Btn_EndNext");
+		Host.Run(35);
+		Assert.Equal("Level3", SceneManager.GetActiveScene().name);
+		Assert.Equal(3, xmGameData.selectLevelNum);
 	}
 
 	// G18: Escape pauses the level; with no item left, the item button asks to go to the store, its OK opens the
