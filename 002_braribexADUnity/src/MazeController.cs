@@ -6,7 +6,8 @@
  * at the moment a report breaks a mission (4 detected, 6 a rescued buddy lost, 7 a prop used),
  * which loses that mission for this run. GameCompleted gives a star for each mission still held,
  * at most three, and keeps them in LevelStar_<level> when better than before; GameCompleted and
- * GameFailed end the game once, store the level in lastLevel and load the main menu 3 s later.
+ * GameFailed end the game once and store the level in lastLevel, which the main menu reads; the level's end
+ * screens are csGameManager's.
  */
 using UnityEngine;
 
@@ -129,12 +130,5 @@ public class MazeController : MonoBehaviour
 		isGameEnded = true;
 		PlayerPrefs.SetInt("lastLevel", level);
 		PlayerPrefs.Save();
-		Invoke("ReturnToMenu", 3f);
-	}
-
-	private void ReturnToMenu()
-	{
-		Time.timeScale = 1f;
-		Application.LoadLevel("MainMenu");
 	}
 }
