@@ -11,13 +11,14 @@ public class LevelTests
 {
 	// the player with the child models CEPlayer looks up, a ground to stand on, the level script with its hooks
 	const string Level =
-		"object \"Main Camera\" tag=MainCamera pos=5,30,5 rot=90,0,0\n  + Camera\n  + CameraController\n" +
-		"object Level\n  + LevelScript mainCamTrans=@\"Main Camera\" mainCamRootTrans=@\"Main Camera\"\n  + Level67\n  + Level12\n" +
+		"object MainCameraRoot pos=5,50,-35\n  + CameraController\n" +
+		"object \"MainCameraRoot/Main Camera\" tag=MainCamera rot=51.34,0,0\n  + Camera\n" +
+		"object Level\n  + LevelScript mainCamTrans=@\"MainCameraRoot/Main Camera\" mainCamRootTrans=@MainCameraRoot\n  + Level67\n  + Level12\n" +
 		"object Ground layer=11 pos=0,-0.5,0\n  + BoxCollider size=200,1,200\n" +
 		"object Start tag=StartPoint pos=5,0,5\n" +
 		"object Player\n" +
 		"  + BoxCollider\n" +
-		"  + CEPlayer players=[@Player/P0;@Player/P1] crystalMats=[@Player/P0;@Player/P1] materials=[@Player/P0;@Player/P1] pifengMat=@Player/Pifeng Speed=10 RunSpeed=10 Assailants=[] RoamingWaypoints=[]\n" +
+		"  + CEPlayer players=[@Player/P0;@Player/P1] crystalMats=[@Player/P0;@Player/P1] materials=[@Player/P0;@Player/P1] pifengMat=@Player/Pifeng Speed=16 RunSpeed=16 Assailants=[] RoamingWaypoints=[]\n" +
 		"object Player/NormalMan/body\n  + SkinnedMeshRenderer\n" +
 		"object Player/head_warrior1\n  + SkinnedMeshRenderer\n" +
 		"object Player/Pifeng\n  + MeshRenderer\n" +
@@ -122,7 +123,7 @@ public class LevelTests
 		Assert.Equal(new Vector2(600, 320), csGameManager.DTouch);
 		Assert.True(PlayerAt.x > 9, "player at " + PlayerAt);
 		Assert.Equal(5f, PlayerAt.z, 1);
-		Vector3 cam = GameObject.Find("Main Camera").transform.position;
+		Vector3 cam = GameObject.Find("MainCameraRoot").transform.position;
 		Assert.True(Mathf.Abs(cam.x - PlayerAt.x) < 3, "camera at " + cam);
 	}
 
@@ -215,21 +216,17 @@ public class LevelTests
 			csGameManager.ControlScheme = csGameManager.ControlSchemes.PathDrawing;
 			((GameObject)Resources.Load("Effects/TargetPrefab")).AddComponent<MeshRenderer>();	// the prefab's marker
 		});
-		Host.Run(40);
+		Host.Run(80);	// the level fades in
 		Assert.NotNull(csGameManager.ActiveLineDrawer);
-		InputFile.Do("mouse", new[] { "480", "320", "down" });
-		for (int x = 480; x <= 720; x += 20)
-		{
-			Host.Run(1);
-			InputFile.Do("mouse", new[] { x.ToString(), "320" });
-		}
-		Host.Run(3);
-		InputFile.Do("mouse", new[] { "720", "320", "up" });
-		Host.Run(5);
+		var drag = new System.Text.StringBuilder().Append(Time.frameCount + 1).Append(" mouse 480 320 down\n");
+		for (int i = 1; i <= 12; i++) drag.Append(Time.frameCount + 1 + i).Append(" mouse ").Append(480 + 20 * i).Append(" 320\n");
+		drag.Append(Time.frameCount + 16).Append(" mouse 720 320 up\n");
+		InputFile.LoadText(drag.ToString());
+		Host.Run(14);
+		Assert.True(csGameManager.ActiveLineDrawer.isDrawing);
+		Assert.Equal(0.01f, Time.timeScale);	// time slows while a route is drawn
+		Host.Run(10);
 		Assert.False(csGameManager.ActiveLineDrawer.isDrawing);
-		System.Console.WriteLine("path " + string.Join(" ", csGameManager.ActiveLineDrawer.Path));
-		foreach (var l in Host.Output) System.Console.WriteLine(l);
-		Host.Run(300);
 		Assert.True(PlayerAt.x > 12, "player at " + PlayerAt);
 		Assert.Equal(5f, PlayerAt.z, 0);
 	}

@@ -400,8 +400,8 @@ public class CEPlayer : CECharacter {
 		// Set the camera target to the player.
 		if (csGameManager.ControlScheme != csGameManager.ControlSchemes.PathDrawing)
 			if (LevelScript.Instance != null)
-				if (LevelScript.Instance.mainCamTrans.GetComponent<CameraController>())
-					LevelScript.Instance.mainCamTrans.GetComponent<CameraController>().SetTarget(CachedTransform);
+				if (LevelScript.Instance.mainCamRootTrans.GetComponent<CameraController>())
+					LevelScript.Instance.mainCamRootTrans.GetComponent<CameraController>().SetTarget(CachedTransform);
 
 		// No helmet in chapter 6. LAZY
 		if (csGameManager.CurrentChapter == 6)
