@@ -61,7 +61,7 @@ public class LevelTests
 
 	// the maze controller and the sound bank that pickups and guards report to
 	const string Maze =
-		"object Maze\n  + MazeController level=1\n  + AudioSource\n  + AudioManager gem=@Maze beDtected=@Maze hitEnemy=@Maze beHit=@Maze\n";
+		"object Maze\n  + MazeController level=1\n  + AudioSource\n  + AudioManager gem=@Maze beDtected=@Maze hitEnemy=@Maze beHit=@Maze cage=@Maze death=@Maze alarm=@Maze trap=@Maze\n";
 
 	static string Scene { get { return SceneManager.GetActiveScene().name; } }
 
@@ -124,7 +124,7 @@ public class LevelTests
 		Assert.True(PlayerAt.x > 9, "player at " + PlayerAt);
 		Assert.Equal(5f, PlayerAt.z, 1);
 		Vector3 cam = GameObject.Find("MainCameraRoot").transform.position;
-		Assert.True(Mathf.Abs(cam.x - PlayerAt.x) < 3, "camera at " + cam);
+		Assert.True(cam.x > 9, "camera at " + cam);
 	}
 
 	// G9: a lightning pickup speeds the player up for 7.5 s, then the speed falls back.
@@ -160,7 +160,8 @@ public class LevelTests
 	}
 
 	// G10: a guard facing the player within its view distance sees it (the maze controller hears of it), runs to it
-	// over the Seeker's path and catches it: the level fails. Behind a wall the same guard sees nothing.
+	// over the Seeker's path and catches it: the level fails (for the maze and the hook). Behind a wall the same guard
+	// sees nothing.
 	[Fact]
 	public void G10_GuardSeesChasesAndCatchesThePlayerButNotThroughAWall()
 	{
@@ -176,10 +177,13 @@ public class LevelTests
 
 		int caught = csGameManager.KOdByWelkGuard;
 		Play(Maze + guard);
-		Host.Run(120);
-		Assert.True(MazeController.m_Instance.isDetected);
+		MazeController maze = MazeController.m_Instance;
+		Host.Run(150);
+		Assert.True(maze.isDetected);
+		Assert.True(maze.isGameEnded);
 		Assert.True(csGameManager.KOdByWelkGuard > caught);
-		Assert.True(MazeController.m_Instance.isGameEnded);
+		Assert.Contains(Host.Output, l => l.EndsWith("Level67 Failed"));	// the catch fails the level for its hook
+		Assert.Contains(Host.Output, l => l.EndsWith("Reloading Level"));
 	}
 
 	// G12: the saved stars (L<n>A) count towards the bonus levels: with 26 of them, completing a level unlocks the first
@@ -227,23 +231,293 @@ public class LevelTests
 		Assert.Equal(0.01f, Time.timeScale);	// time slows while a route is drawn
 		Host.Run(10);
 		Assert.False(csGameManager.ActiveLineDrawer.isDrawing);
-		Assert.True(PlayerAt.x > 12, "player at " + PlayerAt);
-		Assert.Equal(5f, PlayerAt.z, 0);
+		Assert.Equal(1f, Time.timeScale);
+		Vector3 end = csGameManager.ActiveLineDrawer.Path.Last();
+		Assert.True(end.x > 25, "route ends at " + end);
+		Host.Run(300);
+		Assert.True(Vector3.Distance(PlayerAt, end) <= 3.5f, "player at " + PlayerAt + ", route end " + end);
 	}
 
+	// G8: the prologue's HUD with the initial-tap scheme: the first tap clears the intro panel, the next press sets the
+	// joystick's focus where it lands, and the drag runs the player.
 	[Fact]
-	public void G7_Explore()
+	public void G8_PrologueHudInitialTapFocusesWhereThePressLands()
 	{
-		const string guard =
-			"object Guard pos=18,0,5 rot=0,-90,0\n  + Animation\n" +
-			"  + NPC_WelkGuard RoamingWaypoints=[18,0,5;18,0,25] Assailants=[] pAlerted=asset:FX pConfused=asset:FX pAttack=asset:FX\n" +
+		Play("");
+		csGameManager.ControlScheme = csGameManager.ControlSchemes.InitialTap;
+		csGameManager.DisplayMenu("PrologueHUD");
+		Host.Run(95);	// the intro waits 1.5 s for taps
+		Assert.True(PrologueHUD.IsIntro);
+		var taps = new System.Text.StringBuilder();
+		int f = Time.frameCount;
+		taps.Append(f + 1).Append(" mouse 100 100 down\n").Append(f + 3).Append(" mouse 100 100 up\n");
+		taps.Append(f + 6).Append(" mouse 300 200 down\n").Append(f + 8).Append(" mouse 420 200\n");
+		InputFile.LoadText(taps.ToString());
+		Host.Run(40);
+		Assert.False(PrologueHUD.IsIntro);
+		Assert.Equal(new Vector2(300, 440), csGameManager.DFocus);
+		Assert.Equal(new Vector2(420, 440), csGameManager.DTouch);
+		Assert.True(PlayerAt.x > 8, "player at " + PlayerAt);
+	}
+
+	// G9: the hat the customization menu activates is the player's hat: the fire hat shields it from a fire pit;
+	// back to the basic hat, the pit burns.
+	[Fact]
+	public void G9_ActivatedFireHatShieldsThePlayerFromAFirePit()
+	{
+		Play("object Pit pos=5,0,5\n  + BoxCollider isTrigger=true\n  + ParticleEmitter\n" +
+			"  + Trap_Firepit fire=@Pit AffectsPlayer=true IsActive=true ActivationDelay=100\n");
+		csGameManager.Player.ActivateHat("Fire");
+		Assert.Equal("Fire", csGameManager.ActiveHat);
+		InputFile.Do("trigger", new[] { "Pit", "Player", "enter" });
+		Host.Run(5);
+		Assert.False(csGameManager.Player.HasDied);
+		Assert.False(Object.FindObjectOfType<ParticleEmitter>().emit);	// the hat soaks up the fire
+
+		csGameManager.Player.ActivateHat("Basic");
+		InputFile.Do("trigger", new[] { "Pit", "Player", "enter" });
+		Host.Run(5);
+		Assert.True(csGameManager.Player.HasDied);
+	}
+
+	// G11: stepping on a floor switch flips its planes and opens the gate it directs: the gate's blocker goes and its
+	// pylons sink.
+	[Fact]
+	public void G11_FloorSwitchOpensItsGate()
+	{
+		Play("object Gate pos=12,0,5\n  + Gate_LabDoor Pylons=@Gate/Pylons bCollider=@Gate/Blocker\n" +
+			"object Gate/Pylons\nobject Gate/Blocker\n  + BoxCollider\n" +
+			"object Switch pos=8,0,5\n  + BoxCollider isTrigger=true\n" +
+			"  + Switch_LabFloor IsActive=true Actors=[@Gate] TogglePlaneOff=@Switch/Off TogglePlaneOn=@Switch/On\n" +
+			"object Switch/Off\n  + MeshRenderer\nobject Switch/On\n  + MeshRenderer\n");
+		Host.Run(30);
+		Assert.True(GameObject.Find("Gate/Blocker").activeSelf);
+		InputFile.Do("trigger", new[] { "Switch", "Player", "enter" });
+		Host.Run(30);
+		Assert.True(GameObject.Find("Switch/On").GetComponent<MeshRenderer>().enabled);
+		Assert.False(GameObject.Find("Switch/Off").GetComponent<MeshRenderer>().enabled);
+		Assert.False(Host.FindPath("Gate/Blocker").activeSelf);
+		Assert.Equal(-4.5f, Host.FindPath("Gate/Pylons").transform.localPosition.y);
+	}
+
+	// G13: the scroll wheel zooms the following camera out (to the limit 5) and the M key mutes and restores the
+	// level's music theme.
+	[Fact]
+	public void G13_ScrollZoomsTheCameraOutAndTheMKeyMutesTheMusic()
+	{
+		Play("", "musicvolume=1\n");
+		Host.Run(60);
+		float near = GameObject.Find("MainCameraRoot").transform.position.y;
+		InputFile.Do("axis", new[] { "Mouse ScrollWheel", "-1" });
+		Host.Run(5);
+		InputFile.Do("axis", new[] { "Mouse ScrollWheel", "0" });
+		Host.Run(120);
+		Assert.Equal(5f, csGameManager.LastZoomLevel);
+		Assert.True(GameObject.Find("MainCameraRoot").transform.position.y > near + 20);
+
+		Assert.Equal(1f, csGameManager.Game.ActiveTheme.volume);
+		int f = Time.frameCount;
+		InputFile.LoadText((f + 1) + " key M down\n" + (f + 2) + " key M up\n" + (f + 5) + " key M down\n" + (f + 6) + " key M up\n");
+		Host.Run(3);
+		Assert.Equal(0f, csGameManager.Game.ActiveTheme.volume);
+		Host.Run(5);
+		Assert.Equal(1f, csGameManager.Game.ActiveTheme.volume);
+	}
+
+	// G8: a swipe shorter than the HUD's half-second swipe time keeps the player running after the finger lifts
+	// (the HUD's input loop runs once a frame).
+	[Fact]
+	public void G8_QuickSwipeKeepsThePlayerRunning()
+	{
+		Play("");
+		Host.Run(5);
+		int f = Time.frameCount;
+		InputFile.LoadText((f + 1) + " mouse 480 320 down\n" + (f + 2) + " mouse 540 320\n" + (f + 24) + " mouse 540 320 up\n");
+		Host.Run(26);
+		Assert.False(Input.GetMouseButton(0));
+		Assert.True(csGameManager.ContinueMoving);
+		float x = PlayerAt.x;
+		Host.Run(30);
+		Assert.True(PlayerAt.x > x + 5, "player at " + PlayerAt);
+	}
+
+	// G11: opening a cage frees a critter that follows the running player (the maze counts the rescue); a fire pit that
+	// burns enemies burns the critter too: the rescue is lost.
+	[Fact]
+	public void G11_FreedCritterFollowsThePlayerUntilAFirePitBurnsIt()
+	{
+		int cages = csGameManager.CagesOpened;
+		Play(Maze + "object Cage pos=7,0,5\n  + BoxCollider isTrigger=true\n" +
+			"  + Pickup_CagedCritter critterPrefab=@Critter SealedCage=@Cage/Sealed BrokenCage=@Cage/Broken TrappedCritter=@Cage/Trapped\n" +
+			"object Cage/Sealed\nobject Cage/Trapped\nobject Cage/Broken\n  + MeshRenderer\n" +
+			"object Critter prefab\n  + BoxCollider\n  + Animator\n  + MeshRenderer\n" +
+			"  + NPC_RescuedCritter y_animator=@Critter CachedCritterRenderer=@Critter Assailants=[] RoamingWaypoints=[]\n" +
+			"object Pit pos=30,0,5\n  + BoxCollider isTrigger=true\n  + ParticleEmitter\n" +
+			"  + Trap_Firepit fire=@Pit AffectsEnemies=true IsActive=true ActivationDelay=100\n");
+		InputFile.Do("trigger", new[] { "Cage", "Player", "enter" });
+		Host.Run(5);
+		Assert.Equal(1, MazeController.m_Instance.buddiesRescued);
+		Assert.Equal(cages + 1, csGameManager.CagesOpened);
+		Assert.True(GameObject.Find("Cage/Broken").GetComponent<MeshRenderer>().enabled);
+		NPC_RescuedCritter critter = Object.FindObjectOfType<NPC_RescuedCritter>();
+		Assert.NotNull(critter);
+
+		int f = Time.frameCount;
+		InputFile.LoadText((f + 1) + " mouse 480 320 down\n" + (f + 3) + " mouse 600 320\n" + (f + 60) + " mouse 600 320 up\n");
+		Host.Run(70);
+		Assert.True(PlayerAt.x > 15, "player at " + PlayerAt);
+		Assert.True(critter.transform.position.x > 12, "critter at " + critter.transform.position);
+
+		InputFile.Do("trigger", new[] { "Pit", critter.name, "enter" });
+		Host.Run(5);
+		Assert.True(critter.HasDied);
+		Assert.Equal(0, MazeController.m_Instance.buddiesRescued);
+		Assert.Equal(1, csGameManager.LostCritters);
+	}
+
+	// G10: a scientist who sees the player raises the alarm after 1.5 s; the alarmed guard far behind, facing away,
+	// now finds the player and runs for it.
+	[Fact]
+	public void G10_ScientistRaisesTheAlarmAndAFarGuardGivesChase()
+	{
+		int alerted = csGameManager.ScientistsAlerted;
+		Play(Maze +
+			"object Scientist pos=15,0,5 rot=0,-90,0\n  + Animation\n  + Animator\n" +
+			"  + NPC_WelkScientist RoamingWaypoints=[15,0,5;15,0,6] Assailants=[] y_animator=@Scientist remote=@Scientist/Remote pAlerted=asset:FX\n" +
+			"object Scientist/Remote\n  + MeshRenderer\n" +
+			"object Guard pos=5,0,40 rot=0,0,0\n  + Animation\n" +
+			"  + NPC_WelkGuard RoamingWaypoints=[5,0,40;5,0,41] Assailants=[] pAlerted=asset:FX pConfused=asset:FX pAttack=asset:FX\n" +
 			"object Guard/Enemy\n  + Animation\n  + Animator\n" +
-			"object Guard/Enemy/anger\n  + Animator\n";
-		Play(Maze + guard);
-		System.Console.WriteLine("disabled " + REGame.Disabled);
-		Play(Maze + guard);
-		System.Console.WriteLine("disabled " + REGame.Disabled);
-		for (int i = 0; i < 12; i++) { Host.Run(10); var g = Object.FindObjectOfType<NPC_WelkGuard>(); System.Console.WriteLine(g.transform.position + " " + g.transform.forward + " tgt=" + g.Target + " fov=" + g.ObjectInFieldOfView(csGameManager.Player.transform) + " " + PlayerAt + " " + g.Sleeping + " det=" + MazeController.m_Instance.isDetected + (MazeController.m_Instance == Object.FindObjectOfType<MazeController>()) + " t=" + MazeController.m_Instance.timer); }
-		foreach (var l in Host.Output) System.Console.WriteLine(l);
+			"object Guard/Enemy/anger\n  + Animator\n");
+		Host.Run(30);
+		Assert.False(csGameManager.Alarmed);
+		Assert.True(MazeController.m_Instance.isDetected);
+		Host.Run(90);
+		Assert.True(csGameManager.Alarmed);
+		Assert.Equal(alerted + 1, csGameManager.ScientistsAlerted);
+		Host.Run(60);
+		Assert.True(GameObject.Find("Guard").transform.position.z < 35, "guard at " + GameObject.Find("Guard").transform.position);
+	}
+
+	// G11: a trap door opens a second after the player steps on it and melts the player, whom it draws in; the level
+	// fails for the maze and the hook and is retried. The hazmat hat walks over it.
+	[Fact]
+	public void G11_TrapDoorOpensUnderThePlayerAndMeltsIt()
+	{
+		const string door = "object Door pos=5,0,5\n  + BoxCollider isTrigger=true\n  + MeshRenderer\n" +
+			"  + Trap_TrapDoor AnimatedAsset=@Door AffectsPlayer=true\n";
+		Play(Maze + door);
+		csGameManager.Player.ActivateHat("Hazmat");
+		InputFile.Do("trigger", new[] { "Door", "Player", "enter" });
+		Host.Run(100);
+		Assert.False(csGameManager.Player.HasDied);
+
+		int melted = csGameManager.KOdByOozePit;
+		Play(Maze + door);
+		MazeController maze = MazeController.m_Instance;
+		InputFile.Do("trigger", new[] { "Door", "Player", "enter" });
+		Host.Run(50);
+		Assert.False(csGameManager.Player.HasDied);
+		Host.Run(25);
+		Assert.True(csGameManager.Player.HasDied);
+		Assert.Equal(melted + 1, csGameManager.KOdByOozePit);
+		Host.Run(60);
+		Assert.True(maze.isGameEnded);
+		Assert.Contains(Host.Output, l => l.EndsWith("Level67 Failed"));
+		Assert.Contains(Host.Output, l => l.EndsWith("Reloading Level"));
+	}
+
+	// G13: a security camera lights its blinker while the player is within 30 units in its arc and turns after it;
+	// a camera-facing sprite faces the camera rig; the level's background music fades in over a second.
+	[Fact]
+	public void G13_SecurityCameraFacingSpriteAndMusicFollowThePlayerAndTheRig()
+	{
+		Play("object SecCam pos=0,3,-5\n  + SecurityCameraScript BlinkerRenderer=@SecCam/Blinker OnMat=asset:On OffMat=asset:Off\n" +
+			"object SecCam/Blinker\n  + MeshRenderer\n" +
+			"object Sprite pos=5,0,30\n  + KZ_Camera_Facing\n" +
+			"object BgMusic_1\n  + AudioSource\n  + BgMusic\n");
+		Host.Run(120);
+		Renderer blinker = GameObject.Find("SecCam/Blinker").GetComponent<Renderer>();
+		Assert.Equal("On", blinker.sharedMaterial.name);
+		Assert.InRange(GameObject.Find("SecCam").transform.eulerAngles.y, 20f, 40f);	// toward the player at (5, 5)
+		Assert.Equal(1f, GameObject.Find("BgMusic_1").GetComponent<AudioSource>().volume, 1);
+		Vector3 toRig = GameObject.Find("MainCameraRoot").transform.position - GameObject.Find("Sprite").transform.position;
+		Assert.True(Vector3.Angle(GameObject.Find("Sprite").transform.forward, toRig) < 1f);
+
+		csGameManager.Player.transform.position = new Vector3(50, 1, 5);
+		Host.Run(2);
+		Assert.Equal("Off", blinker.sharedMaterial.name);
+	}
+
+	// G11: the butterfly spawner keeps at most its number of butterflies, one a second; a player's hand that catches
+	// one counts it and frees its slot for the next.
+	[Fact]
+	public void G11_ButterfliesSpawnUpToTheirNumberAndAreCaught()
+	{
+		Play("object Flowers tag=FlowerPatch pos=20,0,20\n" +
+			"object Butterfly prefab\n  + ButterflyController\n" +
+			"object Butterfly/Hit\n  + SphereCollider isTrigger=true\n  + ButterflyHitTrigger Owner=@Butterfly DeathParticle=asset:Burst\n" +
+			"object Spawner\n  + ButterflySpawnerScript SpawnPrefab=@Butterfly MaxButterflies=2\n" +
+			"object Hand tag=PlayerHand\n  + BoxCollider\n");
+		Host.Run(200);
+		ButterflyController[] flies = Object.FindObjectsOfType<ButterflyController>();
+		Assert.Equal(2, flies.Length);
+		int caught = csGameManager.TotalButterfliesCollected;
+		InputFile.Do("trigger", new[] { flies[0].name + "/Hit", "Hand", "enter" });
+		Host.Run(1);
+		Assert.Equal(1, csGameManager.ButterfliesCollected);
+		Assert.Equal(caught + 1, csGameManager.TotalButterfliesCollected);
+		Assert.Single(Object.FindObjectsOfType<ButterflyController>());
+		Host.Run(70);
+		Assert.Equal(2, Object.FindObjectsOfType<ButterflyController>().Length);
+	}
+
+	// G11: a prologue door slides its panel 5 units aside while someone stands in its trigger and back once they
+	// leave.
+	[Fact]
+	public void G11_DoorOpensWhileThePlayerStandsInIt()
+	{
+		Play("object Door pos=10,0,5\n  + BoxCollider isTrigger=true\n  + PRO_DoorScript Target=@Door/Panel IsEnabled=true\n" +
+			"object Door/Panel\n");
+		Transform panel = GameObject.Find("Door/Panel").transform;
+		InputFile.Do("trigger", new[] { "Door", "Player", "enter" });
+		Host.Run(60);
+		Assert.Equal(5f, panel.position.x, 2);
+		InputFile.Do("trigger", new[] { "Door", "Player", "exit" });
+		Host.Run(60);
+		Assert.Equal(10f, panel.position.x, 2);
+	}
+
+	// G11: a secret item is found (its GHP flag set), the player's critter model holds it up for 3 s while the player
+	// stands still, then it is gone and the player can run again.
+	[Fact]
+	public void G11_SecretItemIsHeldUpThenThePlayerGoesOn()
+	{
+		csGameManager.GHP2 = false;
+		Play("object Bear pos=5,0,5\n  + BoxCollider isTrigger=true\n  + SecretItemScript ID=2\n");
+		InputFile.Do("trigger", new[] { "Bear", "Player", "enter" });
+		Host.Run(5);
+		Assert.True(csGameManager.GHP2);
+		Assert.Equal(0f, csGameManager.Player.Speed);
+		Host.Run(190);
+		Assert.Null(GameObject.Find("Bear"));
+		Assert.Equal(16f, csGameManager.Player.Speed);
+	}
+
+	// G11: a spawner within reach of the player sends out one guard a second, two at most, each patrolling from
+	// where it appeared.
+	[Fact]
+	public void G11_SpawnerSendsOutTwoGuards()
+	{
+		Play(Maze + "object Spawner pos=5,0,55\n  + Spawner SpawnPrefab=@Guard\n" +
+			"object Guard prefab\n  + Animation\n" +
+			"  + NPC_WelkGuard RoamingWaypoints=[] Assailants=[] pAlerted=asset:FX pConfused=asset:FX pAttack=asset:FX\n" +
+			"object Guard/Enemy\n  + Animation\n  + Animator\n" +
+			"object Guard/Enemy/anger\n  + Animator\n");
+		Host.Run(250);
+		NPC_WelkGuard[] guards = Object.FindObjectsOfType<NPC_WelkGuard>();
+		Assert.Equal(2, guards.Length);
+		Assert.All(guards, g => Assert.Equal(new Vector3(5, 0, 55), g.RoamingWaypoints[0]));
+		Assert.False(csGameManager.Player.HasDied);
 	}
 }

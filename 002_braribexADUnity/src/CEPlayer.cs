@@ -369,6 +369,7 @@ public class CEPlayer : CECharacter {
 
 		// Setup the selected character.
 		SelectPlayer(xmGameData.selectPlayerId);
+		CachedMightyMuckRenderers = new Renderer[] { pifengMat };
 		pifengMat.enabled = false;
 		for (int b = 1; b < crystalMats.Length; b++)
 			crystalMats[b].enabled = false;
@@ -493,6 +494,7 @@ public class CEPlayer : CECharacter {
 
 
 		currentPlayer = players[id];
+		CachedCritterModel = currentPlayer;
 		if (m_PlayerAnimator.ContainsKey(currentPlayer) == false) {
 			m_PlayerAnimator.Add(currentPlayer, currentPlayer.GetComponent<Animator>());
 		}
@@ -2434,6 +2436,11 @@ public class CEPlayer : CECharacter {
 	/// <param name="type">Type.</param>
 	public void ActivateHat(string type)
 	{
+		if (type != csGameManager.ActiveHat)
+		{
+			DeactivateHat(csGameManager.ActiveHat);
+			csGameManager.ActiveHat = type;
+		}
 	}
 	
 	/// <summary>

@@ -273,10 +273,6 @@ public class HUD : MonoBehaviour
 	{
 		LastTouchPosition = new Vector2();
 		DTimer = 0;
-		
-		StartCoroutine(CoroutineUpdate());	
-		StartCoroutine(CoroutineRefresh());
-		StartCoroutine(ReadyDelay());
 	}
 	
 	// Use this for initialization

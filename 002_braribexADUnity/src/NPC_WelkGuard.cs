@@ -450,7 +450,6 @@ public class NPC_WelkGuard : CEEnemy
                         AchievementsManager.CheckForAchievement("KOdByWelkGuard", ++csGameManager.KOdByWelkGuard);
 
                         csGameManager.Player.SetCaught(CachedTransform);
-                        csGameManager.GameplayEnded = true;
 
                     }
                     else

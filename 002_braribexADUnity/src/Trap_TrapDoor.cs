@@ -72,7 +72,6 @@ public class Trap_TrapDoor : CETrap
                         csGameManager.TrackEvent("Total Times Defeated by Ooze Pits", true);
                         AchievementsManager.CheckForAchievement("KOdByOozePit", ++csGameManager.KOdByOozePit);
                         AchievementsManager.CheckForAchievement("KOdByTraps", ++csGameManager.KOdByTraps);
-                        csGameManager.GameplayEnded = true;
                         ply.SetMelted();
                         this.DrawIn(ply.CachedTransform);
                     }
