@@ -36,6 +36,7 @@ public class LevelTests
 		csGameManager.CurrentMenu = "NONE";
 		csGameManager.ControlScheme = csGameManager.ControlSchemes.JoystickLoose;
 		csGameManager.ActiveHat = "Basic";
+		csGameManager.ModalScreenIsActive = false;	// a prologue tooltip of another test may be open
 		string prefsFile = Path.GetTempFileName();
 		File.WriteAllText(prefsFile, prefs);
 		PlayerPrefs.LoadFile(prefsFile);
