@@ -521,4 +521,145 @@ public class LevelTests
 		Assert.All(guards, g => Assert.Equal(new Vector3(5, 0, 55), g.RoamingWaypoints[0]));
 		Assert.False(csGameManager.Player.HasDied);
 	}
+
+	// G10: the other enemies. A guardamaton patrolling away from the player turns back at its far waypoint, sees the
+	// player, runs up and splatters it (the level fails); a TCB3 turning on the spot fires a laser blast once its 30°
+	// scanner sweeps over the player and catches it; the maze's welk guard sees, chases and catches the player.
+	[Fact]
+	public void G10_GuardamatonTcb3AndMazeGuardEachCatchThePlayerTheirWay()
+	{
+		int splattered = csGameManager.KOdByGuardamaton;
+		Play(Maze + "object Bot pos=10,0,5 rot=0,90,0\n  + Animation\n" +
+			"  + NPC_Guardamaton RoamingWaypoints=[20,0,5;10,0,5] Assailants=[] pAlerted=asset:FX pConfused=asset:FX pAttack=asset:FX pDeath=asset:FX\n" +
+			"object Splat pos=0,-50,0\n  + Animation defaultClip=squash\n  + CritterSplatScript\n");
+		csGameManager.Player.CritterSplatPrefab = GameObject.Find("Splat");	// the splat the player prefab holds
+		Host.Run(60);
+		Assert.True(GameObject.Find("Bot").transform.position.x > 12, "guardamaton at " + GameObject.Find("Bot").transform.position);
+		Assert.False(csGameManager.Player.HasDied);
+		Host.Run(120);
+		Assert.True(csGameManager.Player.HasDied);
+		Assert.True(csGameManager.KOdByGuardamaton > splattered);
+		Assert.Equal("squash", csGameManager.Player.GetComponentInChildren<CritterSplatScript>().GetComponent<Animation>().playing);
+		Host.Run(80);
+		Assert.Contains(Host.Output, l => l.EndsWith("Level67 Failed"));
+
+		int lasered = csGameManager.KOdByTCB;
+		Play(Maze + "object Tcb pos=12,0,5 rot=0,200,0\n" +
+			"  + NPC_TCB3 RoamingWaypoints=[12,0,5] Assailants=[] pAlerted=asset:FX LaserBlastPrefab=@Blast ScannerRenderer=@Tcb/Scanner\n" +
+			"object Tcb/Scanner\n  + MeshRenderer\n" +
+			"object Blast prefab\n  + LaserBlast CachedTransform=@Blast BlastPrefab=asset:FX Speed=10\n");
+		Host.Run(10);
+		Assert.Equal(lasered, csGameManager.KOdByTCB);
+		Host.Run(35);
+		Assert.Contains(Host.Output, l => l.EndsWith("Level67 Failed"));	// caught: the level fails at once
+		Assert.Equal(lasered + 1, csGameManager.KOdByTCB);
+		Assert.NotNull(Object.FindObjectOfType<LaserBlast>());
+		Assert.False(GameObject.Find("Tcb/Scanner").GetComponent<MeshRenderer>().enabled);
+
+		int caught = csGameManager.KOdByWelkGuard;
+		Play(Maze + "object Guard pos=18,0,5 rot=0,-90,0\n  + Animation\n" +
+			"  + mjNPC_WelkGuard RoamingWaypoints=[18,0,5;18,0,25] Assailants=[] pAlerted=asset:FX pConfused=asset:FX pAttack=asset:FX\n");
+		Host.Run(30);
+		Assert.Equal(caught, csGameManager.KOdByWelkGuard);	// seen, running up
+		Host.Run(70);
+		Assert.Contains(Host.Output, l => l.EndsWith("Level67 Failed"));
+		Assert.Equal(caught + 1, csGameManager.KOdByWelkGuard);
+		Assert.True(GameObject.Find("Guard").transform.position.x < 12, "guard at " + GameObject.Find("Guard").transform.position);
+	}
+
+	// G11: a laser grid on from the start hands over to the grid it conducts to after its time; the player who stepped
+	// into that grid while it was off is sliced once it comes on. An escaping critter runs to the finish point and is
+	// gone; one that steps into a live grid is sliced. The FX helpers spin, scale, home in and clear themselves away.
+	[Fact]
+	public void G11_LaserGridChainEscapingCrittersAndFxHelpers()
+	{
+		int sliced = csGameManager.KOdByLaserGrid;
+		int trapped = csGameManager.KOdEnemiesWithTraps;
+		const string grid = "  + BoxCollider isTrigger=true\n  + Trap_LaserGrid AffectsPlayer=true AffectsEnemies=true Duration=3 ";
+		const string critter = "  + BoxCollider\n  + NPC_EscapingCritter CachedModel=@{0}/Model CachedCritterRenderer=@{0}/Model SlicedCritterPrefab=@Bits Assailants=[] RoamingWaypoints=[]\n" +
+			"object {0}/Model\n  + Animation\n  + MeshRenderer\n";
+		Play("object GridA pos=30,0,-10\n" + grid + "lasers=@GridA/Lasers ActivateOnStart=true Conductors=[@GridB]\n" +
+			"object GridA/Lasers\n  + MeshRenderer\n" +
+			"object GridB pos=5,0,5\n" + grid + "lasers=@GridB/Lasers Conductors=[]\n" +
+			"object GridB/Lasers\n  + MeshRenderer\n" +
+			"object Exit tag=FinishPoint pos=40,0,-30\n" +
+			"object Runner pos=40,0,-10\n" + string.Format(critter, "Runner") +
+			"object Stray pos=30,0,-10\n" + string.Format(critter, "Stray") +
+			"object Bits prefab\n  + DestroyAfterDelay Delay=0.5\nobject Bits/Piece\n" +
+			"object Spin\n  + Spinner Spin=0,90,0\n" +
+			"object Grow\n  + Scaler StartScale=1,1,1 EndScale=3,3,3 Duration=2\n" +
+			"object Prints\n  + AutodestroyParent\nobject Prints/Print\n  + StealthFootprint\n" +
+			"object Shot\n  + MoveToTarget CachedTransform=@Shot Target=@Exit Speed=100\n");
+		Host.Run(5);
+		Assert.True(GameObject.Find("GridA/Lasers").GetComponent<MeshRenderer>().enabled);
+		Assert.False(GameObject.Find("GridB/Lasers").GetComponent<MeshRenderer>().enabled);
+		InputFile.Do("trigger", new[] { "GridB", "Player", "enter" });
+		InputFile.Do("trigger", new[] { "GridA", "Stray", "enter" });
+		Host.Run(1);
+		Assert.Equal(trapped + 1, csGameManager.KOdEnemiesWithTraps);
+		Assert.False(GameObject.Find("Stray/Model").GetComponent<MeshRenderer>().enabled);
+		Assert.NotNull(GameObject.Find("Stray/Bits(Clone)/Piece"));
+		float yaw = GameObject.Find("Spin").transform.eulerAngles.y;
+		Host.Run(60);
+		Assert.InRange(GameObject.Find("Spin").transform.eulerAngles.y - yaw, 89f, 91f);	// 90° a second
+		Assert.InRange(GameObject.Find("Grow").transform.localScale.x, 2f, 2.3f);	// half way after a second or so
+		Assert.Null(GameObject.Find("Prints"));
+		Assert.Null(GameObject.Find("Shot"));
+		Assert.True(GameObject.Find("Runner").transform.position.z < -15, "critter at " + GameObject.Find("Runner").transform.position);
+		Assert.Null(GameObject.Find("Stray/Bits(Clone)"));	// the bits go after half a second, the critter after two
+		Host.Run(100);
+		Assert.Null(GameObject.Find("Stray"));
+		Assert.Null(GameObject.Find("Runner"));
+		Assert.False(csGameManager.Player.HasDied);
+		Host.Run(30);
+		Assert.False(GameObject.Find("GridA/Lasers").GetComponent<MeshRenderer>().enabled);
+		Assert.True(GameObject.Find("GridB/Lasers").GetComponent<MeshRenderer>().enabled);
+		Assert.True(csGameManager.Player.HasDied);
+		Assert.Equal(sliced + 1, csGameManager.KOdByLaserGrid);
+	}
+
+	// G13: a mouse-look rig turns with the mouse axes, its yaw held at 60° and its pitch raised by Mouse Y; the level's
+	// sound bank plays the sound of each pickup taken: the gem for a taco, the vanishing for a ghost (whose mode lays
+	// fading stealth prints), the rampage for a red crystal.
+	[Fact]
+	public void G13_MouseLookTurnsWithTheMouseAndTheSoundBankPlaysEachPickup()
+	{
+		string bank = string.Concat(new[] { "Gem", "Ghost", "Hulk" }.Select(n => "object Bank/" + n + "\n  + AudioSource clip=asset:" + n + " loop=true\n"));
+		Play("object Maze\n  + MazeController level=1 pick_1=@Maze/Pick pick_2=@Maze/Pick pick_3=@Maze/Pick\n  + AudioManager gem=@Bank/Gem invisible=@Bank/Ghost hulk=@Bank/Hulk\n" + bank + "object Maze/Pick inactive\n" +
+			"object Look pos=0,2,0\n  + MouseLook\n" +
+			"object Taco pos=8,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Taco poof=asset:Poof\n" +
+			"object Ghost pos=9,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Ghost\n" +
+			"object Crystal pos=10,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_RedCrystal\n");
+		InputFile.Do("axis", new[] { "Mouse X", "1" });
+		InputFile.Do("axis", new[] { "Mouse Y", "1" });
+		Host.Run(2);
+		InputFile.Do("axis", new[] { "Mouse Y", "0" });
+		Host.Run(10);
+		InputFile.Do("axis", new[] { "Mouse X", "0" });
+		Host.Run(2);
+		Vector3 look = GameObject.Find("Look").transform.localEulerAngles;
+		Assert.Equal(60f, look.y, 1);
+		Assert.Equal(330f, look.x, 1);	// 30° up
+
+		// the stealth prints prefab the ghost mode lays: a print that clears itself away
+		GameObject print = (GameObject)Resources.Load("Effects/StealthFootprint");
+		print.AddComponent<StealthFootprint>();
+		((GameObject)Resources.Load("Effects/StealthFootprints")).AddComponent<StealthFootprints>().Footprint = print;
+		System.Func<string, bool> playing = n => GameObject.Find("Bank/" + n).GetComponent<AudioSource>().isPlaying;
+		Assert.False(playing("Gem") || playing("Ghost") || playing("Hulk"));
+		InputFile.Do("trigger", new[] { "Taco", "Player", "enter" });
+		Host.Run(2);
+		Assert.True(playing("Gem"));
+		Assert.False(playing("Ghost") || playing("Hulk"));
+		InputFile.Do("trigger", new[] { "Ghost", "Player", "enter" });
+		Host.Run(2);
+		Assert.True(playing("Ghost"));
+		Assert.False(playing("Hulk"));
+		Host.Run(30);
+		Assert.True(csGameManager.Player.StealthMode);
+		Assert.InRange(Object.FindObjectsOfType<StealthFootprint>().Length, 3, 6);	// a print every 0.1 s, each lasting 0.5 s
+		InputFile.Do("trigger", new[] { "Crystal", "Player", "enter" });
+		Host.Run(2);
+		Assert.True(playing("Hulk"));
+	}
 }
