@@ -163,13 +163,13 @@ public class XmTests
 		return scene.ToString();
 	}
 
-	static void StartLevel(int chapter, int levelId, int chapterLevel)
+	static void StartLevel(int chapter, int levelId, int chapterLevel, string extra = "")
 	{
 		xmGameData.SaveLevelData();
 		xmGameData.selectChapterNum = chapter;
 		xmGameData.selectLevelNum = levelId;
 		xmGameData.selectChapterLevelNum = chapterLevel;
-		Host.LoadSceneText("Level" + levelId, LevelScene());
+		Host.LoadSceneText("Level" + levelId, LevelScene() + extra);
 		csGameManager.Player = Host.FindPath("Player").GetComponent<CEPlayer>();
 		Host.Run(150);	// xmCurrentChallange takes the level's challenge after 2 s
 	}
@@ -202,8 +202,8 @@ public class XmTests
 		Assert.Equal(3, xmGameData.selectLevelNum);
 	}
 
-	// G18: Escape pauses the level; with no item left, the item button asks to go to the store, its OK opens the
-	// store page and the store's back button returns to the HUD.
+	// G18: with no item left, the item button asks to go to the store, its OK opens the store page and the store's
+	// back button returns to the HUD; Escape pauses the level and the pause page's back button resumes it.
 	[Fact]
 	public void G18_PauseAndTheItemButtonWithoutItemsLeadToTheStore()
 	{
@@ -211,15 +211,6 @@ public class XmTests
 		csGameManager.ControlScheme = csGameManager.ControlSchemes.JoystickFixed;
 		StartLevel(1, 2, 2);
 		Assert.True(Host.FindPath("UI/G2").GetComponent<dfPanel>().IsVisible);
-
-		InputFile.LoadText((Time.frameCount + 1) + " key Escape down\n" + (Time.frameCount + 2) + " key Escape up\n");
-		Host.Run(3);
-		Assert.True(Host.FindPath("UI/G3").GetComponent<dfPanel>().IsVisible);
-		Assert.False(csGameManager.GameplayActive);
-		Assert.True(Time.timeScale < 0.001f);
-		Click("UI/G3/Btn_PauseBack");
-		Assert.True(csGameManager.GameplayActive);
-		Assert.Equal(1f, Time.timeScale);
 
 		Click("UI/G2/Btn_Item1");
 		Assert.True(Host.FindPath("UI/Msg").GetComponent<dfPanel>().IsVisible);
@@ -231,6 +222,15 @@ public class XmTests
 		Assert.True(Host.FindPath("UI/G2").GetComponent<dfPanel>().IsVisible);
 		Assert.False(Host.FindPath("UI/G5").GetComponent<dfPanel>().IsVisible);
 		Assert.Equal(0, xmGameData.gameItem1Num);
+
+		InputFile.LoadText((Time.frameCount + 1) + " key Escape down\n" + (Time.frameCount + 2) + " key Escape up\n");
+		Host.Run(3);
+		Assert.True(Host.FindPath("UI/G3").GetComponent<dfPanel>().IsVisible);
+		Assert.False(csGameManager.GameplayActive);
+		Assert.True(Time.timeScale < 0.001f);
+		Click("UI/G3/Btn_PauseBack");
+		Assert.True(csGameManager.GameplayActive);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	// A loopback payment server: a gift code "GOOD" is accepted ("00"), others are not ("01"); a sign-up succeeds.
@@ -277,7 +277,8 @@ public class XmTests
 			Host.LoadSceneText("Menu", MenuScene(url));
 			Host.Run(2);
 
-			Host.FindPath("Ctrl/P1/Code").GetComponent<dfTextbox>().Text = "GOOD";
+			Click("Ctrl/P1/Code");
+			InputFile.Do("type", new[] { "GOOD" });
 			Click("Ctrl/P1/Btn_Gift");
 			Assert.True(Host.FindPath("Ctrl/P8").activeSelf);
 			Assert.Equal("恭喜,激活成功！", Host.FindPath("Ctrl/P8/Title").GetComponent<dfLabel>().Text);
@@ -295,7 +296,8 @@ public class XmTests
 
 			server = PaymentServer(out url);
 			Host.FindPath("SDK").GetComponent<xmStoreSDK>().activeSignUpURL = url + "ActivityRegistration";
-			Host.FindPath("Ctrl/P1/Phone").GetComponent<dfTextbox>().Text = "13800000000";
+			Click("Ctrl/P1/Phone");
+			InputFile.Do("type", new[] { "13800000000" });
 			Click("Ctrl/P1/Btn_SignUp");
 			Assert.Equal("报名成功", Host.FindPath("Ctrl/P8/Content").GetComponent<dfLabel>().Text);
 			Assert.Equal(5, PlayerPrefs.GetInt("Signed"));
@@ -313,7 +315,9 @@ public class XmTests
 	public void G19_LuckyBoxPurchaseStaysUnpaid()
 	{
 		NewGame();
-		StartLevel(1, 2, 2);
+		StartLevel(1, 2, 2, "object Box\n  + BoxCollider isTrigger=true\n  + Pickup_Lucky poof=asset:Poof\n");
+		InputFile.Do("trigger", new[] { "Box", "Player", "enter" });
+		Host.Run(2);
 		Click("UI/G9/Btn_LuckyBox_Ok");
 		Assert.True(Host.FindPath("UI/G10").GetComponent<dfPanel>().IsVisible);
 		Assert.True(Host.FindPath("UI/G10/Box").GetComponent<dfPanel>().IsVisible);
@@ -355,9 +359,9 @@ public class XmTests
 		Host.LoadSceneText("MainMenu",
 			"object UIRoot\n  + xmMenu\n" +
 			"object UIRoot/MenuPage/Body/Story\n  + Button onClick=[@UIRoot:xmMenu.Btn_GameStory]\n" +
-			"object UIRoot/MenuPage/Top/Back\n  + Button\nobject UIRoot/MenuPage/Top/Store\n  + Button\n" +
-			"object UIRoot/MenuPage/Top\n  + xmPanelMenuTop m_btnBack=@UIRoot/MenuPage/Top/Back m_btnStore=@UIRoot/MenuPage/Top/Store\n" +
-			"object UIRoot/MenuPage\n  + xmPanelMenu m_menuType=Menu m_panelObj=@UIRoot/MenuPage/Body m_topPanel=@UIRoot/MenuPage/Top\n" +
+			"object UIRoot/Top/Back\n  + Button\nobject UIRoot/Top/Store\n  + Button\n" +
+			"object UIRoot/Top\n  + xmPanelMenuTop m_btnBack=@UIRoot/Top/Back m_btnStore=@UIRoot/Top/Store\n" +
+			"object UIRoot/MenuPage\n  + xmPanelMenu m_menuType=Menu m_panelObj=@UIRoot/MenuPage/Body m_topPanel=@UIRoot/Top\n" +
 			"object UIRoot/LevelSelect\n  + xmPanelLevelSelect m_menuType=LevelSelect\n");
 		Host.Run(2);
 		Assert.True(Host.FindPath("UIRoot/MenuPage/Body").activeSelf);
@@ -367,10 +371,10 @@ public class XmTests
 		Assert.Equal(MENUTYPE.LevelSelect, xmMenu.instance.m_menuType);
 		Assert.True(Host.FindPath("UIRoot/LevelSelect").activeSelf);
 		Assert.False(Host.FindPath("UIRoot/MenuPage/Body").activeSelf);
-		Assert.False(Host.FindPath("UIRoot/MenuPage/Top/Store").activeSelf);
-		Assert.True(Host.FindPath("UIRoot/MenuPage/Top/Back").activeSelf);
+		Assert.False(Host.FindPath("UIRoot/Top/Store").activeSelf);
+		Assert.True(Host.FindPath("UIRoot/Top/Back").activeSelf);
 
-		Click("UIRoot/MenuPage/Top/Back");
+		Click("UIRoot/Top/Back");
 		Assert.True(Host.FindPath("UIRoot/MenuPage/Body").activeSelf);
 		Assert.False(Host.FindPath("UIRoot/LevelSelect").activeSelf);
 	}

@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine core: the object registry, the component lifecycle and the fixed-step frame loop
-// (Awake/OnEnable/Start, FixedUpdate, Update, coroutines, Invoke, LateUpdate, OnGUI, end-of-frame Destroy),
+// (Awake/OnEnable/Start, FixedUpdate, Update, coroutines, Invoke, LateUpdate, camera callbacks, OnGUI, end-of-frame Destroy),
 // scene loading and the log. The host program (stubs/UnityPlayer) and the tests drive it through
 // Reset/LoadAssemblies/LoadScene/LoadSceneText/Run/Frame/FindPath/Output.
 using System;
@@ -361,6 +361,29 @@ namespace UnityEngine
 			}
 		}
 
+		// the camera callbacks of each enabled camera's scripts, as when it renders (nothing is drawn; OnRenderImage
+		// gets blank textures of the screen's size)
+		static void RenderCameras()
+		{
+			foreach (var cam in Object.FindObjectsOfType<Camera>())
+			{
+				if (!cam.isActiveAndEnabled) continue;
+				var scripts = cam.gameObject.m_components.OfType<MonoBehaviour>().ToArray();
+				foreach (var message in new[] { "OnPreRender", "OnPostRender" })
+					foreach (var mb in scripts)
+						if (mb.m_onEnabled && !mb.m_destroyed) Messages.Call(mb, message);
+				foreach (var mb in scripts)
+				{
+					var m = mb.m_onEnabled && !mb.m_destroyed ? Messages.Find(mb.GetType(), "OnRenderImage", 2) : null;
+					if (m == null) continue;
+					var source = new RenderTexture { m_width = Screen.width, m_height = Screen.height };
+					var destination = new RenderTexture { m_width = Screen.width, m_height = Screen.height };
+					try { m.Invoke(mb, new object[] { source, destination }); }
+					catch (TargetInvocationException e) { Messages.Report(e.InnerException ?? e, mb, m.Name); }
+				}
+			}
+		}
+
 		public static void Frame()
 		{
 			Time.frameCount++;
@@ -391,7 +414,9 @@ namespace UnityEngine
 			Invokes.Step();
 			SceneManagement.SceneManager.StepAsync();
 			CallAll("LateUpdate", true);
+			RenderCameras();
 			CallAll("OnGUI", true);
+			EndOfFrameDestroy();
 			Coroutines.Step(Coroutines.Phase.EndOfFrame);
 			EndOfFrameDestroy();
 			SceneManagement.SceneManager.ApplyPending();

@@ -1,6 +1,7 @@
 // Stand-in for Unity's Resources and TextAsset: Load(path) reads path.txt/.xml/.json/.csv/.bytes from the
 // --resources folders as a TextAsset; anything else is a blank placeholder of the asked type named after the path
 // (a GameObject is an empty template kept out of the scene; an untyped Load guesses the type, see Guess). The same path and type give the same object.
+// A GameObject with a non-empty PATH.prefab file (the scene-file format, see SceneFile) is that prefab, as a template.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,10 +31,11 @@ namespace UnityEngine
 
 		internal static void Reset() { s_cache.Clear(); }
 
-		internal static string FindTextFile(string path)
+		internal static string FindTextFile(string path) { return FindFile(path, TextExt); }
+		static string FindFile(string path, params string[] exts)
 		{
 			foreach (var dir in Host.ResourceDirs)
-				foreach (var ext in TextExt)
+				foreach (var ext in exts)
 				{
 					var f = Path.Combine(dir, path + ext);
 					if (File.Exists(f)) return f;
@@ -54,7 +56,13 @@ namespace UnityEngine
 			if (file != null && type.IsAssignableFrom(typeof(TextAsset)))
 				o = new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
 			else if (file == null || type != typeof(TextAsset))
-				o = Placeholder(type == typeof(Object) ? Guess(path) : type, Path.GetFileName(path));
+			{
+				var asked = type == typeof(Object) ? Guess(path) : type;
+				var prefab = asked == typeof(GameObject) ? FindFile(path, ".prefab") : null;
+				var text = prefab != null ? File.ReadAllText(prefab) : "";
+				o = text.Trim().Length > 0 ? SceneFile.LoadPrefab(path, text) : Placeholder(asked, Path.GetFileName(path));
+				if (o != null) o.name = Path.GetFileName(path);
+			}
 			if (o != null) s_cache[key] = o;
 			return o;
 		}

@@ -4,6 +4,7 @@
 // builds the objects, sets the components' fields/properties by reflection (values: numbers, true/false, "text",
 // enum names, x,y[,z[,w]] vectors/rects/colours, @Path references, asset:Name, res:Path, [a;b;c] arrays/lists,
 // [@Path:Type.Method] event listeners; a path with blanks in quotes), then runs Awake/OnEnable on the scene.
+// Prefab files (Resources PATH.prefab) use the same format.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -41,7 +42,13 @@ namespace UnityEngine
 			return l;
 		}
 
-		public static void Load(string name, string text)
+		public static void Load(string name, string text) { Build(name, text, false); }
+
+		// A prefab file (Resources `PATH.prefab`) in the same format: every object is a template kept out of the
+		// scene; its first object is the prefab's root, and @Path references inside it point into it.
+		internal static GameObject LoadPrefab(string name, string text) { return Build(name, text, true); }
+
+		static GameObject Build(string name, string text, bool asPrefab)
 		{
 			var local = new Dictionary<string, GameObject>();
 			var autoMade = new HashSet<GameObject>();
@@ -59,7 +66,7 @@ namespace UnityEngine
 					if (tok.Count == 0) continue;
 					if (tok[0] == "object" && tok.Count >= 2)
 					{
-						bool prefab = tok.Contains("prefab");
+						bool prefab = asPrefab || tok.Contains("prefab");
 						cur = MakeObject(Unquote(tok[1]).TrimStart('/'), prefab, local, autoMade, made);
 						foreach (var t in tok.Skip(2))
 						{
@@ -114,6 +121,7 @@ namespace UnityEngine
 				foreach (var g in made) if (!g.m_isAsset && g.transform.m_parent == null) Host.Refresh(g);
 				Host.Resume(null);
 			}
+			return made.FirstOrDefault(g => g.transform.m_parent == null);
 		}
 
 		static bool ClaimedBy(List<Assign> assigns, Component c) { return assigns.Any(a => a.target == c && a.member == null); }

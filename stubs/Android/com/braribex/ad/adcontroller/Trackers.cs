@@ -174,7 +174,10 @@ namespace com.braribex.ad.adcontroller
 			skip = new ADTracker(trackers, "3DModelSkip", adName);
 			engagement = new ADTracker(trackers, "3DModelEngagement", adName);
 			focus = new ADTracker(trackers, "3DModelFocus", adName);
-			duration = new ThreeDModelADDurationTracker(Inventory.Child(trackers, "3DModelDuration"), adName + " 3DModelDuration");
+			if (Inventory.Has(trackers, "3DModelDuration"))
+			{
+				duration = new ThreeDModelADDurationTracker(Inventory.Child(trackers, "3DModelDuration"), adName + " 3DModelDuration");
+			}
 		}
 
 		public ADTracker getStartedTracker() { return started; }
