@@ -9,11 +9,13 @@ using Xunit;
 
 public class LevelTests
 {
-	// the player with the child models CEPlayer looks up, a ground to stand on, the level script with its hooks
-	const string Level =
+	// the player with the child models CEPlayer looks up, a ground to stand on, the level script with its hooks and
+	// the level's maze controller (its pick-ups' marks on an inactive object)
+	internal const string Level =
 		"object MainCameraRoot pos=5,50,-35\n  + CameraController\n" +
 		"object \"MainCameraRoot/Main Camera\" tag=MainCamera rot=51.34,0,0\n  + Camera\n" +
 		"object Level\n  + LevelScript mainCamTrans=@\"MainCameraRoot/Main Camera\" mainCamRootTrans=@MainCameraRoot\n  + Level67\n  + Level12\n" +
+		"  + MazeController level=1 pick_1=@Level/Pick pick_2=@Level/Pick pick_3=@Level/Pick\nobject Level/Pick inactive\n" +
 		"object Ground layer=11 pos=0,-0.5,0\n  + BoxCollider size=200,1,200\n" +
 		"object Start tag=StartPoint pos=5,0,5\n" +
 		"object Player\n" +
@@ -26,8 +28,9 @@ public class LevelTests
 		"object Player/P0\n  + SkinnedMeshRenderer\n  + Animator\n  + Animation\n" +
 		"object Player/P1\n  + SkinnedMeshRenderer\n  + Animator\n  + Animation\n";
 
-	// boots the game, then loads the level scene "Level1" (Level + extra) as LoadLevel does and lets it set up
-	static void Play(string extra, string prefs = "", System.Action setup = null)
+	// boots the game, then loads the level scene "Level1" (Level + extra) as LoadLevel does and lets it set up; the
+	// game's Resources folder gives the level its UI (csGameUI) and the effects it instantiates
+	internal static void Play(string extra, string prefs = "", System.Action setup = null)
 	{
 		Host.Reset();
 		Host.Echo = false;
@@ -42,6 +45,7 @@ public class LevelTests
 		PlayerPrefs.LoadFile(prefsFile);
 		Host.LoadScene(Repo.File("example/BootNoDRM.scene"));
 		Host.Run(3);
+		Host.ResourceDirs.Add(Repo.File("002_braribexADUnity/Resources"));
 		string dir = Path.Combine(Path.GetTempPath(), "level-tests");
 		Directory.CreateDirectory(dir);
 		File.WriteAllText(Path.Combine(dir, "build.txt"), "Boot\nInterLevel\nLevel1\n");
@@ -60,17 +64,17 @@ public class LevelTests
 
 	static Vector3 PlayerAt { get { return csGameManager.Player.transform.position; } }
 
-	// the maze controller and the sound bank that pickups and guards report to
-	const string Maze =
-		"object Maze\n  + MazeController level=1\n  + AudioSource\n  + AudioManager gem=@Maze beDtected=@Maze hitEnemy=@Maze beHit=@Maze cage=@Maze death=@Maze alarm=@Maze trap=@Maze\n";
+	// the sound bank that pickups and guards report to
+	const string Sounds =
+		"object Sounds\n  + AudioSource\n  + AudioManager gem=@Sounds beDtected=@Sounds hitEnemy=@Sounds beHit=@Sounds cage=@Sounds death=@Sounds alarm=@Sounds trap=@Sounds\n";
 
 	static string Scene { get { return SceneManager.GetActiveScene().name; } }
 
 	// G7: the level script puts the player on the start point and sends OnLevelStart to the hook (Level67 widens the
-	// sleep distance); the HUD opens. The finish pad completes the level: the hook's OnLevelComplete sets its flag in the
-	// PreviewLabs store (Level12), then the tally scene opens the post-level menu.
+	// sleep distance); the HUD opens. The finish pad completes the level: the maze controller ends it, the hook's
+	// OnLevelComplete sets its flag in the PreviewLabs store (Level12), then the level UI (csGameUI) shows its end page.
 	[Fact]
-	public void G7_FinishPadCompletesTheLevelThroughItsHookToTheTally()
+	public void G7_FinishPadCompletesTheLevelThroughItsHookToTheEndPage()
 	{
 		PreviewLabs.PlayerPrefs.SetInt("FLE_completeMuckLabs1", 0);
 		Play("object Finish pos=20,0,5\n  + BoxCollider isTrigger=true\n  + FinishPadTrigger\n");
@@ -81,13 +85,14 @@ public class LevelTests
 		InputFile.Do("trigger", new[] { "Finish", "Player", "enter" });
 		Host.Run(60);
 		Assert.Equal(1, PreviewLabs.PlayerPrefs.GetInt("FLE_completeMuckLabs1"));
-		Assert.Equal("InterLevel", Scene);
-		Assert.NotNull(Object.FindObjectOfType<InterLevelController>());
-		Assert.Equal("PostLevelMenu", csGameManager.CurrentMenu);
+		Assert.True(MazeController.m_Instance.isGameEnded);
+		Host.Run(100);
+		Assert.True(Host.FindPath("csGameUI(Clone)/G6").GetComponent<dfPanel>().IsVisible);
+		Assert.False(Host.FindPath("csGameUI(Clone)/G2").GetComponent<dfPanel>().IsVisible);
 	}
 
-	// G7/G9/G11: a burning fire pit kills the player; after the burn the level fails (the hook hears it) and the fade
-	// reloads the level: the player stands on the start point again.
+	// G7/G9/G11: a burning fire pit kills the player, which opens the level UI's fail page; after the burn the level
+	// fails (the hook hears it) and the fade reloads the level: the player stands on the start point again.
 	[Fact]
 	public void G7_FirePitBurnsThePlayerAndTheLevelIsRetried()
 	{
@@ -100,6 +105,7 @@ public class LevelTests
 		Host.Run(10);
 		Assert.True(csGameManager.Player.HasDied);
 		Assert.Equal(burned + 1, csGameManager.KOdByFirePit);
+		Assert.True(Host.FindPath("csGameUI(Clone)/InGame/Fail").activeSelf);	// the level UI's fail page
 		Host.Run(150);
 		Assert.Contains(Host.Output, l => l.EndsWith("Level67 Failed"));
 		Assert.Contains(Host.Output, l => l.EndsWith("Reloading Level"));
@@ -108,6 +114,7 @@ public class LevelTests
 		Assert.Equal(new Vector3(5, 1, 5), PlayerAt);
 		Assert.False(csGameManager.Player.HasDied);
 		Assert.NotNull(csGameManager.Player.PathSeeker);	// the reloaded player registers again (REGame after unload)
+		Assert.DoesNotContain(Host.Output, l => l.Contains("Exception:"));	// the reloaded level UI registers its pages again
 	}
 
 	// G8/G9: a drag on the HUD's loose joystick sets the focus and the touch; the player runs the drag's way
@@ -143,13 +150,14 @@ public class LevelTests
 		Assert.Equal(24f, csGameManager.Player.AttackRange);
 	}
 
-	// G8/G11: a present shows the HUD's present sprite (Setup now makes it); a taco adds a crystal and is saved.
+	// G8/G11: a present shows the HUD's present sprite (hidden until then); a taco adds a crystal and is saved.
 	[Fact]
 	public void G11_PresentAndTacoPickups()
 	{
 		xmGameData.currentCrystal = "3";
-		Play(Maze + "object Present pos=8,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Present poof=asset:Poof\n" +
+		Play(Sounds + "object Present pos=8,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Present poof=asset:Poof\n" +
 			"object Taco pos=9,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Taco poof=asset:Poof\n");
+		Assert.Equal(0f, HUD.Present.Alpha);
 		InputFile.Do("trigger", new[] { "Present", "Player", "enter" });
 		InputFile.Do("trigger", new[] { "Taco", "Player", "enter" });
 		Host.Run(30);
@@ -171,13 +179,13 @@ public class LevelTests
 			"  + NPC_WelkGuard RoamingWaypoints=[18,0,5;18,0,25] Assailants=[] pAlerted=asset:FX pConfused=asset:FX pAttack=asset:FX\n" +
 			"object Guard/Enemy\n  + Animation\n  + Animator\n" +
 			"object Guard/Enemy/anger\n  + Animator\n";
-		Play(Maze + guard + "object Wall layer=8 pos=12,1,5\n  + BoxCollider size=1,4,6\n");
+		Play(Sounds + guard + "object Wall layer=8 pos=12,1,5\n  + BoxCollider size=1,4,6\n");
 		Host.Run(120);
 		Assert.False(MazeController.m_Instance.isDetected);
 		Assert.False(csGameManager.Player.HasDied);
 
 		int caught = csGameManager.KOdByWelkGuard;
-		Play(Maze + guard);
+		Play(Sounds + guard);
 		MazeController maze = MazeController.m_Instance;
 		Host.Run(150);
 		Assert.True(maze.isDetected);
@@ -187,8 +195,8 @@ public class LevelTests
 		Assert.Contains(Host.Output, l => l.EndsWith("Reloading Level"));
 	}
 
-	// G12: the saved stars (L<n>A) count towards the bonus levels: with 26 of them, completing a level unlocks the first
-	// bonus level (GetAchievementCount counts them). A 150th flash pickup earns its achievement in the manager's batch.
+	// G12: the saved stars (L<n>A) count towards the bonus levels: with 26 of them, the tally of a completed level unlocks
+	// the first bonus level (GetAchievementCount counts them). A 150th flash pickup earns its achievement in the manager's batch.
 	[Fact]
 	public void G12_SavedStarsUnlockABonusLevelAndPickupsEarnAchievements()
 	{
@@ -206,6 +214,8 @@ public class LevelTests
 		Assert.Equal(0, csGameManager.LevelData["L133"]["L"]);
 		InputFile.Do("trigger", new[] { "Finish", "Player", "enter" });
 		Host.Run(60);
+		csGameManager.LoadTallyScreen();
+		Host.Run(2);
 		Assert.Equal("InterLevel", Scene);
 		Assert.True(csGameManager.UnlockedBonusLevel);
 		Assert.Equal(1, csGameManager.LevelData["L133"]["L"]);
@@ -216,11 +226,8 @@ public class LevelTests
 	[Fact]
 	public void G8_DrawnPathLeadsThePlayer()
 	{
-		Play("object Pathfinding layer=8 pos=0,-0.5,0\n  + BoxCollider size=200,1,200\n", "", () =>
-		{
-			csGameManager.ControlScheme = csGameManager.ControlSchemes.PathDrawing;
-			((GameObject)Resources.Load("Effects/TargetPrefab")).AddComponent<MeshRenderer>();	// the prefab's marker
-		});
+		Play("object Pathfinding layer=8 pos=0,-0.5,0\n  + BoxCollider size=200,1,200\n", "",
+			() => csGameManager.ControlScheme = csGameManager.ControlSchemes.PathDrawing);
 		Host.Run(80);	// the level fades in
 		Assert.NotNull(csGameManager.ActiveLineDrawer);
 		var drag = new System.Text.StringBuilder().Append(Time.frameCount + 1).Append(" mouse 480 320 down\n");
@@ -237,6 +244,7 @@ public class LevelTests
 		Assert.True(end.x > 25, "route ends at " + end);
 		Host.Run(300);
 		Assert.True(Vector3.Distance(PlayerAt, end) <= 3.5f, "player at " + PlayerAt + ", route end " + end);
+		Assert.DoesNotContain(Host.Output, l => l.Contains("Exception:") && l.Contains("(in LineDrawer."));
 	}
 
 	// G8: the prologue's HUD with the initial-tap scheme: the first tap clears the intro panel, the next press sets the
@@ -316,13 +324,13 @@ public class LevelTests
 		Assert.Equal(5f, csGameManager.LastZoomLevel);
 		Assert.True(GameObject.Find("MainCameraRoot").transform.position.y > near + 20);
 
-		Assert.Equal(1f, csGameManager.Game.ActiveTheme.volume);
+		Assert.Equal(0.4f, csGameManager.Game.ActiveTheme.volume);	// the music's level under the level UI (xmGameUI)
 		int f = Time.frameCount;
 		InputFile.LoadText((f + 1) + " key M down\n" + (f + 2) + " key M up\n" + (f + 5) + " key M down\n" + (f + 6) + " key M up\n");
 		Host.Run(3);
 		Assert.Equal(0f, csGameManager.Game.ActiveTheme.volume);
 		Host.Run(5);
-		Assert.Equal(1f, csGameManager.Game.ActiveTheme.volume);
+		Assert.Equal(0.4f, csGameManager.Game.ActiveTheme.volume);
 	}
 
 	// G8: a swipe shorter than the HUD's half-second swipe time keeps the player running after the finger lifts
@@ -348,7 +356,7 @@ public class LevelTests
 	public void G11_FreedCritterFollowsThePlayerUntilAFirePitBurnsIt()
 	{
 		int cages = csGameManager.CagesOpened;
-		Play(Maze + "object Cage pos=7,0,5\n  + BoxCollider isTrigger=true\n" +
+		Play(Sounds + "object Cage pos=7,0,5\n  + BoxCollider isTrigger=true\n" +
 			"  + Pickup_CagedCritter critterPrefab=@Critter SealedCage=@Cage/Sealed BrokenCage=@Cage/Broken TrappedCritter=@Cage/Trapped\n" +
 			"object Cage/Sealed\nobject Cage/Trapped\nobject Cage/Broken\n  + MeshRenderer\n" +
 			"object Critter prefab\n  + BoxCollider\n  + Animator\n  + MeshRenderer\n" +
@@ -382,7 +390,7 @@ public class LevelTests
 	public void G10_ScientistRaisesTheAlarmAndAFarGuardGivesChase()
 	{
 		int alerted = csGameManager.ScientistsAlerted;
-		Play(Maze +
+		Play(Sounds +
 			"object Scientist pos=15,0,5 rot=0,-90,0\n  + Animation\n  + Animator\n" +
 			"  + NPC_WelkScientist RoamingWaypoints=[15,0,5;15,0,6] Assailants=[] y_animator=@Scientist remote=@Scientist/Remote pAlerted=asset:FX\n" +
 			"object Scientist/Remote\n  + MeshRenderer\n" +
@@ -407,14 +415,14 @@ public class LevelTests
 	{
 		const string door = "object Door pos=5,0,5\n  + BoxCollider isTrigger=true\n  + MeshRenderer\n" +
 			"  + Trap_TrapDoor AnimatedAsset=@Door AffectsPlayer=true\n";
-		Play(Maze + door);
+		Play(Sounds + door);
 		csGameManager.Player.ActivateHat("Hazmat");
 		InputFile.Do("trigger", new[] { "Door", "Player", "enter" });
 		Host.Run(100);
 		Assert.False(csGameManager.Player.HasDied);
 
 		int melted = csGameManager.KOdByOozePit;
-		Play(Maze + door);
+		Play(Sounds + door);
 		MazeController maze = MazeController.m_Instance;
 		InputFile.Do("trigger", new[] { "Door", "Player", "enter" });
 		Host.Run(50);
@@ -510,7 +518,7 @@ public class LevelTests
 	[Fact]
 	public void G11_SpawnerSendsOutTwoGuards()
 	{
-		Play(Maze + "object Spawner pos=5,0,55\n  + Spawner SpawnPrefab=@Guard\n" +
+		Play(Sounds + "object Spawner pos=5,0,55\n  + Spawner SpawnPrefab=@Guard\n" +
 			"object Guard prefab\n  + Animation\n" +
 			"  + NPC_WelkGuard RoamingWaypoints=[] Assailants=[] pAlerted=asset:FX pConfused=asset:FX pAttack=asset:FX\n" +
 			"object Guard/Enemy\n  + Animation\n  + Animator\n" +
@@ -529,7 +537,7 @@ public class LevelTests
 	public void G10_GuardamatonTcb3AndMazeGuardEachCatchThePlayerTheirWay()
 	{
 		int splattered = csGameManager.KOdByGuardamaton;
-		Play(Maze + "object Bot pos=10,0,5 rot=0,90,0\n  + Animation\n" +
+		Play(Sounds + "object Bot pos=10,0,5 rot=0,90,0\n  + Animation\n" +
 			"  + NPC_Guardamaton RoamingWaypoints=[20,0,5;10,0,5] Assailants=[] pAlerted=asset:FX pConfused=asset:FX pAttack=asset:FX pDeath=asset:FX\n" +
 			"object Splat pos=0,-50,0\n  + Animation defaultClip=squash\n  + CritterSplatScript\n");
 		csGameManager.Player.CritterSplatPrefab = GameObject.Find("Splat");	// the splat the player prefab holds
@@ -544,7 +552,7 @@ public class LevelTests
 		Assert.Contains(Host.Output, l => l.EndsWith("Level67 Failed"));
 
 		int lasered = csGameManager.KOdByTCB;
-		Play(Maze + "object Tcb pos=12,0,5 rot=0,200,0\n" +
+		Play(Sounds + "object Tcb pos=12,0,5 rot=0,200,0\n" +
 			"  + NPC_TCB3 RoamingWaypoints=[12,0,5] Assailants=[] pAlerted=asset:FX LaserBlastPrefab=@Blast ScannerRenderer=@Tcb/Scanner\n" +
 			"object Tcb/Scanner\n  + MeshRenderer\n" +
 			"object Blast prefab\n  + LaserBlast CachedTransform=@Blast BlastPrefab=asset:FX Speed=10\n");
@@ -557,7 +565,7 @@ public class LevelTests
 		Assert.False(GameObject.Find("Tcb/Scanner").GetComponent<MeshRenderer>().enabled);
 
 		int caught = csGameManager.KOdByWelkGuard;
-		Play(Maze + "object Guard pos=18,0,5 rot=0,-90,0\n  + Animation\n" +
+		Play(Sounds + "object Guard pos=18,0,5 rot=0,-90,0\n  + Animation\n" +
 			"  + mjNPC_WelkGuard RoamingWaypoints=[18,0,5;18,0,25] Assailants=[] pAlerted=asset:FX pConfused=asset:FX pAttack=asset:FX\n");
 		Host.Run(30);
 		Assert.Equal(caught, csGameManager.KOdByWelkGuard);	// seen, running up
@@ -625,7 +633,7 @@ public class LevelTests
 	public void G13_MouseLookTurnsWithTheMouseAndTheSoundBankPlaysEachPickup()
 	{
 		string bank = string.Concat(new[] { "Gem", "Ghost", "Hulk" }.Select(n => "object Bank/" + n + "\n  + AudioSource clip=asset:" + n + " loop=true\n"));
-		Play("object Maze\n  + MazeController level=1 pick_1=@Maze/Pick pick_2=@Maze/Pick pick_3=@Maze/Pick\n  + AudioManager gem=@Bank/Gem invisible=@Bank/Ghost hulk=@Bank/Hulk\n" + bank + "object Maze/Pick inactive\n" +
+		Play("object Sounds\n  + AudioManager gem=@Bank/Gem invisible=@Bank/Ghost hulk=@Bank/Hulk\n" + bank +
 			"object Look pos=0,2,0\n  + MouseLook\n" +
 			"object Taco pos=8,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Taco poof=asset:Poof\n" +
 			"object Ghost pos=9,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Ghost\n" +
@@ -641,10 +649,6 @@ public class LevelTests
 		Assert.Equal(60f, look.y, 1);
 		Assert.Equal(330f, look.x, 1);	// 30° up
 
-		// the stealth prints prefab the ghost mode lays: a print that clears itself away
-		GameObject print = (GameObject)Resources.Load("Effects/StealthFootprint");
-		print.AddComponent<StealthFootprint>();
-		((GameObject)Resources.Load("Effects/StealthFootprints")).AddComponent<StealthFootprints>().Footprint = print;
 		System.Func<string, bool> playing = n => GameObject.Find("Bank/" + n).GetComponent<AudioSource>().isPlaying;
 		Assert.False(playing("Gem") || playing("Ghost") || playing("Hulk"));
 		InputFile.Do("trigger", new[] { "Taco", "Player", "enter" });
@@ -658,6 +662,7 @@ public class LevelTests
 		Host.Run(30);
 		Assert.True(csGameManager.Player.StealthMode);
 		Assert.InRange(Object.FindObjectsOfType<StealthFootprint>().Length, 3, 6);	// a print every 0.1 s, each lasting 0.5 s
+		Assert.DoesNotContain(Host.Output, l => l.Contains("Exception:") && (l.Contains("(in CEPlayer.Ghost") || l.Contains("(in StealthFootprint")));
 		InputFile.Do("trigger", new[] { "Crystal", "Player", "enter" });
 		Host.Run(2);
 		Assert.True(playing("Hulk"));

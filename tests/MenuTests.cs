@@ -38,14 +38,7 @@ public class MenuTests
 		System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Transition.scene"),
 			"object Transition\n  + AudioSource\n  + TransitionMenuController\n");
 		Boot(System.IO.Path.Combine(dir, "BootNoDRM.scene"));
-		// the tally screens' critter prefabs (Resources/Intros), as blank templates with their script
-		foreach (string name in new[] { "Good", "Great", "Excellent" })
-		{
-			var intro = (GameObject)Resources.Load("Intros/PostLevel_" + name);
-			intro.AddComponent<Animation>();
-			var script = (PostLevel_BaseScript)intro.AddComponent(Host.FindType("PostLevel_" + name + "Script"));
-			script.Critter = intro;
-		}
+		Host.ResourceDirs.Add(Repo.File("002_braribexADUnity/Resources"));	// the tally screens' critter prefabs (Intros)
 	}
 
 	static void AssertMenu(string menu, int frames = 120)
@@ -236,6 +229,7 @@ public class MenuTests
 		UnityEngine.PlayerPrefs.SetInt("RVWCTR", 3);
 		csGameManager.LoadTallyScreen();
 		AssertMenu("PostLevelMenu", 30);
+		Assert.StartsWith("Score_", PostLevelMenu.Intro.GetComponent<Animation>().playing);	// the critter's intro
 		Host.Run(200);
 		Tap(PostLevelMenu.FacebookShare);
 		Host.Run(30);
@@ -251,6 +245,14 @@ public class MenuTests
 		Assert.Equal(level + 1, csGameManager.CurrentLevel);
 		Assert.Equal("Level1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 
+		// Replay loads the level that was played again, not the tally scene
+		csGameManager.LoadTallyScreen();
+		AssertMenu("PostLevelMenu", 30);
+		Host.Run(200);
+		Tap(PostLevelMenu.ReloadLevel);
+		Host.Run(200);
+		Assert.Equal("Level1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+
 		// the bonus tally's menu button goes back to the level select of the main menu scene
 		csGameManager.LoadBonusTallyScreen();
 		AssertMenu("PostBonusMenu", 30);
@@ -258,6 +260,15 @@ public class MenuTests
 		Tap(PostBonusMenu.MainMenu);
 		AssertMenu("LevelSelect", 400);
 		Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+
+		// and so does the bonus tally's
+		csGameManager.LoadBonusTallyScreen();
+		AssertMenu("PostBonusMenu", 30);
+		Host.Run(200);
+		Tap(PostBonusMenu.ReloadLevel);
+		Host.Run(200);
+		Assert.Equal("Level1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		Assert.Equal(level + 1, csGameManager.CurrentLevel);
 	}
 
 	[Fact]

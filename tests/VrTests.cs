@@ -299,7 +299,6 @@ public class VrTests
 		Start();
 		csGameManager.Initialized = false;
 		csGameManager.CurrentMenu = "NONE";
-		csGameManager.GameplayActive = false;	// the player stands still
 		Host.LoadScene(Repo.File("example/BootNoDRM.scene"));	// the game's boot makes the csGameManager
 		Host.Run(3);
 		PlayerPrefs.SetInt("LevelStar_1", 3);
@@ -309,6 +308,7 @@ public class VrTests
 			"object Level\n  + LevelScript mainCamTrans=@\"Main Camera\" mainCamRootTrans=@MainCameraRoot\n  + Level11\n" +
 			"  + MazeController missions=[1;4;7] pick_1=@Picks/P1 pick_2=@Picks/P2 pick_3=@Picks/P3\n" +
 			"object Picks/P1\nobject Picks/P2\nobject Picks/P3\nobject Start tag=StartPoint pos=3,0,4\n" +
+			"object Ground layer=11 pos=0,-0.5,0\n  + BoxCollider size=200,1,200\n" +
 			"object Player layer=9\n  + BoxCollider\n  + CEPlayer players=[@Player/P0;@Player/P1] crystalMats=[@Player/P0;@Player/P1] " +
 			"materials=[@Player/P0;@Player/P1] pifengMat=@Player/Pifeng Assailants=[] RoamingWaypoints=[]\n" +
 			"object Player/NormalMan/body\n  + SkinnedMeshRenderer\nobject Player/head_warrior1\n  + SkinnedMeshRenderer\n" +

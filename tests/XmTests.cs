@@ -131,48 +131,21 @@ public class XmTests
 		Assert.True(Host.FindPath("Ctrl/P6/Btn_LevelItem2").GetComponent<xmLevelItem>().isLock);
 	}
 
-	// A dfGUI level scene: xmGameUI with its pages G0..G10 (PlayEvents takes the clicks on UI), xmGameEnd,
-	// xmCurrentChallange, MessageItem (the item popup), the maze controller, a finish pad and the player.
-	static string LevelScene()
-	{
-		StringBuilder scene = new StringBuilder();
-		scene.Append("object UI\n  + dfPanel\n  + PlayEvents\n  + dfTabstrip\n  + xmGameUI tabStrip=@UI gameUIPanel=[@UI/G0");
-		for (int i = 1; i <= 10; i++) scene.Append(";@UI/G" + i);
-		scene.Append("] pauseMusicBt=@UI/G3/Btn_PauseAudio UIItem1Number=@UI/N1 UIItem2Number=@UI/N2 UIItem3Number=@UI/N3 " +
-			"UIItem4Number=@UI/N4 topPanel=@UI/Top buttomPanel=@UI/Buttom\n");
-		for (int i = 0; i <= 10; i++) scene.Append("object UI/G" + i + "\n  + dfPanel\n");
-		foreach (string b in new[] { "G3/Btn_PauseAudio", "G3/Btn_PauseBack", "G2/Btn_Item1", "G5/Btn_StoreBack", "G6/Btn_EndNext" })
-			scene.Append("object UI/" + b + "\n  + dfButton\n");
-		foreach (string l in new[] { "N1", "N2", "N3", "N4", "EndTitle", "E1", "E2", "E3", "ChLabel", "Msg/Title", "Msg/Text", "Msg/LeftText", "Msg/RightText" })
-			scene.Append("object UI/" + l + "\n  + dfLabel\n");
-		foreach (string l in new[] { "Top", "Buttom" }) scene.Append("object UI/" + l + "\n  + dfPanel\n");
-		foreach (string l in new[] { "S1", "S2", "S3", "ChIdol" }) scene.Append("object UI/" + l + "\n  + dfSprite\n");
-		foreach (string l in new[] { "I1", "I2", "I3" }) scene.Append("object UI/" + l + "\n  + Animator\n");
-		scene.Append("object UI/Msg/Left\n  + dfButton\n  + xmMessageItemClick\nobject UI/Msg/Right\n  + dfButton\n  + xmMessageItemClick\n");
-		scene.Append("object UI/Msg\n  + dfPanel\n  + MessageItem panel=@UI/Msg mTitle=@UI/Msg/Title mMessage=@UI/Msg/Text mLeftBtLabel=@UI/Msg/LeftText " +
-			"mRightBtLabel=@UI/Msg/RightText left=@UI/Msg/Left right=@UI/Msg/Right\n");
-		scene.Append("object UI/End\n  + xmGameEnd endTitleName=@UI/EndTitle evaluateTitle1=@UI/E1 evaluateTitle2=@UI/E2 evaluateTitle3=@UI/E3 " +
-			"nodeSprite1=@UI/S1 nodeSprite2=@UI/S2 nodeSprite3=@UI/S3 idil1Anim=@UI/I1 idil2Anim=@UI/I2 idil3Anim=@UI/I3\n");
-		scene.Append("object UI/Challange\n  + xmCurrentChallange label=@UI/ChLabel idolSprite=@UI/ChIdol\n");
-		scene.Append("object UI/G9/Btn_LuckyBox_Ok\n  + dfButton\nobject UI/G10/Box/Left\n  + dfButton\n  + xmMessageBoxClick\n" +
-			"object UI/G10/Box/Right\n  + dfButton\n  + xmMessageBoxClick\n" +
-			"object UI/G10/Box\n  + dfPanel\n  + MessageItemLuckyBox1 panel=@UI/G10/Box left=@UI/G10/Box/Left right=@UI/G10/Box/Right\n");
-		scene.Append("object SDK\n  + xmStoreSDK\n");
-		scene.Append("object Maze\n  + MazeController\nobject Pad\n  + BoxCollider\n  + FinishPadTrigger\n");
-		scene.Append("object Player inactive\n  + CEPlayer IsFrozen=true\n");
-		return scene.ToString();
-	}
+	// A level of chapter 1 as the level page starts it: the game's boot, then a level scene (LevelTests.Play) whose
+	// LevelScript instantiates the level UI csGameUI (xmGameUI and its pages) from the game's Resources, with a finish pad.
+	const string UI = "csGameUI(Clone)/";
 
-	static void StartLevel(int chapter, int levelId, int chapterLevel, string extra = "")
+	static void StartLevel(string extra = "")
 	{
-		xmGameData.SaveLevelData();
-		xmGameData.selectChapterNum = chapter;
-		xmGameData.selectLevelNum = levelId;
-		xmGameData.selectChapterLevelNum = chapterLevel;
-		Host.LoadSceneText("Level" + levelId, LevelScene() + extra);
-		csGameManager.Player = Host.FindPath("Player").GetComponent<CEPlayer>();
+		LevelTests.Play("object Pad pos=20,0,5\n  + BoxCollider isTrigger=true\n  + FinishPadTrigger\n" + extra, "", () =>
+		{
+			xmGameData.ResetLevelData();
+			xmGameData.selectChapterLevelNum = 1;
+		});
 		Host.Run(150);	// xmCurrentChallange takes the level's challenge after 2 s
 	}
+
+	static bool Shown(string page) { return Host.FindPath(UI + page).GetComponent<dfPanel>().IsVisible; }
 
 	// G18: the player reaching the finish pad ends the level (csGameManager.LevelCompleted): xmGameEnd rates it,
 	// here two marks (level done, not seen; no crystal), keeps the stars, opens the next level and saves; the
@@ -180,57 +153,67 @@ public class XmTests
 	[Fact]
 	public void G18_FinishedLevelShowsItsRatingUnlocksTheNextAndSaves()
 	{
-		NewGame();
-		StartLevel(1, 2, 2);
+		StartLevel();
 		Assert.Equal("挑战:逃脱", GameObject.Find("ChLabel").GetComponent<dfLabel>().Text);
 
 		InputFile.LoadText((Time.frameCount + 1) + " trigger Pad Player enter\n");
 		Host.Run(135);
-		Assert.True(Host.FindPath("UI/G6").GetComponent<dfPanel>().IsVisible);
+		Assert.True(Shown("G6"));
 		Assert.Equal(xmGameData.evaluateTitle[2], GameObject.Find("EndTitle").GetComponent<dfLabel>().Text);
 		Assert.Equal("no hook", GameObject.Find("S2").GetComponent<dfSprite>().SpriteName);
 		Assert.Equal("Hook", GameObject.Find("S3").GetComponent<dfSprite>().SpriteName);
 		xmGameData.ResetLevelData();	// back from what was saved
-		Assert.Equal(2, xmGameData.level1StarNum[2]);
-		Assert.Equal(5, xmGameData.chapter1LevelDatas[3]);
-		Assert.Equal(0, xmGameData.chapter1LevelDatas[4]);
-		Assert.Contains(Host.Output, line => line.Contains("CompleteGame(1, 2, 2)"));
+		Assert.Equal(2, xmGameData.level1StarNum[1]);
+		Assert.Equal(5, xmGameData.chapter1LevelDatas[2]);
+		Assert.Equal(0, xmGameData.chapter1LevelDatas[3]);
+		Assert.Contains(Host.Output, line => line.Contains("CompleteGame(1, 1, 2)"));
 
-		Click("UI/G6/Btn_EndNext");
+		Click(UI + "G6/Btn_EndNext");
 		Host.Run(35);
-		Assert.Equal("Level3", SceneManager.GetActiveScene().name);
-		Assert.Equal(3, xmGameData.selectLevelNum);
+		Assert.Equal("Level2", SceneManager.GetActiveScene().name);
+		Assert.Equal(2, xmGameData.selectLevelNum);
 	}
 
-	// G18: with no item left, the item button asks to go to the store, its OK opens the store page and the store's
-	// back button returns to the HUD; Escape pauses the level and the pause page's back button resumes it.
+	// G18/G20: with no item left, the item button asks to go to the store, its OK opens the store page and the store's
+	// back button returns to the HUD; Escape pauses the level and the pause page's continue button resumes it; paused
+	// again (time stopped at 1e-17), its menu button goes to the menu through the Loading scene.
 	[Fact]
 	public void G18_PauseAndTheItemButtonWithoutItemsLeadToTheStore()
 	{
-		NewGame();
-		csGameManager.ControlScheme = csGameManager.ControlSchemes.JoystickFixed;
-		StartLevel(1, 2, 2);
-		Assert.True(Host.FindPath("UI/G2").GetComponent<dfPanel>().IsVisible);
+		StartLevel();
+		Assert.True(Shown("G2"));
 
-		Click("UI/G2/Btn_Item1");
-		Assert.True(Host.FindPath("UI/Msg").GetComponent<dfPanel>().IsVisible);
+		Click(UI + "G2/Btn_Item1");
+		Assert.True(Shown("Msg"));
 		Assert.Equal("道具不足\n是否进入商店购买", GameObject.Find("Text").GetComponent<dfLabel>().Text);
-		Click("UI/Msg/Right");
-		Assert.False(Host.FindPath("UI/Msg").GetComponent<dfPanel>().IsVisible);
-		Assert.True(Host.FindPath("UI/G5").GetComponent<dfPanel>().IsVisible);
-		Click("UI/G5/Btn_StoreBack");
-		Assert.True(Host.FindPath("UI/G2").GetComponent<dfPanel>().IsVisible);
-		Assert.False(Host.FindPath("UI/G5").GetComponent<dfPanel>().IsVisible);
+		Click(UI + "Msg/Right");
+		Assert.False(Shown("Msg"));
+		Assert.True(Shown("G5"));
+		Click(UI + "G5/Btn_StoreBack");
+		Assert.True(Shown("G2"));
+		Assert.False(Shown("G5"));
 		Assert.Equal(0, xmGameData.gameItem1Num);
 
 		InputFile.LoadText((Time.frameCount + 1) + " key Escape down\n" + (Time.frameCount + 2) + " key Escape up\n");
 		Host.Run(3);
-		Assert.True(Host.FindPath("UI/G3").GetComponent<dfPanel>().IsVisible);
+		Assert.True(Shown("G3"));
 		Assert.False(csGameManager.GameplayActive);
 		Assert.True(Time.timeScale < 0.001f);
-		Click("UI/G3/Btn_PauseBack");
+		Click(UI + "G3/Btn_StartTab");
 		Assert.True(csGameManager.GameplayActive);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.True(Shown("G2"));
+		Assert.False(Shown("G3"));
+
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Host.ScenesDir, "Loading.scene"),
+			"object Fade\n  + dfSprite\n  + dfTweenColor32\n  + xmtransLoading sprite=@Fade tweenHide=@Fade tweenShow=@Fade\n");
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Host.ScenesDir, "Menu.scene"), "object Title\n");
+		InputFile.LoadText((Time.frameCount + 1) + " key Escape down\n" + (Time.frameCount + 2) + " key Escape up\n");
+		Host.Run(3);
+		Assert.True(Time.timeScale < 0.001f);
+		Click(UI + "G3/Btn_Menu");
+		Host.Run(620);
+		Assert.Equal("Menu", SceneManager.GetActiveScene().name);
 	}
 
 	// A loopback payment server: a gift code "GOOD" is accepted ("00"), others are not ("01"); a sign-up succeeds.
@@ -314,20 +297,19 @@ public class XmTests
 	[Fact]
 	public void G19_LuckyBoxPurchaseStaysUnpaid()
 	{
-		NewGame();
-		StartLevel(1, 2, 2, "object Box\n  + BoxCollider isTrigger=true\n  + Pickup_Lucky poof=asset:Poof\n");
+		StartLevel("object Box pos=8,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Lucky poof=asset:Poof\n");
 		InputFile.Do("trigger", new[] { "Box", "Player", "enter" });
 		Host.Run(2);
-		Click("UI/G9/Btn_LuckyBox_Ok");
-		Assert.True(Host.FindPath("UI/G10").GetComponent<dfPanel>().IsVisible);
-		Assert.True(Host.FindPath("UI/G10/Box").GetComponent<dfPanel>().IsVisible);
-		Click("UI/G10/Box/Right");
+		Click(UI + "G9/Btn_LuckyBox_Ok");
+		Assert.True(Shown("G10"));
+		Assert.True(Shown("G10/Box"));
+		Click(UI + "G10/Box/Right");
 		Host.Run(60);
 		Assert.Contains(Host.Output, line => line.Contains("NormalPay(4)") && line.Contains("not paid"));
 		xmGameData.ResetLevelData();
 		Assert.Equal("0", xmGameData.currentCrystal);
 		Assert.Equal("0", xmGameData.currentCoins);
-		Assert.False(PlayerPrefs.HasKey("LuckyBox2"));
+		Assert.False(PlayerPrefs.HasKey("LuckyBox1"));
 	}
 
 	// G19: the store's data tables (Resources/Texts) as xmStoreDataReader reads them: the characters' store rows
@@ -351,7 +333,9 @@ public class XmTests
 	}
 
 	// G20: the uGUI menu (xmMenu over xmUIManagerBase): at start the menu page shows; the story button opens the
-	// level page (menu body hidden, store button hidden, back button on); the top bar's back button returns.
+	// level page (menu body hidden, store button hidden, back button on); the top bar's back button returns to the
+	// menu page with the store button on again; the coin button opens the coin shop with no back action, and its
+	// back button still returns.
 	[Fact]
 	public void G20_UguiMenuOpensPagesAndGoesBack()
 	{
@@ -359,10 +343,11 @@ public class XmTests
 		Host.LoadSceneText("MainMenu",
 			"object UIRoot\n  + xmMenu\n" +
 			"object UIRoot/MenuPage/Body/Story\n  + Button onClick=[@UIRoot:xmMenu.Btn_GameStory]\n" +
+			"object UIRoot/MenuPage/Body/Coin\n  + Button onClick=[@UIRoot/MenuPage:xmPanelMenu.OnCoinButtonClick]\n" +
 			"object UIRoot/Top/Back\n  + Button\nobject UIRoot/Top/Store\n  + Button\n" +
 			"object UIRoot/Top\n  + xmPanelMenuTop m_btnBack=@UIRoot/Top/Back m_btnStore=@UIRoot/Top/Store\n" +
 			"object UIRoot/MenuPage\n  + xmPanelMenu m_menuType=Menu m_panelObj=@UIRoot/MenuPage/Body m_topPanel=@UIRoot/Top\n" +
-			"object UIRoot/LevelSelect\n  + xmPanelLevelSelect m_menuType=LevelSelect\n");
+			"object UIRoot/LevelSelect\n  + xmPanelLevelSelect m_menuType=LevelSelect\nobject UIRoot/Shop\n  + xmPanelShop m_menuType=ShopCrystal\n");
 		Host.Run(2);
 		Assert.True(Host.FindPath("UIRoot/MenuPage/Body").activeSelf);
 		Assert.False(Host.FindPath("UIRoot/LevelSelect").activeSelf);
@@ -377,6 +362,15 @@ public class XmTests
 		Click("UIRoot/Top/Back");
 		Assert.True(Host.FindPath("UIRoot/MenuPage/Body").activeSelf);
 		Assert.False(Host.FindPath("UIRoot/LevelSelect").activeSelf);
+		Assert.True(Host.FindPath("UIRoot/Top/Store").activeSelf);
+		Assert.False(Host.FindPath("UIRoot/Top/Back").activeSelf);
+
+		Click("UIRoot/MenuPage/Body/Coin");
+		Assert.True(Host.FindPath("UIRoot/Shop").activeSelf);
+		Assert.False(Host.FindPath("UIRoot/Top/Store").activeSelf);
+		Click("UIRoot/Top/Back");
+		Assert.True(Host.FindPath("UIRoot/MenuPage/Body").activeSelf);
+		Assert.False(Host.FindPath("UIRoot/Shop").activeSelf);
 	}
 
 	// The arena: xmGameManager, the pools (monsters by kind, effects, shots), the spawn manager with two spawn

@@ -669,8 +669,6 @@ public class CEPlayer : CECharacter {
 				
 				hasMoved = true;
 	
-				if (xmCurrentChallange.instance == null)
-					csGameManager.Game.gameObject.AddComponent<xmCurrentChallange> ();
 				if (xmCurrentChallange.isStimeModeStart == false)
 				{
 					xmCurrentChallange.instance.StartTimeMode ();
@@ -2036,7 +2034,7 @@ public class CEPlayer : CECharacter {
 				{
 				case AnimationStates.DEATH:
 					// Show the end page.
-					xmMenuInGame.instance?.OpenPage (MENUTYPE.Fail, null);
+					xmMenuInGame.instance.OpenPage (MENUTYPE.Fail, null);
 
 					if (WasMelted) {
 						currentPlayer.GetComponent<Animation>().Play("sink"); // I had to hard-code the animation name to avoid conflicts in Hulk/normal modes

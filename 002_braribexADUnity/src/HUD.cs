@@ -111,10 +111,12 @@ public class HUD : MonoBehaviour
 		Present = new Sprite(HudAtlas);
 		SpriteCollection.PushBack(layer, Present);
 		Present.TexturePosition = new Rect(GUIAtlas.HUDAtlas_GRAPHIC_Present);
+		Present.Alpha = 0;
 		
 		GoggleOverlay = new Sprite(HudAtlas);
 		SpriteCollection.PushBack(layer, GoggleOverlay);
 		GoggleOverlay.TexturePosition = new Rect(GUIAtlas.HUDAtlas_GRAPHIC_GoggleOverlay);
+		GoggleOverlay.Alpha = 0;
 		
 		DFocused = false;
 		LastActive = false;

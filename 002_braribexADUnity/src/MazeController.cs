@@ -46,6 +46,14 @@ public class MazeController : MonoBehaviour
 		missionLost = new bool[missions.Length];
 	}
 
+	void OnDestroy()
+	{
+		if (m_Instance == this)
+		{
+			m_Instance = null;
+		}
+	}
+
 	void Update()
 	{
 		if (!isGameEnded)

@@ -40,6 +40,7 @@ public class PlayEvents : MonoBehaviour
 				Menu.instance.SelectLevelPageIndexRight();
 				break;
 			case "Btn_Menu":
+				Time.timeScale = 1;
 				xmtransLoading.loadTo = "Menu";
 				Application.LoadLevelAsync("Loading");
 				break;

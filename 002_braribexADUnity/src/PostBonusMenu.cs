@@ -253,7 +253,7 @@ public class PostBonusMenu : MonoBehaviour
 			else if(isLoadingSameLevel)
 			{
 				csGameManager.TrackEvent("Levels Replayed", true);
-				csGameManager.ReloadLevel();
+				csGameManager.LoadLevel(csGameManager.CurrentLevel);
 			}
 			else
 			{

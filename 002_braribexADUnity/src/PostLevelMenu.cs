@@ -545,7 +545,7 @@ public class PostLevelMenu : MonoBehaviour
 				if(csGameManager.CurrentChapter==0) csGameManager.ReloadPrologueLevel();
 				else {
                     csGameManager.TrackEvent("Levels Replayed", true);
-					csGameManager.ReloadLevel();
+					csGameManager.LoadLevel(csGameManager.CurrentLevel);
 				}
 				newSceneLoading = true;
 			}

@@ -1401,7 +1401,7 @@ public class csGameManager : MonoBehaviour
 		Debug.Log("LevelCompleted Current Level is"+xmGameData.selectChapterLevelNum);
 		if (!GameplayEnded)
 		{
-			MazeController.m_Instance?.GameCompleted();
+			MazeController.m_Instance.GameCompleted();
 
 
 			Debug.Log("Level Completed called");
@@ -1429,7 +1429,7 @@ public class csGameManager : MonoBehaviour
 	
 	public static void LevelFailed()
 	{        
-        MazeController.m_Instance?.GameFailed();
+        MazeController.m_Instance.GameFailed();
 		if (!GameplayEnded)
 		{
 			LevelsFailedThisSession += 1f;

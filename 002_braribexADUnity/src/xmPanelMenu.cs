@@ -71,6 +71,13 @@ public class xmPanelMenu : xmMenuPanelBase {
         m_topPanel.HideStoreBtn();
     }
 
+    public override void ShowPanel()
+    {
+        base.ShowPanel();
+        m_PanelManager.ShowStoreBtn();
+        m_PanelManager.HideBackBtn();
+    }
+
     public void SetUserName(string name) {
         m_UserNameText.text = name;
     }

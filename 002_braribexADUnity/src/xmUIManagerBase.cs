@@ -35,7 +35,7 @@ public class xmUIManagerBase : MonoBehaviour
    
     public void OpenPage(MENUTYPE type, UnityEngine.Events.UnityAction act = null)
     {
-        // The other pages hide, this one shows; act becomes the back button's action (none: no back button).
+        // The other pages hide, this one shows; act becomes the back button's action (none: the pages set the buttons).
         m_menuType = type;
         foreach (KeyValuePair<MENUTYPE, xmMenuPanelBase> page in m_menuPanels)
         {
@@ -52,10 +52,6 @@ public class xmUIManagerBase : MonoBehaviour
         {
             ShowBackBtn();
             SetBackBtnAction(act);
-        }
-        else
-        {
-            HideBackBtn();
         }
     }
 
@@ -118,7 +114,7 @@ public class xmUIManagerBase : MonoBehaviour
         if (m_menuPanels.ContainsKey(MENUTYPE.Menu))
         {
             xmPanelMenu menupanel = m_menuPanels[MENUTYPE.Menu] as xmPanelMenu;
-            menupanel.m_topPanel.ShowBackBtn();
+            menupanel.m_topPanel.ShowStoreBtn();
         }
     }
 

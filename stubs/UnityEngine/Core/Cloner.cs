@@ -1,5 +1,5 @@
 // Stand-in for Unity's Instantiate: a deep copy of an object tree with its components' serialized fields
-// (public or [SerializeField]; all fields of the engine stand-ins), references into the copied tree re-pointed
+// (public or [SerializeField], of a type Unity serializes; all fields of the engine stand-ins), references into the copied tree re-pointed
 // at the copy; Awake/OnEnable run on the copy before Instantiate returns.
 using System;
 using System.Collections;
@@ -71,7 +71,7 @@ namespace UnityEngine
 		{
 			if (f.IsStatic || f.IsInitOnly && !engine || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
 			if (typeof(Delegate).IsAssignableFrom(f.FieldType) && !engine) return false;
-			return engine || f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+			return engine || (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Host.SerializedType(f.FieldType);
 		}
 
 		static void CopyFields(object src, object dst, Dictionary<object, object> map)

@@ -186,6 +186,13 @@ namespace UnityEngine
 			return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t)
 				&& !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly && !t.IsGenericType;
 		}
+		// whether Unity's serializer keeps a field of type t (Instantiate copies only those of a project's script)
+		internal static bool SerializedType(Type t)
+		{
+			if (t.IsArray) return t.GetArrayRank() == 1 && Serializable(t.GetElementType());
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
+			return Serializable(t) || (t.IsValueType && t.IsDefined(typeof(SerializableAttribute), false));
+		}
 		static bool Serializable(Type t)
 		{
 			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || (t.IsValueType && t.Assembly == typeof(Object).Assembly) || PlainSerializable(t);
