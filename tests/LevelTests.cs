@@ -333,19 +333,32 @@ public class LevelTests
 		Assert.Equal(0.4f, csGameManager.Game.ActiveTheme.volume);
 	}
 
-	// G8: a swipe shorter than the HUD's half-second swipe time keeps the player running after the finger lifts
-	// (the HUD's input loop runs once a frame).
+	// G8: a swipe shorter than the HUD's half-second swipe time keeps the player running after the finger lifts; a
+	// press that doesn't move, or a drag held past the swipe time, lets the player stop when it lifts (the HUD's input
+	// loop runs once a frame).
 	[Fact]
 	public void G8_QuickSwipeKeepsThePlayerRunning()
 	{
 		Play("");
 		Host.Run(5);
 		int f = Time.frameCount;
-		InputFile.LoadText((f + 1) + " mouse 480 320 down\n" + (f + 2) + " mouse 540 320\n" + (f + 24) + " mouse 540 320 up\n");
+		InputFile.LoadText((f + 1) + " mouse 480 320\n" + (f + 2) + " mouse 480 320 down\n" + (f + 20) + " mouse 480 320 up\n" +
+			(f + 30) + " mouse 480 320 down\n" + (f + 31) + " mouse 540 320\n" + (f + 70) + " mouse 540 320 up\n");
+		Host.Run(21);
+		Assert.False(csGameManager.ContinueMoving);
+		Host.Run(50);
+		Assert.False(Input.GetMouseButton(0));
+		Assert.False(csGameManager.ContinueMoving);
+		float x = PlayerAt.x;
+		Host.Run(30);
+		Assert.True(PlayerAt.x < x + 1, "player at " + PlayerAt);
+
+		f = Time.frameCount;
+		InputFile.LoadText((f + 1) + " mouse 540 320 down\n" + (f + 2) + " mouse 600 320\n" + (f + 24) + " mouse 600 320 up\n");
 		Host.Run(26);
 		Assert.False(Input.GetMouseButton(0));
 		Assert.True(csGameManager.ContinueMoving);
-		float x = PlayerAt.x;
+		x = PlayerAt.x;
 		Host.Run(30);
 		Assert.True(PlayerAt.x > x + 5, "player at " + PlayerAt);
 	}

@@ -121,9 +121,14 @@ public class MenuTests
 		Tap(StartMenu.ButtonCrystal);
 		Assert.Contains(SelrolinGUIInterpolation.ActiveInterps, i => i.obj == StartMenu.ButtonCrystal && i.isActive);
 
-		// the splat opens the store, whose back button returns
+		// the splat opens the store: a tap on a listing animates it and adds nothing; the back button returns
+		int crystals = csGameManager.PlayerCrystals;
 		Tap(StartMenu.ButtonStore.ScreenPosition.x + 20, StartMenu.ButtonStore.ScreenPosition.y + 20);
 		AssertMenu("StoreMenu");
+		Tap(StoreMenu.Containers[0]);
+		Host.Run(30);
+		Assert.Equal(crystals, csGameManager.PlayerCrystals);
+		Tap(10, 320); // a tap anywhere closes the listing's panel
 		Tap(StoreMenu.ButtonBack);
 		AssertMenu("StartMenu");
 	}
@@ -153,28 +158,23 @@ public class MenuTests
 		Tap(StoreMenu.ButtonBack);
 		AssertMenu("LevelSelect");
 
-		// the first level's card loads the level
+		// the first level's card loads the level (a small one, with the game's level UI), once
+		string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "menutests-level");
+		System.IO.Directory.CreateDirectory(dir);
+		System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Level1.scene"), LevelTests.Level);
+		Host.ScenesDir = dir;
+		Host.ResourceDirs.Add(Repo.File("002_braribexADUnity/Resources"));
 		int first = csGameManager.GetAdjustedIndex(csGameManager.Zones[0].Chapters[1].Levels[0].Index + 1);
 		Tap(LevelSelect.LevelUnlockedSprites[first]);
-		Host.Run(60);
+		Host.Run(120);
 		Assert.Equal("Level1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		Assert.Single(Host.Output, l => l.EndsWith("CurrentLevel:1"));
 	}
 
 	[Fact]
 	public void StoreMenu_CustomizationMenu_PurchasesStayUnpaid()
 	{
 		Boot();
-		int crystals = csGameManager.PlayerCrystals;
-
-		// the store from the start menu: a tap on a listing animates it and adds nothing
-		Tap(StartMenu.ButtonStore.ScreenPosition.x + 20, StartMenu.ButtonStore.ScreenPosition.y + 20);
-		AssertMenu("StoreMenu");
-		Tap(StoreMenu.Containers[0]);
-		Host.Run(30);
-		Assert.Equal(crystals, csGameManager.PlayerCrystals);
-		Tap(10, 320); // a tap anywhere closes the listing's panel
-		Tap(StoreMenu.ButtonBack);
-		AssertMenu("StartMenu");
 
 		// the hat shop (an in-level menu) and its store button, whose back button returns to it
 		csGameManager.DisplayMenu("CustomizationMenu");

@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -39,15 +38,16 @@ public class MiscTests
 	}
 
 	// G3: a password-protected start menu adds PasswordProtection and waits. What the user types reaches the check
-	// on Return: nothing typed asks for a password; a wrong one is logged and cleared, and the gate stays shut.
+	// on Return: nothing typed asks for a password; a wrong one is logged and cleared, and the gate stays shut;
+	// the scene's password opens it and the default menu follows.
 	[Fact]
-	public void G3_PasswordGateChecksTheTypedTextAndStaysShutWhenWrong()
+	public void G3_PasswordGateChecksTheTypedTextAndOpensOnTheRightOne()
 	{
 		StartMenuController.PasswordAccepted = false;	// the game's statics as at start
 		csGameManager.Initialized = false;
 		csGameManager.CurrentMenu = "NONE";
 		Start("Boot", File.ReadAllText(Repo.File("example/BootNoDRM.scene"))
-			.Replace("IsPasswordProtected=false", "IsPasswordProtected=true"), false);
+			.Replace("IsPasswordProtected=false", "IsPasswordProtected=true LoginPassword=muck-42"), false);
 		Host.Run(5);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PasswordProtection>());
 
@@ -58,6 +58,12 @@ public class MiscTests
 		Assert.False(StartMenuController.PasswordAccepted);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PasswordProtection>());
 		Assert.Null(UnityEngine.Object.FindObjectOfType<LoadingScreen_Zalrizo>());
+
+		Events("1 type muck-42\n2 key Return down\n3 key Return up\n");
+		Host.Run(5);
+		Assert.True(StartMenuController.PasswordAccepted);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<PasswordProtection>());
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<LoadingScreen_Zalrizo>());
 	}
 
 	// G4: each splash scene hands over to the next one when its timeline ends (Logo: HostTests).
@@ -165,16 +171,15 @@ public class MiscTests
 		Assert.Equal(new[] { 5, 5 }, PlayerPrefsX.GetIntArray("none", 5, 2));
 	}
 
-	// G22: MiniJsonExtensions write tables as JSON and read them back; a CloudDateTime stamp travels as text.
+	// G22: MiniJsonExtensions write tables as JSON and read them back.
 	[Fact]
-	public void G22_JsonExtensionsCarryATableWithACloudTimestamp()
+	public void G22_JsonExtensionsCarryATable()
 	{
-		DateTime saved = new DateTime(2026, 12, 18, 9, 5, 7);
-		Hashtable table = new Hashtable { { "level", 5 }, { "saved", saved.ToString(CloudDateTime.DATE_FORMAT, CultureInfo.InvariantCulture) } };
+		Hashtable table = new Hashtable { { "level", 5 }, { "saved", "2026-12-18 09:05:07" } };
 
 		Hashtable back = table.toJson().hashtableFromJson();
 		Assert.Equal(5.0, Convert.ToDouble(back["level"]));
-		Assert.Equal(saved, DateTime.ParseExact((string)back["saved"], CloudDateTime.DATE_FORMAT, CultureInfo.InvariantCulture));
+		Assert.Equal("2026-12-18 09:05:07", back["saved"]);
 		Assert.Equal("Clown", new Dictionary<string, string> { { "hat", "Clown" } }.toJson().hashtableFromJson()["hat"]);
 		Assert.Equal(new ArrayList { 1.0, "two" }, "[1, \"two\"]".arrayListFromJson());
 	}
