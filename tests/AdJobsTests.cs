@@ -119,7 +119,7 @@ public class AdJobsTests : IDisposable
 	}
 
 	// A5: a focused in-app ad fires its click tracker once, plays its child video in the "Focused" state and
-	// shows the image again, paused, when unfocused.
+	// shows the image again when unfocused, with the video paused (its time stays put).
 	[Fact]
 	public void A5_ExpandADInAppFocusPlaysTheVideoAndUnfocusPausesIt()
 	{
@@ -152,21 +152,27 @@ public class AdJobsTests : IDisposable
 		updater.Unfocus();
 		Assert.True(image.enabled);
 		Assert.False(screen.enabled);
+		long pausedAt = video.GetVideoCurrentTime();
+		Host.Run(30);
+		Assert.Equal(pausedAt, video.GetVideoCurrentTime());
 		updater.Focus();
 		Assert.Equal(1, Fired("click"));
 	}
 
 	// A6: an image placement and a 3D placement show their image, fire impression started, and impression
-	// completed once seen for the service's placement time (2 s).
+	// completed once seen for the service's placement time (2 s); placements left without their IDs do not
+	// release the ad service at a scene change, so the next scene's placement shows its image.
 	[Fact]
 	public void A6_PlacementsShowTheirImageAndCompleteTheImpressionAfterTheViewTime()
 	{
 		Start();
+		Scene("Next", Camera + "object Placement pos=0,0,5 scale=4,3,1\n  + MeshFilter\n  + MeshRenderer\n  + ADPlacementUpdater AD_ID=\"test\" Position_ID=\"POS_PLACEMENT\"\n");
 		Host.LoadSceneText("Game", Camera +
 			"object Placement pos=-2,0,5 scale=4,3,1\n  + MeshFilter\n  + MeshRenderer\n" +
 			"  + ADPlacementUpdater AD_ID=\"test\" Position_ID=\"POS_PLACEMENT\" MainCamera=@MainCamera\n" +
 			"object Placement3D pos=2,0,5 scale=4,3,1\n  + MeshFilter\n  + MeshRenderer\n" +
-			"  + AD3DPlacementUpdater AD_ID=\"test\" Position_ID=\"POS_3DPLACEMENT\" MainCamera=@MainCamera\n");
+			"  + AD3DPlacementUpdater AD_ID=\"test\" Position_ID=\"POS_3DPLACEMENT\" MainCamera=@MainCamera\n" +
+			"object Unset\n  + MeshFilter\n  + MeshRenderer\n  + ADPlacementUpdater\nobject Unset3D\n  + MeshFilter\n  + MeshRenderer\n  + AD3DPlacementUpdater\n");
 		var placement = Host.FindPath("Placement").GetComponent<MeshRenderer>();
 		var placement3D = Host.FindPath("Placement3D").GetComponent<MeshRenderer>();
 
@@ -180,10 +186,18 @@ public class AdJobsTests : IDisposable
 		Assert.Equal(0, Fired("impressionCompleted"));
 		Host.Run(30);
 		Assert.Equal(2, Fired("impressionCompleted"));
+
+		SceneManager.LoadScene("Next");
+		Host.Run(2);
+		var next = Host.FindPath("Placement").GetComponent<MeshRenderer>();
+		Assert.False(next.enabled);
+		Assert.True(RunUntil(() => next.enabled, 30));
+		Assert.Equal(3, Fired("impressionStarted"));
 	}
 
-	// A7: a video placement shows its cover, plays the video once seen for the placement time, fires its
-	// started, percentage and completed trackers, then fetches the next ad.
+	// A7: a video placement shows its cover; seen 35 degrees off (outside the service's 30 degree track angle) it
+	// stays on the cover; seen straight on, it plays the video after the placement time (2 s), not before, fires
+	// its started, percentage and completed trackers, then fetches the next ad.
 	[Fact]
 	public void A7_VideoPlacementPlaysAfterTheImpressionAndRefetchesAtTheEnd()
 	{
@@ -196,12 +210,22 @@ public class AdJobsTests : IDisposable
 			"object Video/Screen/Quad/Cube\n  + weltaRex.VisionCubeTracking\n");
 		var cover = Host.FindPath("Video/Cover").GetComponent<MeshRenderer>();
 		var screen = Host.FindPath("Video/Screen").GetComponent<MeshRenderer>();
+		var camera = GameObject.Find("MainCamera").transform;
+		camera.rotation = Quaternion.Euler(0f, 35f, 0f);
 
 		Host.Run(1);
 		Assert.True(RunUntil(() => cover.enabled, 60));
 		Assert.False(screen.enabled);
 		Assert.Equal(1, Fired("impressionStarted"));
-		Assert.True(RunUntil(() => screen.enabled, 150));
+		Host.Run(240);
+		Assert.Equal(0, Fired("impressionCompleted"));
+		Assert.False(screen.enabled);
+
+		camera.rotation = Quaternion.identity;
+		Host.Run(100);
+		Assert.Equal(0, Fired("impressionCompleted"));
+		Assert.False(screen.enabled);
+		Assert.True(RunUntil(() => screen.enabled, 50));
 		Assert.False(cover.enabled);
 		Assert.Equal(1, Fired("impressionCompleted"));
 		Assert.True(RunUntil(() => Fired("videoCompleted") == 1, 700));
@@ -221,8 +245,9 @@ public class AdJobsTests : IDisposable
 			"object " + p + "/Tag\n  + UnityEngine.UI.Image\n  + UnityEngine.UI.Button\nobject " + p + "/Scale\n  + VRInteractiveItem\nobject " + p + "/Tracking\n  + weltaRex.VideoVisionTrackingBase MainCamera=@MainCamera\n";
 	}
 
-	// A8: the end-game screen fetches three ads for its three sprites; a gaze on a sprite plays its video, and the
-	// close button (002's EndGameCloseButtonEventTrigger) activates the preloaded next scene, or quits without one.
+	// A8: the end-game screen fetches three ads for its three sprites; a gaze on a sprite plays its video, its scale
+	// button shows the video screen, where the close button (002's EndGameCloseButtonEventTrigger) reads "Back" and
+	// returns to the sprites ("Close"); there it activates the preloaded next scene, or quits without one.
 	[Fact]
 	public void A8_EndGameShowsThreeSpritesPlaysTheGazedVideoAndClosesToTheNextScene()
 	{
@@ -250,6 +275,21 @@ public class AdJobsTests : IDisposable
 		InputFile.Do("gaze", new[] { "EndGame/Sprites/Middle", "over" });
 		Assert.True(RunUntil(() => Fired("videoStarted") == 1, 60));
 		Assert.Contains(Host.Output, l => l.Contains("[Tracker] fire End game two videoStarted"));
+
+		// the video scale button enlarges the video; there the close button reads "Back" and goes back to the sprites
+		var close = Host.FindPath("EndGame/Close").GetComponent<UnityEngine.UI.Text>();
+		var screen = Host.FindPath("EndGame/Screen").GetComponent<Canvas>();
+		InputFile.Do("click", new[] { "EndGame/Sprites/Middle/Scale" });
+		Host.Run(1);
+		Assert.True(screen.enabled);
+		Assert.False(middle.enabled);
+		Assert.Equal("Back", close.text);
+		InputFile.Do("click", new[] { "EndGame/Close" });
+		Host.Run(10);
+		Assert.False(screen.enabled);
+		Assert.True(middle.enabled);
+		Assert.Equal("Close", close.text);
+		Assert.Equal("EndGame", SceneManager.GetActiveScene().name);
 
 		InputFile.Do("click", new[] { "EndGame/Close" });
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Next", 10));
@@ -341,7 +381,8 @@ public class AdJobsTests : IDisposable
 
 	// A13: a 3D model ad in the expand-ad scene: its asset bundle loads over file://, and the model's parts report
 	// through AssetBundleActionReporter: 002's engagement button and (not yet active) skip button, the vision time
-	// of an AD3DObjecsTracking, and AnimStateDetector's "Idle", which ends the ad into the next scene. The scene's
+	// of an AD3DObjecsTracking, and AnimStateDetector's "Idle", which ends the ad into the next scene; the ad's
+	// completed tracker fires after the service's 3D model time (2 s), with its watch time. The scene's
 	// UserDataCollector reports the device and WaveVREventCanvasEnabler tags its canvas.
 	[Fact]
 	public void A13_ThreeDModelAdReportsItsActionsAndEndsWithItsAnimation()
@@ -376,47 +417,13 @@ public class AdJobsTests : IDisposable
 		Host.FindPath("Model/Logo").SetActive(false);
 		Assert.Equal(1, Fired("3DModelFocus"));
 		Assert.Contains(Host.Output, l => l.Contains("OnAction(VisionImp_Logo_1"));
+		Assert.Equal(0, Fired("3DModelCompleted"));
+		Assert.True(RunUntil(() => Fired("3DModelCompleted") == 1, 90));
+		Assert.Contains(Host.Output, l => l.Contains("/t/3DModelCompleted?watch_time=2."));
 		Assert.Equal("ExpandADScene", SceneManager.GetActiveScene().name);
 
 		Host.FindPath("Model").GetComponent<Animator>().Play("Idle");
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Next", 10));
 		Assert.Equal(0, Fired("3DModelSkip"));
-	}
-
-	// Fault: the video placement judged its impression within a fixed 40 degrees, not the service's placement track
-	// angle (30 in example/ads.json): a view 35 degrees off must not complete the impression nor start the video.
-	[Fact]
-	public void VideoPlacementImpressionUsesTheServicesTrackAngle()
-	{
-		Start();
-		Host.LoadSceneText("Game", Camera +
-			"object Video pos=0,0,3\n  + weltaRex.VideoPlacementUpdater AD_ID=\"test\" Position_ID=\"POS_VIDEO\"\n" +
-			"object Video/Cover\n  + MeshRenderer\nobject Video/Screen\n  + MeshRenderer\n" +
-			"object Video/Screen/Quad\n  + weltaRex.VideoVisionTrackingBase MainCamera=@MainCamera\n");
-		GameObject.Find("MainCamera").transform.rotation = Quaternion.Euler(0f, 35f, 0f);
-		Host.Run(1);
-		Assert.True(RunUntil(() => Host.FindPath("Video/Cover").GetComponent<MeshRenderer>().enabled, 60));
-		Host.Run(240);
-		Assert.Equal(0, Fired("impressionCompleted"));
-		Assert.False(Host.FindPath("Video/Screen").GetComponent<MeshRenderer>().enabled);
-	}
-
-	// Fault: an image or 3D placement left without its IDs fetched nothing but still released the ad service when
-	// destroyed, so after a scene change the service was never started again and the next placement stayed empty.
-	[Fact]
-	public void PlacementWithoutIDsDoesNotReleaseTheService()
-	{
-		Start();
-		const string placement = "object Placement pos=0,0,5 scale=4,3,1\n  + MeshFilter\n  + MeshRenderer\n  + ADPlacementUpdater AD_ID=\"test\" Position_ID=\"POS_PLACEMENT\"\n";
-		Scene("Next", Camera + placement);
-		Host.LoadSceneText("Game", Camera + placement +
-			"object Unset\n  + MeshFilter\n  + MeshRenderer\n  + ADPlacementUpdater\nobject Unset3D\n  + MeshFilter\n  + MeshRenderer\n  + AD3DPlacementUpdater\n");
-		Host.Run(10);
-		SceneManager.LoadScene("Next");
-		Host.Run(2);
-		var next = Host.FindPath("Placement").GetComponent<MeshRenderer>();
-		Assert.False(next.enabled);
-		Assert.True(RunUntil(() => next.enabled, 30));
-		Assert.Equal(2, Fired("impressionStarted"));
 	}
 }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using weltaRex;
@@ -61,10 +62,18 @@ public class AdServiceTests
 	public void A2_FiredTrackersReachTheirURLsWithTheirParameters()
 	{
 		Start();
+		// a free loopback port, with the inventory's tracker URLs pointed there
+		var probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		string inventory = Path.Combine(Path.GetTempPath(), "ads-" + port + ".json");
+		File.WriteAllText(inventory, File.ReadAllText(Repo.File("example/ads.json")).Replace("localhost:8765", "localhost:" + port));
+		Environment.SetEnvironmentVariable("AD_INVENTORY", inventory);
 		var received = new List<string>();
 		using (var server = new HttpListener())
 		{
-			server.Prefixes.Add("http://localhost:8765/");
+			server.Prefixes.Add("http://localhost:" + port + "/");
 			server.Start();
 			var serving = new Thread(() =>
 			{
@@ -101,6 +110,7 @@ public class AdServiceTests
 			ADController.Instance.Deinit();
 			server.Stop();
 		}
+		File.Delete(inventory);
 
 		lock (received)
 		{
