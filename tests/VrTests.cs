@@ -246,8 +246,9 @@ public class VrTests
 	}
 
 	// G14: the gaze buttons of the ad loading screen (example/Loading.scene with the GearVR skip and start
-	// controllers on VRInteractiveItems). The gaze lights the skip button; a click before the skip time does
-	// nothing, after it the ad stops; once the game is loaded a click on start activates it.
+	// controllers on VRInteractiveItems). The gaze over and out of the skip button light and unlight its face (a
+	// child image that only the item's over and out events reach); a click before the skip time does nothing,
+	// after it the ad stops; once the game is loaded a click on start activates it.
 	[Fact]
 	public void G14_GazeClicksSkipTheAdAndStartTheGame()
 	{
@@ -258,14 +259,15 @@ public class VrTests
 			.Replace("  + UnityEngine.UI.Button onClick=[@GameLoading/StartButton:braribexADUnity.StartGameController.OnStartGame]\n  + braribexADUnity.StartGameController",
 				"  + UnityEngine.UI.Button\n  + VRInteractiveItem\n  + braribexADUnity.StartGameController_GearVR")
 			.Replace("  + UnityEngine.UI.Button onClick=[@VideoScreen/SkipButton:braribexADUnity.SkipADController.OnSkipAD]\n  + braribexADUnity.SkipADController",
-				"  + UnityEngine.UI.Button\n  + weltaRex.ButtonImageUpdater normal=asset:skip_normal click=asset:skip_click hover=asset:skip_hover\n  + VRInteractiveItem\n" +
-				"  + braribexADUnity.SkipADController_GearVR imageUpdater=@VideoScreen/SkipButton");
+				"  + UnityEngine.UI.Button\n  + VRInteractiveItem\n  + braribexADUnity.SkipADController_GearVR imageUpdater=@VideoScreen/SkipButton/Face\n" +
+				"object VideoScreen/SkipButton/Face\n  + UnityEngine.UI.Image\n" +
+				"  + weltaRex.ButtonImageUpdater normal=asset:skip_normal click=asset:skip_click hover=asset:skip_hover");
 		Assert.Contains("StartGameController_GearVR", scene);
 		Assert.Contains("SkipADController_GearVR", scene);
 		Host.LoadSceneText("Loading", scene);
 		weltaRex.VideoTexture video = Host.FindPath("VideoScreen/VideoQuad").GetComponent<weltaRex.VideoTexture>();
 		weltaRex.VideoScreenCanvas screen = Host.FindPath("VideoScreen").GetComponent<weltaRex.VideoScreenCanvas>();
-		UnityEngine.UI.Image skipImage = Host.FindPath("VideoScreen/SkipButton").GetComponent<UnityEngine.UI.Image>();
+		UnityEngine.UI.Image skipImage = Host.FindPath("VideoScreen/SkipButton/Face").GetComponent<UnityEngine.UI.Image>();
 		int n = 0;
 		while (!video.IsVideoStart() && n++ < 120) Host.Frame();
 
@@ -292,8 +294,24 @@ public class VrTests
 	}
 
 	// A maze level as LoadingScene opens it (selectedLevel 2): the level script with Level11's hooks and the maze
-	// controller holding three missions (finish, stay unseen, use no prop), the player, a ghost prop, the finish
-	// pad, a fire pit and a label over the player (TextMove).
+	// controller holding six missions (finish, use no prop, get a gem, finish within 1 s, kill an enemy, rescue a
+	// buddy), the player, a ghost prop, the finish pad, a fire pit and a label over the player (TextMove).
+	const string MazeLevel =
+		"object \"Main Camera\" tag=MainCamera pos=0,20,-10\n  + Camera\nobject MainCameraRoot\n" +
+		"object Level\n  + LevelScript mainCamTrans=@\"Main Camera\" mainCamRootTrans=@MainCameraRoot\n  + Level11\n" +
+		"  + MazeController missions=[1;7;2;3;5;6] targets=[0;0;1;1;1;1] pick_1=@Picks/P1 pick_2=@Picks/P2 pick_3=@Picks/P3\n" +
+		"object Picks/P1\nobject Picks/P2\nobject Picks/P3\nobject Start tag=StartPoint pos=3,0,4\n" +
+		"object Ground layer=11 pos=0,-0.5,0\n  + BoxCollider size=200,1,200\n" +
+		"object Player layer=9\n  + BoxCollider\n  + CEPlayer players=[@Player/P0;@Player/P1] crystalMats=[@Player/P0;@Player/P1] " +
+		"materials=[@Player/P0;@Player/P1] pifengMat=@Player/Pifeng Assailants=[] RoamingWaypoints=[]\n" +
+		"object Player/NormalMan/body\n  + SkinnedMeshRenderer\nobject Player/head_warrior1\n  + SkinnedMeshRenderer\n" +
+		"object Player/Pifeng\n  + MeshRenderer\nobject Player/P0\n  + SkinnedMeshRenderer\n  + Animator\n  + Animation\n" +
+		"object Player/P1\n  + SkinnedMeshRenderer\n  + Animator\n  + Animation\n" +
+		"object Ghost\n  + BoxCollider\n  + Pickup_Ghost\nobject Pad\n  + BoxCollider\n  + FinishPadTrigger\n" +
+		"object Fire\n  + BoxCollider\n  + Trap_Firepit IsActive=true AffectsPlayer=true ActivationDelay=1000 fire=@Fire\n  + ParticleEmitter\n" +
+		"object Audio\n  + AudioSource\n  + AudioManager invisible=@Audio\n" +
+		"object Label\n  + TextMesh\n  + TextMove targetTransform=@Player\n";
+
 	static void StartMaze()
 	{
 		Start();
@@ -303,26 +321,14 @@ public class VrTests
 		Host.Run(3);
 		PlayerPrefs.SetInt("LevelStar_1", 3);
 		PlayerPrefs.SetInt("selectedLevel", 2);
-		Host.LoadSceneText("Level3",
-			"object \"Main Camera\" tag=MainCamera pos=0,20,-10\n  + Camera\nobject MainCameraRoot\n" +
-			"object Level\n  + LevelScript mainCamTrans=@\"Main Camera\" mainCamRootTrans=@MainCameraRoot\n  + Level11\n" +
-			"  + MazeController missions=[1;4;7] pick_1=@Picks/P1 pick_2=@Picks/P2 pick_3=@Picks/P3\n" +
-			"object Picks/P1\nobject Picks/P2\nobject Picks/P3\nobject Start tag=StartPoint pos=3,0,4\n" +
-			"object Ground layer=11 pos=0,-0.5,0\n  + BoxCollider size=200,1,200\n" +
-			"object Player layer=9\n  + BoxCollider\n  + CEPlayer players=[@Player/P0;@Player/P1] crystalMats=[@Player/P0;@Player/P1] " +
-			"materials=[@Player/P0;@Player/P1] pifengMat=@Player/Pifeng Assailants=[] RoamingWaypoints=[]\n" +
-			"object Player/NormalMan/body\n  + SkinnedMeshRenderer\nobject Player/head_warrior1\n  + SkinnedMeshRenderer\n" +
-			"object Player/Pifeng\n  + MeshRenderer\nobject Player/P0\n  + SkinnedMeshRenderer\n  + Animator\n  + Animation\n" +
-			"object Player/P1\n  + SkinnedMeshRenderer\n  + Animator\n  + Animation\n" +
-			"object Ghost\n  + BoxCollider\n  + Pickup_Ghost\nobject Pad\n  + BoxCollider\n  + FinishPadTrigger\n" +
-			"object Fire\n  + BoxCollider\n  + Trap_Firepit IsActive=true AffectsPlayer=true ActivationDelay=1000 fire=@Fire\n  + ParticleEmitter\n" +
-			"object Audio\n  + AudioSource\n  + AudioManager invisible=@Audio\n" +
-			"object Label\n  + TextMesh\n  + TextMove targetTransform=@Player\n");
+		Host.LoadSceneText("Level3", MazeLevel);
 		Host.Run(30);
 	}
 
-	// G16: the label floats over the player facing the camera. A prop loses the no-prop mission; reaching the
-	// finish completes the level with the two missions held: two stars for level 2, kept for the menu.
+	// G16: the label floats over the player facing the camera. Reaching the finish with the timer past 1 s and no
+	// gem, kill or rescue loses those four missions and completes the level with the two held (finish, no prop):
+	// two stars for level 2, kept for the menu. A replay where a prop also loses the no-prop mission earns one
+	// star and keeps the two saved.
 	[Fact]
 	public void G16_MazeCompletedWithAMissionLostKeepsTheStarsOfTheOthers()
 	{
@@ -332,15 +338,24 @@ public class VrTests
 		Assert.Equal(new Vector3(3, 13, 4), label.position);
 		Assert.True(Vector3.Angle(label.forward, new Vector3(0, 20, -10) - label.position) < 0.1f);
 
-		Next("trigger Ghost Player enter");
-		Host.Run(2);
-		Assert.Equal(1, maze.propsGot);
+		Host.Run(40);
 		Next("trigger Pad Player enter");
 		Host.Run(2);
 		Assert.True(maze.isGameEnded);
+		Assert.True(maze.timer > 1f);
 		Assert.Equal(2, PlayerPrefs.GetInt("LevelStar_2"));
 		Assert.Equal(2, PlayerPrefs.GetInt("lastLevel"));
 		Assert.Contains(Host.Output, l => l.EndsWith("Level11 Completed"));
+
+		Host.LoadSceneText("Level3", MazeLevel);
+		Host.Run(70);
+		Next("trigger Ghost Player enter");
+		Host.Run(2);
+		Assert.Equal(1, MazeController.m_Instance.propsGot);
+		Next("trigger Pad Player enter");
+		Host.Run(2);
+		Assert.Contains(Host.Output, l => l.EndsWith(" s with 1 stars"));
+		Assert.Equal(2, PlayerPrefs.GetInt("LevelStar_2"));
 	}
 
 	// G16: the player burnt in a fire pit fails the level: Level11's hook reports it, no star is kept.

@@ -148,8 +148,8 @@ public class XmTests
 	static bool Shown(string page) { return Host.FindPath(UI + page).GetComponent<dfPanel>().IsVisible; }
 
 	// G18: the player reaching the finish pad ends the level (csGameManager.LevelCompleted): xmGameEnd rates it,
-	// here two marks (level done, not seen; no crystal), keeps the stars, opens the next level and saves; the
-	// end page's next button plays that level.
+	// here two marks (level done, not seen; no crystal), titles the end page "2/3", keeps the stars, opens the next
+	// level and saves; the end page's next button plays that level.
 	[Fact]
 	public void G18_FinishedLevelShowsItsRatingUnlocksTheNextAndSaves()
 	{
@@ -159,7 +159,7 @@ public class XmTests
 		InputFile.LoadText((Time.frameCount + 1) + " trigger Pad Player enter\n");
 		Host.Run(135);
 		Assert.True(Shown("G6"));
-		Assert.Equal(xmGameData.evaluateTitle[2], GameObject.Find("EndTitle").GetComponent<dfLabel>().Text);
+		Assert.Equal("2/3", GameObject.Find("EndTitle").GetComponent<dfLabel>().Text);
 		Assert.Equal("no hook", GameObject.Find("S2").GetComponent<dfSprite>().SpriteName);
 		Assert.Equal("Hook", GameObject.Find("S3").GetComponent<dfSprite>().SpriteName);
 		xmGameData.ResetLevelData();	// back from what was saved
@@ -292,12 +292,13 @@ public class XmTests
 		}
 	}
 
-	// G19: the lucky box in a level asks the billing for crystals (NormalPay 4); the billing answers unpaid, so
-	// nothing is credited and the box stays unbought.
+	// G19: the lucky box in a level asks the billing for crystals (NormalPay 4) through the store SDK (here in the
+	// level: the boot scene has none); the billing answers unpaid, so nothing is credited, in the game's data or
+	// in what it saved, and the box stays unbought.
 	[Fact]
 	public void G19_LuckyBoxPurchaseStaysUnpaid()
 	{
-		StartLevel("object Box pos=8,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Lucky poof=asset:Poof\n");
+		StartLevel("object Box pos=8,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Lucky poof=asset:Poof\nobject SDK\n  + xmStoreSDK\n");
 		InputFile.Do("trigger", new[] { "Box", "Player", "enter" });
 		Host.Run(2);
 		Click(UI + "G9/Btn_LuckyBox_Ok");
@@ -306,21 +307,36 @@ public class XmTests
 		Click(UI + "G10/Box/Right");
 		Host.Run(60);
 		Assert.Contains(Host.Output, line => line.Contains("NormalPay(4)") && line.Contains("not paid"));
-		xmGameData.ResetLevelData();
+		Assert.Equal("0", xmGameData.currentCrystal);
+		Assert.Equal("0", xmGameData.currentCoins);
+		xmGameData.ResetLevelData();	// back from what was saved
 		Assert.Equal("0", xmGameData.currentCrystal);
 		Assert.Equal("0", xmGameData.currentCoins);
 		Assert.False(PlayerPrefs.HasKey("LuckyBox1"));
 	}
 
 	// G19: the store's data tables (Resources/Texts) as xmStoreDataReader reads them: the characters' store rows
-	// and hero rows, the props with their currency, the pets with their skill.
+	// and hero rows, the props with their currency, the pets with their skill. The store page's item 3 shows its
+	// name, count, price (xmGameData.storeItemsPrice, none yet: 0) and buy label; its character 2, not owned, shows
+	// its name, its description, its price and the unlock label.
 	[Fact]
 	public void G19_StoreReadsItsDataTables()
 	{
 		NewGame();
 		Host.ResourceDirs.Add(Repo.File("002_braribexADUnity/Resources"));
-		Host.LoadSceneText("Store", "object Store\n  + xmStoreDataReader\n");
+		string scene = "object Store\n  + xmStoreDataReader\n" +
+			"object Item\n  + xmStoreItem id=3 ItemName=@Item/Name ItemSellNum=@Item/Num ItemStateLabel=@Item/Price ButtonStateLabel=@Item/Button\n" +
+			"object Character\n  + xmStoreCharacterItem id=2 ItemName=@Character/Name ItemInfor=@Character/Infor ItemStateLabel=@Character/Price " +
+			"ButtonStateLabel=@Character/Button ItemBg=@Character/Bg LockBg=@Character/Lock CharacterIcon=@Character/Icon\n" +
+			"object Character/Bg\n  + dfSprite\nobject Character/Lock\n  + dfSprite\nobject Character/Icon\n  + dfSprite\n";
+		foreach (string label in new[] { "Item/Name", "Item/Num", "Item/Price", "Item/Button", "Character/Name", "Character/Infor", "Character/Price", "Character/Button" })
+			scene += "object " + label + "\n  + dfLabel\n";
+		Host.LoadSceneText("Store", scene);
 		Host.Run(1);
+		System.Func<string, string> text = path => Host.FindPath(path).GetComponent<dfLabel>().Text;
+		Assert.Equal(new[] { "糖果", "x3", "0宝石", "购买" }, new[] { text("Item/Name"), text("Item/Num"), text("Item/Price"), text("Item/Button") });
+		Assert.Equal(new[] { "天天", "不容易被敌人发现", "888金币", "解锁" },
+			new[] { text("Character/Name"), text("Character/Infor"), text("Character/Price"), text("Character/Button") });
 		xmStoreDataReader store = xmStoreDataReader.Instance;
 		Assert.Equal(200, store.m_storeCharacterItemData[EHeroType.Croc].m_Price);
 		Assert.True(store.m_storeCharacterItemData[EHeroType.Croc].m_IsNew);
@@ -410,8 +426,9 @@ public class XmTests
 
 	// G20: 3 s in (endless mode), wave 1 of Data_SpawnMap1 (2 Skeleton, 1 Wolf) comes out of the monster pool
 	// with its Data_Mst stats; a player's shot (a pooled projectile) damages the monster it reaches through
-	// xmGameManager's damage pool; the monster dies, leaves the wave list, adds to the score and the kill count
-	// and gives its reward, all without a fault.
+	// xmGameManager's damage pool; the monster dies, leaves the wave list, adds to the kill count and adds to the
+	// score the item number (1-4) its popup shows (the kill reward, KilledAwardResult, does nothing); 3 s later it
+	// is back in the pool, which gives it out again, and wave 1 goes on with the two left, all without a fault.
 	[Fact]
 	public void G20_WaveSpawnsMonstersByKindAndAShotKillsOne()
 	{
@@ -423,6 +440,7 @@ public class XmTests
 		xmMstBase wolf = game.m_currentMstList.Find(m => m.m_enemyType == EnemyType.Wolf);
 		Assert.True(wolf.gameObject.activeSelf);
 		Assert.Equal(60, wolf.m_mstInfor.Health);
+		xmMstBase[] wave = game.m_currentMstList.ToArray();
 
 		GameObject shot = xmCacheManager.m_Instance.Get(CacheType.NormalTest);
 		xmProjectile projectile = shot.GetComponent<xmProjectile>();
@@ -430,12 +448,18 @@ public class XmTests
 		projectile.isFromPlayer = true;
 		shot._SetActiveRecursively(true);
 		Host.Run(120);
+		xmMstBase killed = System.Array.Find(wave, m => !game.m_currentMstList.Contains(m));
 		Assert.Equal(2, game.m_currentMstList.Count);
+		Assert.True(killed.m_IsDead);
 		Assert.Equal(1, game.m_KilledMstNum);
-		Assert.True(game.Score > 0);
+		Assert.InRange(game.Score, 1, 4);
+		Assert.Equal(game.Score.ToString(), Host.FindPath("InGameUI/Popup/Text").GetComponent<Text>().text);
 		Host.Run(200);
 		Assert.DoesNotContain(Host.Output, line => line.Contains("Exception"));
 		Assert.Equal(2, game.m_currentMstList.FindAll(m => m.gameObject.activeSelf).Count);
+		Assert.False(killed.gameObject.activeSelf);
+		Assert.Same(killed.gameObject, xmCacheManager.m_Instance.Get(CacheType.MonsterNormal, (int)killed.m_enemyType));
+		Assert.Equal(1, xmGameSettings.m_currentGameWave);
 	}
 
 	// G20: both keys (xmGameManager.GetKey) show on the in-game key panel and win the level 3 s later; a wrong
