@@ -121,11 +121,13 @@ public class MenuTests
 		Tap(StartMenu.ButtonCrystal);
 		Assert.Contains(SelrolinGUIInterpolation.ActiveInterps, i => i.obj == StartMenu.ButtonCrystal && i.isActive);
 
-		// the splat opens the store: a tap on a listing animates it and adds nothing; the back button returns
+		// the splat opens the store: a tap on the listing in the middle thumps it and adds nothing; the back button returns
 		int crystals = csGameManager.PlayerCrystals;
 		Tap(StartMenu.ButtonStore.ScreenPosition.x + 20, StartMenu.ButtonStore.ScreenPosition.y + 20);
 		AssertMenu("StoreMenu");
-		Tap(StoreMenu.Containers[0]);
+		Sprite listing = StoreMenu.Containers[(int)StoreMenu.activePage];
+		Tap(listing);
+		Assert.Contains(SelrolinGUIInterpolation.ActiveInterps, i => i.obj == listing);
 		Host.Run(30);
 		Assert.Equal(crystals, csGameManager.PlayerCrystals);
 		Tap(10, 320); // a tap anywhere closes the listing's panel
@@ -231,7 +233,9 @@ public class MenuTests
 		AssertMenu("PostLevelMenu", 30);
 		Assert.StartsWith("Score_", PostLevelMenu.Intro.GetComponent<Animation>().playing);	// the critter's intro
 		Host.Run(200);
-		Tap(PostLevelMenu.FacebookShare);
+		Tap(PostLevelMenu.FacebookShare);	// the share button thumps and holds the other buttons 0.3 s
+		Assert.True(PostLevelMenu.ClickReceived);
+		Assert.Contains(SelrolinGUIInterpolation.ActiveInterps, i => i.obj == PostLevelMenu.FacebookShare);
 		Host.Run(30);
 		Assert.False(PostLevelMenu.ClickReceived);
 		int level = csGameManager.CurrentLevel;
@@ -253,13 +257,16 @@ public class MenuTests
 		Host.Run(200);
 		Assert.Equal("Level1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 
-		// the bonus tally's menu button goes back to the level select of the main menu scene
+		// the bonus tally's menu button goes back to the level select of the main menu scene, saving the game: the
+		// level that Continue opened is unlocked in the saved data
+		Assert.Equal(0, PlayerPrefs.GetInt("L" + (level + 1) + "L"));
 		csGameManager.LoadBonusTallyScreen();
 		AssertMenu("PostBonusMenu", 30);
 		Host.Run(200);
 		Tap(PostBonusMenu.MainMenu);
 		AssertMenu("LevelSelect", 400);
 		Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		Assert.Equal(1, PlayerPrefs.GetInt("L" + (level + 1) + "L"));
 
 		// and so does the bonus tally's
 		csGameManager.LoadBonusTallyScreen();
@@ -341,7 +348,7 @@ public class MenuTests
 		AssertMenu("PrologueHUD");
 		Assert.Equal(csGameManager.ControlSchemes.PathDrawing, csGameManager.ControlScheme);
 
-		// the ad carousel and the game-center page go back to the start menu
+		// the ad carousel and the game-center page go back to the start menu; the leaderboard button only thumps
 		csGameManager.DisplayMenu("MoreMuckMenu");
 		Host.Run(10);
 		Tap(MoreMuckMenu.ButtonBack);
@@ -349,6 +356,8 @@ public class MenuTests
 		csGameManager.DisplayMenu("GamecenterMenu");
 		Host.Run(5);
 		Tap(GamecenterMenu.LeaderboardButton);
+		Assert.Contains(SelrolinGUIInterpolation.ActiveInterps, i => i.obj == GamecenterMenu.LeaderboardButton);
+		Host.Run(30);
 		Assert.Equal("GamecenterMenu", csGameManager.CurrentMenu);
 		Tap(GamecenterMenu.BackButton);
 		AssertMenu("StartMenu");

@@ -18,17 +18,19 @@ public class StartTests
 		Host.LoadScene(Repo.File("example/" + scene + ".scene"));
 	}
 
-	// G1: StartMenuController makes the csGameManager, loads the saved data and shows the splash menus, then StartMenu.
+	// G1: StartMenuController makes the csGameManager, loads the saved data (achievement points, the last level played)
+	// and shows the splash menus, then StartMenu.
 	[Fact]
 	public void G1_BootLoadsSavedDataAndReachesTheStartMenu()
 	{
 		string prefs = Path.GetTempFileName();
-		File.WriteAllText(prefs, "AP=7\n");
+		File.WriteAllText(prefs, "AP=7\nLPL=5\n");
 		Boot("BootNoDRM", prefs);
 		Host.Run(10);
 		Assert.True(csGameManager.Initialized);
 		Assert.Equal("LoadingScreen_Zalrizo", csGameManager.CurrentMenu);
 		Assert.Equal(7, csGameManager.AchievementPoints);
+		Assert.Equal(5, csGameManager.CurrentLevel);
 		Host.Run(400);
 		Assert.Equal("StartMenu", csGameManager.CurrentMenu);
 		Assert.NotNull(Object.FindObjectOfType<StartMenu>());

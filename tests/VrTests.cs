@@ -76,7 +76,7 @@ public class VrTests
 		return s.ToString();
 	}
 
-	// G14: the stars won (5) open level 2 (needs 4) and keep level 3 (needs 9) locked, showing the stars it lacks.
+	// G14: the stars won (5) open level 2 (needs just 5) and keep level 3 (needs 9) locked, showing the stars won.
 	// The controller ray on the locked level and a touchpad tap do nothing; on the open level they store it as
 	// selectedLevel, fade out and load the "Loading" scene.
 	[Fact]
@@ -85,7 +85,7 @@ public class VrTests
 		Start();
 		PlayerPrefs.SetInt("LevelStar_1", 3);
 		PlayerPrefs.SetInt("LevelStar_4", 2);
-		Host.LoadSceneText("MainMenu", MenuScene(4, 9));
+		Host.LoadSceneText("MainMenu", MenuScene(5, 9));
 		Next("hvr status Connected");
 		Host.Run(10);
 
@@ -262,8 +262,6 @@ public class VrTests
 				"  + UnityEngine.UI.Button\n  + VRInteractiveItem\n  + braribexADUnity.SkipADController_GearVR imageUpdater=@VideoScreen/SkipButton/Face\n" +
 				"object VideoScreen/SkipButton/Face\n  + UnityEngine.UI.Image\n" +
 				"  + weltaRex.ButtonImageUpdater normal=asset:skip_normal click=asset:skip_click hover=asset:skip_hover");
-		Assert.Contains("StartGameController_GearVR", scene);
-		Assert.Contains("SkipADController_GearVR", scene);
 		Host.LoadSceneText("Loading", scene);
 		weltaRex.VideoTexture video = Host.FindPath("VideoScreen/VideoQuad").GetComponent<weltaRex.VideoTexture>();
 		weltaRex.VideoScreenCanvas screen = Host.FindPath("VideoScreen").GetComponent<weltaRex.VideoScreenCanvas>();
