@@ -101,14 +101,15 @@ public class MiscTests
 		Assert.Equal("MediaMenu", csGameManager.DefaultMenu);
 	}
 
-	// G21: on the dfGUI menu, Escape saves and opens the Java side's exit dialog, once for presses within 2 s.
-	// The quit prefab's back button closes it; the IMGUI quit box's OK button quits.
+	// G21: on the dfGUI menu, Escape saves (here the coins won since the menu loaded) and opens the Java side's exit
+	// dialog, once for presses within 2 s. The quit prefab's back button closes it; the IMGUI quit box's back button
+	// closes the box (a click on its OK then does nothing); shown again, its OK button quits.
 	[Fact]
 	public void G21_EscapeOpensTheExitDialogAndTheQuitBoxQuits()
 	{
 		Menu.currentPage = Menu.MenuPageType.Menu;
 		Menu.isQuitShow = false;
-		Start("Menu",
+		string scene =
 			"object Ctrl\n  + Menu menuPanels=[] BtnLeft=@Ctrl/Left BtnRight=@Ctrl/Right joystickBt=@Ctrl/Joy pathfindBt=@Ctrl/Path " +
 			"currentAllStarsLabel=@Ctrl/Stars musicOpenLabel=@Ctrl/MusicOn musicCloseLabel=@Ctrl/MusicOff\n" +
 			"object Ctrl/Left\n  + dfButton\nobject Ctrl/Right\n  + dfButton\nobject Ctrl/Joy\n  + dfButton\nobject Ctrl/Path\n  + dfButton\n" +
@@ -116,14 +117,21 @@ public class MiscTests
 			"object QuitBox\n  + QuitCtrl canShow=true\n" +
 			"object QuitMenu\n  + QuitMenu\n" +
 			"object QuitMenu/Yes\n  + UnityEngine.UI.Button onClick=[@QuitMenu:QuitMenu.Quit]\n" +
-			"object QuitMenu/No\n  + UnityEngine.UI.Button onClick=[@QuitMenu:QuitMenu.Back]\n", true);
+			"object QuitMenu/No\n  + UnityEngine.UI.Button onClick=[@QuitMenu:QuitMenu.Back]\n";
+		Start("Menu", scene, true);
+		xmGameData.currentCoins = "70";
 		Events("2 key Escape down\n3 key Escape up\n30 key Escape down\n31 key Escape up\n40 click QuitMenu/No\n");
 		Host.Run(50);
 		Assert.Single(Host.Output, l => l.EndsWith("[Activity] exitDialog()"));
+		Assert.Equal("70", PlayerPrefs.GetString("currentCoins"));
 		Assert.Contains(Host.Output, l => l.EndsWith("Back"));
 		Assert.Null(GameObject.Find("QuitMenu"));
 		Assert.False(Host.QuitRequested);
 
+		Events("1 mouse 560 320 down\n2 mouse 560 320 up\n3 mouse 400 310 down\n");
+		Host.Run(5);
+		Assert.False(Host.QuitRequested);
+		Start("Menu", scene, true);
 		Events("1 mouse 400 310 down\n");
 		Host.Run(5);
 		Assert.True(Host.QuitRequested);

@@ -11,8 +11,8 @@ using Xunit;
 public class XmTests
 {
 	// The dfGUI menu scene: Menu with its pages P0..P10 (P1 start page with Btn_Start, the gift code and the sign-up,
-	// P4 chapter page with the chapter items 2-4, P6 level page with its 36 level eggs, P8 the message page),
-	// PlayEvents taking the clicks on Ctrl, xmStoreSDK asking the payment server at `server`.
+	// P4 chapter page with the chapter items 2-4, P6 level page with its 36 level eggs and chapter 5's need label,
+	// P8 the message page), PlayEvents taking the clicks on Ctrl, xmStoreSDK asking the payment server at `server`.
 	static string MenuScene(string server = "http://payment.example/")
 	{
 		StringBuilder scene = new StringBuilder();
@@ -38,7 +38,8 @@ public class XmTests
 			for (int s = 0; s < 4; s++) scene.Append("object " + b + "/S" + s + "\n  + dfSprite\n");
 		}
 		scene.Append("object Ctrl/P6\n  + dfPanel\n  + dfTweenFloat\n  + dfCoverflow\n" +
-			"  + xmLevelSelectPanel mChapterName=@Ctrl/ChapterName coverFlow=@Ctrl/P6 levelPanel=@Ctrl/P6 allLevelButtons=[" + buttons + "]\n");
+			"  + xmLevelSelectPanel mChapterName=@Ctrl/ChapterName coverFlow=@Ctrl/P6 levelPanel=@Ctrl/P6 chapter5NextNeed=@Ctrl/P6/Need allLevelButtons=[" + buttons + "]\n" +
+			"object Ctrl/P6/Need\n  + dfLabel\n");
 		return scene.ToString();
 	}
 
@@ -59,14 +60,16 @@ public class XmTests
 	}
 
 	// G17: back from a level (Menu.currentPage SelectLevel), xmLevelSelectPanel fills chapter 1's level eggs from
-	// xmGameData as Menu.Awake reloaded it from the prefs: a passed level opens the next one, later ones stay locked.
-	// A click on a locked egg does nothing; a click on an open one loads its level.
+	// xmGameData as Menu.Awake reloaded it from the prefs: a passed level opens the next one, later ones stay locked,
+	// a level with stars stays open. A click on a locked egg does nothing; a click on an open one loads its level.
+	// Back from a bonus level, chapter 5 opens one level for each 25 stars of chapters 1-4 (27: level 1 only).
 	[Fact]
 	public void G17_LevelPageOpensPassedLevelsAndLoadsTheClickedOne()
 	{
 		NewGame();
 		xmGameData.chapter1LevelDatas[2] = 5;	// level 1 passed, as xmGameEnd leaves it
 		xmGameData.level1StarNum[1] = 2;
+		xmGameData.level1StarNum[5] = 1;	// stars kept, the level's state not
 		xmGameData.SaveLevelData();
 		xmGameData.chapter1LevelDatas[2] = 0;
 		xmGameData.selectChapterNum = 1;
@@ -76,13 +79,14 @@ public class XmTests
 		Host.Run(3);
 
 		Assert.Equal(5, xmGameData.chapter1LevelDatas[2]);
-		Assert.Equal("2/396", GameObject.Find("Stars").GetComponent<dfLabel>().Text);
+		Assert.Equal("3/396", GameObject.Find("Stars").GetComponent<dfLabel>().Text);
 		Assert.Equal("Welk Labs", GameObject.Find("ChapterName").GetComponent<dfLabel>().Text);
 		xmLevelItem level2 = Host.FindPath("Ctrl/P6/Btn_LevelItem2").GetComponent<xmLevelItem>();
 		xmLevelItem level3 = Host.FindPath("Ctrl/P6/Btn_LevelItem3").GetComponent<xmLevelItem>();
 		Assert.False(level2.isLock);
 		Assert.True(level3.isLock);
 		Assert.Equal("egg2", level3.GetComponent<dfButton>().BackgroundSprite);
+		Assert.False(Host.FindPath("Ctrl/P6/Btn_LevelItem5").GetComponent<xmLevelItem>().isLock);
 
 		InputFile.LoadText((Time.frameCount + 1) + " click Ctrl/P6/Btn_LevelItem3\n");
 		Host.Run(5);
@@ -92,6 +96,16 @@ public class XmTests
 		Assert.Equal("Level2", SceneManager.GetActiveScene().name);
 		Assert.Equal(2, xmGameData.selectLevelNum);
 		Assert.Equal(2, xmGameData.selectChapterLevelNum);
+
+		for (int i = 1; i <= 8; i++) xmGameData.level2StarNum[i] = 3;
+		xmGameData.SaveLevelData();
+		xmGameData.selectChapterNum = 5;
+		Menu.currentPage = Menu.MenuPageType.SelectLevel;
+		Host.LoadSceneText("Menu", MenuScene());
+		Host.Run(3);
+		Assert.False(Host.FindPath("Ctrl/P6/Btn_LevelItem1").GetComponent<xmLevelItem>().isLock);
+		Assert.True(Host.FindPath("Ctrl/P6/Btn_LevelItem2").GetComponent<xmLevelItem>().isLock);
+		Assert.Equal("开启下一关还需要:23", Host.FindPath("Ctrl/P6/Need").GetComponent<dfLabel>().Text);
 	}
 
 	// G17: the start page's Btn_Start (PlayEvents) opens the chapter page and hides the start page; a locked
@@ -149,7 +163,8 @@ public class XmTests
 
 	// G18: the player reaching the finish pad ends the level (csGameManager.LevelCompleted): xmGameEnd rates it,
 	// here two marks (level done, not seen; no crystal), titles the end page "2/3", keeps the stars, opens the next
-	// level and saves; the end page's next button plays that level.
+	// level and saves. The end page's restart button replays it: seen by a scientist this time, the run loses the
+	// challenge mark ("1/3") and the worse rating leaves the saved two stars. The end page's next button plays level 2.
 	[Fact]
 	public void G18_FinishedLevelShowsItsRatingUnlocksTheNextAndSaves()
 	{
@@ -167,6 +182,20 @@ public class XmTests
 		Assert.Equal(5, xmGameData.chapter1LevelDatas[2]);
 		Assert.Equal(0, xmGameData.chapter1LevelDatas[3]);
 		Assert.Contains(Host.Output, line => line.Contains("CompleteGame(1, 1, 2)"));
+
+		string level = System.IO.Path.Combine(Host.ScenesDir, "Level1.scene");
+		System.IO.File.AppendAllText(level, "object Sounds\n  + AudioSource\n  + AudioManager alarm=@Sounds\n" +
+			"object Scientist pos=15,0,5 rot=0,-90,0\n  + Animation\n  + Animator\n" +
+			"  + NPC_WelkScientist RoamingWaypoints=[15,0,5;15,0,6] Assailants=[] y_animator=@Scientist remote=@Scientist/Remote pAlerted=asset:FX\n" +
+			"object Scientist/Remote\n  + MeshRenderer\n");
+		Click(UI + "G6/Btn_EndRestart");
+		Host.Run(180);
+		InputFile.LoadText((Time.frameCount + 1) + " trigger Pad Player enter\n");
+		Host.Run(135);
+		Assert.Equal("1/3", GameObject.Find("EndTitle").GetComponent<dfLabel>().Text);
+		Assert.Equal("no hook", GameObject.Find("S3").GetComponent<dfSprite>().SpriteName);
+		xmGameData.ResetLevelData();
+		Assert.Equal(2, xmGameData.level1StarNum[1]);
 
 		Click(UI + "G6/Btn_EndNext");
 		Host.Run(35);
