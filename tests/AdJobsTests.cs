@@ -13,8 +13,6 @@ public class AdJobsTests : IDisposable
 	static string Start()
 	{
 		Host.Reset();
-		// the ad service singleton outlives Host.Reset: start it unused, as at program start
-		typeof(ADController).GetField("initCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ADController.Instance, 0);
 		Host.Echo = false;
 		Host.LoadAssemblies();
 		Host.ResourceDirs.Add(Repo.File("001_weltaRex/Resources"));
@@ -24,7 +22,8 @@ public class AdJobsTests : IDisposable
 		return Host.ScenesDir;
 	}
 
-	// the scene ends as at a scene change (OnDestroy: the components release the service and their registries)
+	// the scene ends as at a scene change (OnDestroy: the components release the service and their registries);
+	// the ad service singleton outlives Host.Reset, so every test leaves it released, as at program start
 	public void Dispose()
 	{
 		Host.LoadSceneText("End", "");
@@ -195,9 +194,10 @@ public class AdJobsTests : IDisposable
 		Assert.Equal(3, Fired("impressionStarted"));
 	}
 
-	// A7: a video placement shows its cover; seen 35 degrees off (outside the service's 30 degree track angle) it
-	// stays on the cover; seen straight on, it plays the video after the placement time (2 s), not before, fires
-	// its started, percentage and completed trackers, then fetches the next ad.
+	// A7: a video placement shows its cover; seen 35 degrees off (outside the service's 30 degree track angle), or
+	// from too far (under the track ratio), it stays on the cover; seen straight on, it plays the video after the
+	// placement time (2 s) of unbroken view, not before, fires its started, percentage and completed trackers, then
+	// fetches the next ad.
 	[Fact]
 	public void A7_VideoPlacementPlaysAfterTheImpressionAndRefetchesAtTheEnd()
 	{
@@ -221,6 +221,17 @@ public class AdJobsTests : IDisposable
 		Assert.Equal(0, Fired("impressionCompleted"));
 		Assert.False(screen.enabled);
 
+		// straight on from 10 m the placement is too small a share of the view
+		camera.rotation = Quaternion.identity;
+		camera.position = new Vector3(0f, 0f, -7f);
+		Host.Run(150);
+		Assert.Equal(0, Fired("impressionCompleted"));
+
+		// from near, a glance away after 1.7 s restarts the 2 s
+		camera.position = Vector3.zero;
+		Host.Run(100);
+		camera.rotation = Quaternion.Euler(0f, 35f, 0f);
+		Host.Run(3);
 		camera.rotation = Quaternion.identity;
 		Host.Run(100);
 		Assert.Equal(0, Fired("impressionCompleted"));
@@ -247,7 +258,8 @@ public class AdJobsTests : IDisposable
 
 	// A8: the end-game screen fetches three ads for its three sprites; a gaze on a sprite plays its video, its scale
 	// button shows the video screen, where the close button (002's EndGameCloseButtonEventTrigger) reads "Back" and
-	// returns to the sprites ("Close"); there it activates the preloaded next scene, or quits without one.
+	// returns to the sprites ("Close"); there, or while the ads are still awaited, it activates the preloaded next
+	// scene, or quits without one.
 	[Fact]
 	public void A8_EndGameShowsThreeSpritesPlaysTheGazedVideoAndClosesToTheNextScene()
 	{
@@ -291,6 +303,12 @@ public class AdJobsTests : IDisposable
 		Assert.Equal("Close", close.text);
 		Assert.Equal("EndGame", SceneManager.GetActiveScene().name);
 
+		InputFile.Do("click", new[] { "EndGame/Close" });
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Next", 10));
+
+		// while it still waits for its ads (here the fetch finds none), the close button goes to the next scene as well
+		Host.LoadSceneText("EndGame", scene.Replace("POS_ENDGAME", "POS_NOTHING"));
+		Host.Run(10);
 		InputFile.Do("click", new[] { "EndGame/Close" });
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Next", 10));
 

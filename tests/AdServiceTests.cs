@@ -32,11 +32,16 @@ public class AdServiceTests
 		var two = new Listener();
 		var none = new Listener();
 		ADController.Instance.Init("TEST_APP");
+		ADController.Instance.Init("TEST_APP");
 		ADController.Instance.FetchBanner("POS_BANNER", 2, two);
 		ADController.Instance.FetchBanner("POS_NOTHING", 1, none);
+		// a nested Deinit keeps the service and its pending fetches; only the last one releases it
+		ADController.Instance.Deinit();
 		Assert.Empty(two.Responses);
 		ADController.Instance.Update();
+		Assert.DoesNotContain(Host.Output, l => l.Contains("deinit()"));
 		ADController.Instance.Deinit();
+		Assert.Single(Host.Output, l => l.Contains("deinit()"));
 
 		var response = Assert.Single(two.Responses);
 		Assert.Equal(ADFetcherErrorType.ADFETCHER_ERROR_TYPE_OK, response.GetError());

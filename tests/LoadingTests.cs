@@ -75,7 +75,8 @@ public class LoadingTests
 	}
 
 	// A3 with a 3D model ad: LoadingController3DModel shows the fetched model (LoadingADPlayer3DModel), which lets the
-	// first scene load behind it (Action_LoadNextScene); once it is loaded, the start button activates it.
+	// first scene load behind it (Action_LoadNextScene); once it is loaded, the start button activates it. Without a
+	// model to show (it fails to load, or no ad is fetched) the first scene loads and is activated all the same.
 	[Fact]
 	public void A3_ThreeDModelAdShowsWhileLoadingAndStartButtonActivatesFirstScene()
 	{
@@ -108,5 +109,13 @@ public class LoadingTests
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Boot", 300) >= 0);
 		Assert.DoesNotContain(Host.Output, l => l.Contains("3DModelStarted"));
 		File.Delete(inventory);
+
+		// so does a fetch that finds no 3D model ad (no fill)
+		Environment.SetEnvironmentVariable("AD_INVENTORY", Example("ads.json"));
+		Host.Reset();
+		Host.Echo = false;
+		Host.ScenesDir = Repo.File("example");
+		Host.LoadSceneText("Loading", scene.Replace("POS_3DMODEL", "POS_NOTHING"));
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Boot", 300) >= 0);
 	}
 }
