@@ -112,6 +112,7 @@ public class AdServiceTests
 			Assert.True(ad.GetVideoADTracker().FindPercentageTracker(60, 0, ref index, ref percentage));
 			percentage.SetParameter(ADTrackerParameterType.AD_TRACKER_PARAMETER_TYPE_WATCH_TIME, "5");
 			ad.FireVideoPercentageTracking(index);
+			ad.Fire3DModelDurationTracking();   // an ad without that tracker fires nothing
 			ADController.Instance.Deinit();
 			server.Stop();
 		}
@@ -122,6 +123,7 @@ public class AdServiceTests
 			Assert.Contains("/t/impressionStarted", received);
 			Assert.Contains("/t/videoCompleted?watch_time=10&effective_watch_time=8.5", received);
 			Assert.Contains("/t/videoPercentage?watch_time=5", received);
+			Assert.DoesNotContain(received, r => r.Contains("3DModel"));
 		}
 	}
 

@@ -90,7 +90,7 @@ namespace com.braribex.ad.adcontroller
 		public void fire3DModelStartedTracking() { modelTracker.getStartedTracker().Fire(); }
 		public void fire3DModelCompletedTracking() { modelTracker.getCompletedTracker().Fire(); }
 		public void fire3DModelSkipTracking() { modelTracker.getSkipTracker().Fire(); }
-		public void fire3DModelDurationTracking() { modelTracker.getDurationTracker().Fire(); }
+		public void fire3DModelDurationTracking() { modelTracker.getDurationTracker()?.Fire(); }
 		public void fire3DModelEngagementTracking() { modelTracker.getEngagementTracker().Fire(); }
 		public void fire3DModelFocusTracking() { modelTracker.getFocusTracker().Fire(); }
 
