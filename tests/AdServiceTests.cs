@@ -32,11 +32,16 @@ public class AdServiceTests
 		var two = new Listener();
 		var none = new Listener();
 		ADController.Instance.Init("TEST_APP");
+		ADController.Instance.Init("TEST_APP");
 		ADController.Instance.FetchBanner("POS_BANNER", 2, two);
 		ADController.Instance.FetchBanner("POS_NOTHING", 1, none);
+		// a nested Deinit keeps the service and its pending fetches; only the last one releases it
+		ADController.Instance.Deinit();
 		Assert.Empty(two.Responses);
 		ADController.Instance.Update();
+		Assert.DoesNotContain(Host.Output, l => l.Contains("deinit()"));
 		ADController.Instance.Deinit();
+		Assert.Single(Host.Output, l => l.Contains("deinit()"));
 
 		var response = Assert.Single(two.Responses);
 		Assert.Equal(ADFetcherErrorType.ADFETCHER_ERROR_TYPE_OK, response.GetError());
@@ -107,6 +112,7 @@ public class AdServiceTests
 			Assert.True(ad.GetVideoADTracker().FindPercentageTracker(60, 0, ref index, ref percentage));
 			percentage.SetParameter(ADTrackerParameterType.AD_TRACKER_PARAMETER_TYPE_WATCH_TIME, "5");
 			ad.FireVideoPercentageTracking(index);
+			ad.Fire3DModelDurationTracking();   // an ad without that tracker fires nothing
 			ADController.Instance.Deinit();
 			server.Stop();
 		}
@@ -117,6 +123,7 @@ public class AdServiceTests
 			Assert.Contains("/t/impressionStarted", received);
 			Assert.Contains("/t/videoCompleted?watch_time=10&effective_watch_time=8.5", received);
 			Assert.Contains("/t/videoPercentage?watch_time=5", received);
+			Assert.DoesNotContain(received, r => r.Contains("3DModel"));
 		}
 	}
 
