@@ -59,7 +59,7 @@ public class LevelTests
 		if (setup != null) setup();
 		Application.LoadLevel("Level1");
 		Host.Run(2);
-		csGameManager.GameplayActive = true;	// the level's start page (xmGameUI) does this
+		Assert.True(csGameManager.GameplayActive);	// the level UI (csGameUI) opened on the HUD page
 	}
 
 	static Vector3 PlayerAt { get { return csGameManager.Player.transform.position; } }
@@ -72,9 +72,9 @@ public class LevelTests
 
 	// G7: the level script puts the player on the start point and sends OnLevelStart to the hook (Level67 widens the
 	// sleep distance); the HUD opens. The finish pad completes the level: the maze controller ends it, the hook's
-	// OnLevelComplete sets its flag in the PreviewLabs store (Level12), then the level UI (csGameUI) shows its end page.
+	// OnLevelComplete sets its flag in the PreviewLabs store (Level12). (The end page is G18's.)
 	[Fact]
-	public void G7_FinishPadCompletesTheLevelThroughItsHookToTheEndPage()
+	public void G7_FinishPadCompletesTheLevelThroughItsHook()
 	{
 		PreviewLabs.PlayerPrefs.SetInt("FLE_completeMuckLabs1", 0);
 		Play("object Finish pos=20,0,5\n  + BoxCollider isTrigger=true\n  + FinishPadTrigger\n");
@@ -86,9 +86,6 @@ public class LevelTests
 		Host.Run(60);
 		Assert.Equal(1, PreviewLabs.PlayerPrefs.GetInt("FLE_completeMuckLabs1"));
 		Assert.True(MazeController.m_Instance.isGameEnded);
-		Host.Run(100);
-		Assert.True(Host.FindPath("csGameUI(Clone)/G6").GetComponent<dfPanel>().IsVisible);
-		Assert.False(Host.FindPath("csGameUI(Clone)/G2").GetComponent<dfPanel>().IsVisible);
 	}
 
 	// G7/G9/G11: a burning fire pit kills the player, which opens the level UI's fail page; after the burn the level
@@ -269,15 +266,21 @@ public class LevelTests
 		Assert.True(PlayerAt.x > 8, "player at " + PlayerAt);
 	}
 
-	// G9: the hat the customization menu activates is the player's hat: the fire hat shields it from a fire pit;
-	// back to the basic hat, the pit burns.
+	// G9: the saved hat is put on at the start (the goggles' crystal glow). The hat the customization menu activates
+	// takes the last one off and is the player's hat: the winged hat adds 4 to the speed (16) until the next hat; the
+	// fire hat shields the player from a fire pit; back to the basic hat, the pit burns.
 	[Fact]
 	public void G9_ActivatedFireHatShieldsThePlayerFromAFirePit()
 	{
 		Play("object Pit pos=5,0,5\n  + BoxCollider isTrigger=true\n  + ParticleEmitter\n" +
-			"  + Trap_Firepit fire=@Pit AffectsPlayer=true IsActive=true ActivationDelay=100\n");
+			"  + Trap_Firepit fire=@Pit AffectsPlayer=true IsActive=true ActivationDelay=100\n", "", () => csGameManager.ActiveHat = "Goggles");
+		Assert.True(HUD.CrystalGogglesActive);
+		csGameManager.Player.ActivateHat("Winged");
+		Assert.False(HUD.CrystalGogglesActive);
+		Assert.Equal(20f, csGameManager.Player.Speed);
 		csGameManager.Player.ActivateHat("Fire");
 		Assert.Equal("Fire", csGameManager.ActiveHat);
+		Assert.Equal(16f, csGameManager.Player.Speed);
 		InputFile.Do("trigger", new[] { "Pit", "Player", "enter" });
 		Host.Run(5);
 		Assert.False(csGameManager.Player.HasDied);

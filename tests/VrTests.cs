@@ -1,5 +1,6 @@
 // The VR menu, rig and maze mode (issue 10: G14-G16) through the project's own code, the HVR controller and the
 // Wave events fed through their stand-ins as the input file's `hvr ...` / `wvr ...` lines.
+using System.IO;
 using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -310,23 +311,39 @@ public class VrTests
 		"object Audio\n  + AudioSource\n  + AudioManager invisible=@Audio\n" +
 		"object Label\n  + TextMesh\n  + TextMove targetTransform=@Player\n";
 
+	// the VR menu's level 2 as a user opens it: the menu loads "Loading", whose LoadingScene loads the level by its
+	// build index (selectedLevel + 1: Level3); no xm chapter is selected (the maze mode)
 	static void StartMaze()
 	{
 		Start();
 		csGameManager.Initialized = false;
 		csGameManager.CurrentMenu = "NONE";
+		csGameManager.ControlScheme = csGameManager.ControlSchemes.JoystickLoose;
+		xmGameData.selectChapterNum = 0;
 		Host.LoadScene(Repo.File("example/BootNoDRM.scene"));	// the game's boot makes the csGameManager
 		Host.Run(3);
 		PlayerPrefs.SetInt("LevelStar_1", 3);
-		PlayerPrefs.SetInt("selectedLevel", 2);
-		Host.LoadSceneText("Level3", MazeLevel);
+		string dir = Path.Combine(Path.GetTempPath(), "maze-tests");
+		Directory.CreateDirectory(dir);
+		File.WriteAllText(Path.Combine(dir, "build.txt"), "MainMenu\nLoading\nLevel2\nLevel3\n");
+		File.WriteAllText(Path.Combine(dir, "MainMenu.scene"), MenuScene(3, 9));
+		File.WriteAllText(Path.Combine(dir, "Loading.scene"), "object Loader\n  + LoadingScene\n");
+		File.WriteAllText(Path.Combine(dir, "Level3.scene"), MazeLevel);
+		Host.ScenesDir = dir;
+		Application.LoadLevel("MainMenu");
+		Host.Run(2);
+		Next("hvr status Connected");
+		Host.Run(70);
+		Next("hvr posture 0,90,0 | hvr button Touchpad_Touch down");
+		Host.Run(65);
+		Assert.Equal("Level3", SceneManager.GetActiveScene().name);
 		Host.Run(30);
 	}
 
 	// G16: the label floats over the player facing the camera. Reaching the finish with the timer past 1 s and no
 	// gem, kill or rescue loses those four missions and completes the level with the two held (finish, no prop):
-	// two stars for level 2, kept for the menu. A replay where a prop also loses the no-prop mission earns one
-	// star and keeps the two saved.
+	// two stars for level 2, kept for the menu, which the level goes back to. A replay where a prop also loses the
+	// no-prop mission earns one star and keeps the two saved.
 	[Fact]
 	public void G16_MazeCompletedWithAMissionLostKeepsTheStarsOfTheOthers()
 	{
@@ -338,12 +355,17 @@ public class VrTests
 
 		Host.Run(40);
 		Next("trigger Pad Player enter");
-		Host.Run(2);
+		Host.Run(12);
 		Assert.True(maze.isGameEnded);
 		Assert.True(maze.timer > 1f);
 		Assert.Equal(2, PlayerPrefs.GetInt("LevelStar_2"));
-		Assert.Equal(2, PlayerPrefs.GetInt("lastLevel"));
 		Assert.Contains(Host.Output, l => l.EndsWith("Level11 Completed"));
+		// back in the VR menu, which takes the level kept in lastLevel as a return (the crystal shows the info) and
+		// counts the new stars
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+		Assert.Equal("info", Host.FindPath("Menu/Crystal").tag);
+		Assert.Equal("5", GameObject.Find("Stars").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.DoesNotContain(Host.Output, l => l.Contains("Exception"));
 
 		Host.LoadSceneText("Level3", MazeLevel);
 		Host.Run(70);

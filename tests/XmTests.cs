@@ -205,7 +205,8 @@ public class XmTests
 
 	// G18/G20: with no item left, the item button asks to go to the store, its OK opens the store page and the store's
 	// back button returns to the HUD; Escape pauses the level and the pause page's continue button resumes it; paused
-	// again (time stopped at 1e-17), its menu button goes to the menu through the Loading scene.
+	// again by the HUD's pause button (the pause page, time stopped at 1e-17), its menu button goes to the menu
+	// through the Loading scene.
 	[Fact]
 	public void G18_PauseAndTheItemButtonWithoutItemsLeadToTheStore()
 	{
@@ -237,8 +238,9 @@ public class XmTests
 		System.IO.File.WriteAllText(System.IO.Path.Combine(Host.ScenesDir, "Loading.scene"),
 			"object Fade\n  + dfSprite\n  + dfTweenColor32\n  + xmtransLoading sprite=@Fade tweenHide=@Fade tweenShow=@Fade\n");
 		System.IO.File.WriteAllText(System.IO.Path.Combine(Host.ScenesDir, "Menu.scene"), "object Title\n");
-		InputFile.LoadText((Time.frameCount + 1) + " key Escape down\n" + (Time.frameCount + 2) + " key Escape up\n");
-		Host.Run(3);
+		Click(UI + "G2/Btn_Pause");
+		Assert.True(Shown("G3"));
+		Assert.False(Shown("G2"));
 		Assert.True(Time.timeScale < 0.001f);
 		Click(UI + "G3/Btn_Menu");
 		Host.Run(620);
@@ -380,7 +382,8 @@ public class XmTests
 	// G20: the uGUI menu (xmMenu over xmUIManagerBase): at start the menu page shows; the story button opens the
 	// level page (menu body hidden, store button hidden, back button on); the top bar's back button returns to the
 	// menu page with the store button on again; the coin button opens the coin shop with no back action, and its
-	// back button still returns.
+	// back button still returns. The pet store's back button returns too; the character store's coin button opens
+	// the coin shop, whose back button reopens the character store, whose back button returns to the menu.
 	[Fact]
 	public void G20_UguiMenuOpensPagesAndGoesBack()
 	{
@@ -392,7 +395,10 @@ public class XmTests
 			"object UIRoot/Top/Back\n  + Button\nobject UIRoot/Top/Store\n  + Button\n" +
 			"object UIRoot/Top\n  + xmPanelMenuTop m_btnBack=@UIRoot/Top/Back m_btnStore=@UIRoot/Top/Store\n" +
 			"object UIRoot/MenuPage\n  + xmPanelMenu m_menuType=Menu m_panelObj=@UIRoot/MenuPage/Body m_topPanel=@UIRoot/Top\n" +
-			"object UIRoot/LevelSelect\n  + xmPanelLevelSelect m_menuType=LevelSelect\nobject UIRoot/Shop\n  + xmPanelShop m_menuType=ShopCrystal\n");
+			"object UIRoot/LevelSelect\n  + xmPanelLevelSelect m_menuType=LevelSelect\nobject UIRoot/Shop\n  + xmPanelShop m_menuType=ShopCrystal\n" +
+			"object UIRoot/MenuPage/Body/Pet\n  + Button onClick=[@UIRoot:xmMenu.ToStorePet]\nobject UIRoot/Pets\n  + xmPanelStorePet m_menuType=StorePet\n" +
+			"object UIRoot/MenuPage/Body/Hero/Btn0\n  + Button onClick=[@UIRoot/MenuPage/Body/Hero:xmStoreCharacterRef.ToCoinShopAction]\n" +
+			"object UIRoot/MenuPage/Body/Hero/Btn1\n  + Button\nobject UIRoot/MenuPage/Body/Hero/Btn2\n  + Button\nobject UIRoot/MenuPage/Body/Hero\n  + xmStoreCharacterRef\n");
 		Host.Run(2);
 		Assert.True(Host.FindPath("UIRoot/MenuPage/Body").activeSelf);
 		Assert.False(Host.FindPath("UIRoot/LevelSelect").activeSelf);
@@ -416,6 +422,20 @@ public class XmTests
 		Click("UIRoot/Top/Back");
 		Assert.True(Host.FindPath("UIRoot/MenuPage/Body").activeSelf);
 		Assert.False(Host.FindPath("UIRoot/Shop").activeSelf);
+
+		Click("UIRoot/MenuPage/Body/Pet");
+		Assert.True(Host.FindPath("UIRoot/Pets").activeSelf);
+		Click("UIRoot/Top/Back");
+		Assert.True(Host.FindPath("UIRoot/MenuPage/Body").activeSelf);
+		Assert.False(Host.FindPath("UIRoot/Pets").activeSelf);
+
+		Click("UIRoot/MenuPage/Body/Hero/Btn0");
+		Assert.True(Host.FindPath("UIRoot/Shop").activeSelf);
+		Click("UIRoot/Top/Back");
+		Assert.Equal(MENUTYPE.StoreCharacter, xmMenu.instance.m_menuType);
+		Click("UIRoot/Top/Back");
+		Assert.True(Host.FindPath("UIRoot/MenuPage/Body").activeSelf);
+		Assert.DoesNotContain(Host.Output, l => l.Contains("Exception"));
 	}
 
 	// The arena: xmGameManager, the pools (monsters by kind, effects, shots), the spawn manager with two spawn

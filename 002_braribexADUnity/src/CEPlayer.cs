@@ -2434,10 +2434,90 @@ public class CEPlayer : CECharacter {
 	/// <param name="type">Type.</param>
 	public void ActivateHat(string type)
 	{
-		if (type != csGameManager.ActiveHat)
+		if (type != csGameManager.ActiveHat || FirstHatLoad)
 		{
-			DeactivateHat(csGameManager.ActiveHat);
+			if (!FirstHatLoad)
+			{
+				DeactivateHat(csGameManager.ActiveHat);
+			}
+			FirstHatLoad = false;
 			csGameManager.ActiveHat = type;
+			Debug.Log("Activating Hat: " + type);
+			switch(type)
+			{
+			case "Clown":
+				SwitchHats("Hats/tally_hat_clown_prefab");
+				csGameManager.SetTheme(csGameManager.sClownTheme);
+				break;
+			case "Cowboy":
+				SwitchHats("Hats/tally_hat_cowboy_prefab");
+				csGameManager.SetTheme(csGameManager.sCowboyTheme);
+				break;
+			case "Fire":
+				SwitchHats("Hats/tally_hat_fire_prefab");
+				break;
+			case "Fruit":
+				SwitchHats("Hats/tally_hat_fruit_prefab");
+				csGameManager.SetTheme(csGameManager.sFruitTheme);
+				break;
+			case "Hazmat":
+				SwitchHats("Hats/tally_hat_hazmat_prefab");
+				if (PrimaryCritterRenderer != null)
+				{
+					PrimaryCritterRenderer.material = Resources.Load("Hats/Materials/tally_hat_hazmat_crittermat") as Material;
+				}
+				break;
+			case "Headphones":
+				SwitchHats("Hats/tally_hat_headphones_prefab");
+				csGameManager.SetTheme(csGameManager.sHeadphonesTheme);
+				break;
+			case "Kilowatt":
+				SwitchHats("Hats/tally_hat_kilowatt_prefab");
+				break;
+			case "Nerd":
+				SwitchHats("Hats/tally_hat_nerd_prefab");
+				break;
+			case "Ninja":
+				SwitchHats("Hats/tally_hat_ninja_prefab");
+				if (PrimaryCritterRenderer != null)
+				{
+					PrimaryCritterRenderer.material = Resources.Load("Hats/Materials/tally_hat_ninja_mat") as Material;
+				}
+				csGameManager.EnemyViewMod = 0.8f;
+				break;
+			case "Tophat":
+				SwitchHats("Hats/tally_hat_tophat_prefab");
+				csGameManager.SetTheme(csGameManager.sTophatTheme);
+				break;
+			case "Viking":
+				SwitchHats("Hats/tally_hat_viking_prefab");
+				csGameManager.SetTheme(csGameManager.sVikingTheme);
+				break;
+			case "Winged":
+				SwitchHats("Hats/tally_hat_winged_prefab");
+				Speed += 4;
+				break;
+			case "Ninjette":
+				SwitchHats("Hats/tally_hat_ninjette_prefab");
+				csGameManager.SetTheme(csGameManager.sNinjetteTheme);
+				break;
+			case "Brutus":
+				SwitchHats("Hats/tally_hat_brutus_prefab");
+				csGameManager.SetTheme(csGameManager.sBrutusTheme);
+				break;
+			case "Santa":
+				SwitchHats("Hats/tally_hat_santa_prefab");
+				csGameManager.SetTheme(csGameManager.sHolidayTheme);
+				break;
+			case "Pirate":
+				SwitchHats("Hats/tally_hat_pirate_prefab");
+				csGameManager.SetTheme(csGameManager.sPirateTheme);
+				break;
+			case "Goggles":
+				SwitchHats("Hats/tally_hat_nvg_prefab");
+				HUD.CrystalGogglesActive = true;
+				break;
+			}
 		}
 	}
 	

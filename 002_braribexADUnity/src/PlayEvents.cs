@@ -111,6 +111,7 @@ public class PlayEvents : MonoBehaviour
 				Time.timeScale = 0.00000000000000001f;
 				csGameManager.GameplayActive = false;
 				xmGameData.SaveLevelData();
+				xmGameUI.instance.ToPage(xmGameUI.GameUIType.Pause);
 			break;
 			case "Btn_PauseBack":
 				csGameManager.GameplayActive = true;

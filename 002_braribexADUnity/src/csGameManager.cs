@@ -1415,7 +1415,11 @@ public class csGameManager : MonoBehaviour
 			{
 				ActiveLevelScript.SendMessage("OnLevelComplete", SendMessageOptions.DontRequireReceiver);
 			}
-			if (xmGameUI.instance != null)
+			if (xmGameData.selectChapterNum == 0 && xmMenuInGame.instance != null)
+			{
+				xmMenuInGame.instance.LoadToMainMenu();	// a maze level goes back to the VR menu
+			}
+			else if (xmGameUI.instance != null)
 			{
 				xmGameUI.instance.StartCoroutine(xmGameUI.instance.ShowEnd());
 			}

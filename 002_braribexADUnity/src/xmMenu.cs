@@ -157,8 +157,7 @@ public class xmMenu: xmUIManagerBase {
 	
 	public void ToStorePet()
 	{
-		// Uses the pet panel's own BackBtnAction in place of Btn_Back.
-		OpenPage(MENUTYPE.StorePet, m_menuPanels[MENUTYPE.StorePet].BackBtnAction);
+		OpenPage(MENUTYPE.StorePet, Btn_Back);
 	}
 	
 	public void ToStoreProp()

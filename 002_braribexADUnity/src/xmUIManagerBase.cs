@@ -35,7 +35,8 @@ public class xmUIManagerBase : MonoBehaviour
    
     public void OpenPage(MENUTYPE type, UnityEngine.Events.UnityAction act = null)
     {
-        // The other pages hide, this one shows; act becomes the back button's action (none: the pages set the buttons).
+        // The other pages hide, this one shows; act becomes the back button's action (none: the pages show or hide the
+        // button, which goes back to the menu).
         m_menuType = type;
         foreach (KeyValuePair<MENUTYPE, xmMenuPanelBase> page in m_menuPanels)
         {
@@ -51,8 +52,8 @@ public class xmUIManagerBase : MonoBehaviour
         if (act != null)
         {
             ShowBackBtn();
-            SetBackBtnAction(act);
         }
+        SetBackBtnAction(act != null ? act : Btn_Back);
     }
 
 
