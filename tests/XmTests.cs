@@ -242,6 +242,12 @@ public class XmTests
 		Assert.True(Shown("G3"));
 		Assert.False(Shown("G2"));
 		Assert.True(Time.timeScale < 0.001f);
+		Click(UI + "G3/Btn_PauseBack");
+		Assert.False(Shown("G3"));
+		Assert.True(Shown("G2"));
+		Assert.True(csGameManager.GameplayActive);
+		Assert.Equal(1f, Time.timeScale);
+		Click(UI + "G2/Btn_Pause");
 		Click(UI + "G3/Btn_Menu");
 		Host.Run(620);
 		Assert.Equal("Menu", SceneManager.GetActiveScene().name);

@@ -116,6 +116,7 @@ public class PlayEvents : MonoBehaviour
 			case "Btn_PauseBack":
 				csGameManager.GameplayActive = true;
 				Time.timeScale = 1;
+				xmGameUI.instance.ToPage(xmGameUI.GameUIType.HUD);
 			break;
 			case "Btn_SelectLevel":
 				Time.timeScale = 1;
