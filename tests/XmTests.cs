@@ -205,8 +205,9 @@ public class XmTests
 
 	// G18/G20: with no item left, the item button asks to go to the store, its OK opens the store page and the store's
 	// back button returns to the HUD; Escape pauses the level and the pause page's continue button resumes it; paused
-	// again by the HUD's pause button (the pause page, time stopped at 1e-17), its menu button goes to the menu
-	// through the Loading scene.
+	// again by the HUD's pause button (the pause page, time stopped at 1e-17), its back button returns to the HUD,
+	// where an item in hand is used and counted down; paused once more, its menu button goes to the menu through the
+	// Loading scene.
 	[Fact]
 	public void G18_PauseAndTheItemButtonWithoutItemsLeadToTheStore()
 	{
@@ -247,6 +248,10 @@ public class XmTests
 		Assert.True(Shown("G2"));
 		Assert.True(csGameManager.GameplayActive);
 		Assert.Equal(1f, Time.timeScale);
+		xmGameData.gameItem1Num = 2;	// two speed items, as a gift code gives (G19)
+		Click(UI + "G2/Btn_Item1");
+		Assert.Equal("1", GameObject.Find("N1").GetComponent<dfLabel>().Text);
+		Assert.Equal(1, xmGameData.gameItem1Num);
 		Click(UI + "G2/Btn_Pause");
 		Click(UI + "G3/Btn_Menu");
 		Host.Run(620);
