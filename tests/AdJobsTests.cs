@@ -159,8 +159,8 @@ public class AdJobsTests : IDisposable
 	}
 
 	// A6: an image placement and a 3D placement show their image, fire impression started, and impression
-	// completed once seen for the service's placement time (2 s); placements left without their IDs do not
-	// release the ad service at a scene change, so the next scene's placement shows its image.
+	// completed once seen for the service's placement time (2 s) of unbroken view; placements left without their
+	// IDs do not release the ad service at a scene change, so the next scene's placement shows its image.
 	[Fact]
 	public void A6_PlacementsShowTheirImageAndCompleteTheImpressionAfterTheViewTime()
 	{
@@ -183,6 +183,14 @@ public class AdJobsTests : IDisposable
 		Assert.Equal(2, Fired("impressionStarted"));
 		Host.Run(100);
 		Assert.Equal(0, Fired("impressionCompleted"));
+
+		// a glance away after 1.7 s restarts the 2 s
+		var camera = GameObject.Find("MainCamera").transform;
+		camera.rotation = Quaternion.Euler(0f, 90f, 0f);
+		Host.Run(3);
+		camera.rotation = Quaternion.identity;
+		Host.Run(100);
+		Assert.Equal(0, Fired("impressionCompleted"));
 		Host.Run(30);
 		Assert.Equal(2, Fired("impressionCompleted"));
 
@@ -196,8 +204,8 @@ public class AdJobsTests : IDisposable
 
 	// A7: a video placement shows its cover; seen 35 degrees off (outside the service's 30 degree track angle), or
 	// from too far (under the track ratio), it stays on the cover; seen straight on, it plays the video after the
-	// placement time (2 s) of unbroken view, not before, fires its started, percentage and completed trackers, then
-	// fetches the next ad.
+	// placement time (2 s) of unbroken view, not before, with its sound on only while looked at, fires its started,
+	// percentage and completed trackers, then fetches the next ad.
 	[Fact]
 	public void A7_VideoPlacementPlaysAfterTheImpressionAndRefetchesAtTheEnd()
 	{
@@ -239,6 +247,19 @@ public class AdJobsTests : IDisposable
 		Assert.True(RunUntil(() => screen.enabled, 50));
 		Assert.False(cover.enabled);
 		Assert.Equal(1, Fired("impressionCompleted"));
+
+		// its sound plays while looked at (from 3 m, 81%: 0.361 to the video player), and is off while looked away
+		Func<string> volume = () =>
+		{
+			InputFile.Do("print", new[] { "Video:weltaRex.VideoTexture.mediaPlayerCtrl.javaObject.target.volume" });
+			return Host.Output.Last();
+		};
+		Host.Run(12);
+		Assert.EndsWith(" = 0.361", volume());
+		camera.rotation = Quaternion.Euler(0f, 35f, 0f);
+		Host.Run(12);
+		Assert.EndsWith(" = 0", volume());
+		camera.rotation = Quaternion.identity;
 		Assert.True(RunUntil(() => Fired("videoCompleted") == 1, 700));
 		Assert.Equal(1, Fired("videoPercentage 50%"));
 		Host.Run(10);
@@ -258,8 +279,8 @@ public class AdJobsTests : IDisposable
 
 	// A8: the end-game screen fetches three ads for its three sprites; a gaze on a sprite plays its video, its scale
 	// button shows the video screen, where the close button (002's EndGameCloseButtonEventTrigger) reads "Back" and
-	// returns to the sprites ("Close"); there, or while the ads are still awaited, it activates the preloaded next
-	// scene, or quits without one.
+	// returns to the sprites ("Close"); the video's end fires its completed tracker; there, or while the ads are
+	// still awaited, it activates the preloaded next scene, or quits without one.
 	[Fact]
 	public void A8_EndGameShowsThreeSpritesPlaysTheGazedVideoAndClosesToTheNextScene()
 	{
@@ -302,6 +323,9 @@ public class AdJobsTests : IDisposable
 		Assert.True(middle.enabled);
 		Assert.Equal("Close", close.text);
 		Assert.Equal("EndGame", SceneManager.GetActiveScene().name);
+
+		// the gazed video (3 s) plays to its end, where its completed tracker's request goes out with the watch time
+		Assert.True(RunUntil(() => Host.Output.Exists(l => l.Contains("GET http://localhost:8765/t/videoCompleted?watch_time=3&")), 200));
 
 		InputFile.Do("click", new[] { "EndGame/Close" });
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Next", 10));

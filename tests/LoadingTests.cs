@@ -25,7 +25,7 @@ public class LoadingTests
 
 	// A3: the video ad plays while the first scene loads and fires its started and 50% (with watch_time) trackers; the
 	// skip button turns on after the ad's skip time; the start button, or in a second start the skip button (with
-	// its skip tracker), activates the loaded first scene.
+	// its skip tracker), activates the loaded first scene; in a third start with no click, the ad's end does.
 	[Fact]
 	public void A3_VideoAdPlaysWhileLoadingAndStartOrSkipButtonActivatesFirstScene()
 	{
@@ -54,8 +54,8 @@ public class LoadingTests
 		Assert.False(videoTexture.IsVideoEnd());
 		Assert.Equal("Loading", SceneManager.GetActiveScene().name);
 
-		// at half the video (5 s of 10 s) its percentage tracker fires with the watch time
-		Assert.True(RunUntil(() => Host.Output.Exists(l => l.Contains("GET http://localhost:8765/t/videoPercentage?watch_time=5.")), 180) >= 0);
+		// at half the video (5 s of 10 s) its percentage tracker fires with the watch time, at the first check past 50%
+		Assert.True(RunUntil(() => Host.Output.Exists(l => l.Contains("GET http://localhost:8765/t/videoPercentage?watch_time=5.083&")), 180) >= 0);
 
 		InputFile.Do("click", new[] { "GameLoading/StartButton" });
 		Host.Run(3);
@@ -72,6 +72,13 @@ public class LoadingTests
 		Host.Run(3);
 		Assert.Equal("Boot", SceneManager.GetActiveScene().name);
 		Assert.Contains(Host.Output, l => l.Contains("[Tracker] fire Video videoAction skip"));
+
+		// a third start with no click: the ad, played to its end (10 s), activates the first scene by itself
+		Host.Reset();
+		Host.Echo = false;
+		Host.LoadScene(Example("Loading.scene"));
+		Assert.InRange(RunUntil(() => SceneManager.GetActiveScene().name == "Boot", 700), 600, 630);
+		Assert.Contains(Host.Output, l => l.Contains("[Tracker] fire Video videoCompleted"));
 	}
 
 	// A3 with a 3D model ad: LoadingController3DModel shows the fetched model (LoadingADPlayer3DModel), which lets the
