@@ -248,17 +248,13 @@ public class AdJobsTests : IDisposable
 		Assert.False(cover.enabled);
 		Assert.Equal(1, Fired("impressionCompleted"));
 
-		// its sound plays while looked at (from 3 m, 81%: 0.361 to the video player), and is off while looked away
-		Func<string> volume = () =>
-		{
-			InputFile.Do("print", new[] { "Video:weltaRex.VideoTexture.mediaPlayerCtrl.javaObject.target.volume" });
-			return Host.Output.Last();
-		};
+		// its sound plays while looked at (from 3 m, 81%), and is off while looked away
+		Func<string> volume = () => Host.Output.Last(l => l.Contains("SetVideoVolume"));
 		Host.Run(12);
-		Assert.EndsWith(" = 0.361", volume());
+		Assert.EndsWith("SetVideoVolume 81", volume());
 		camera.rotation = Quaternion.Euler(0f, 35f, 0f);
 		Host.Run(12);
-		Assert.EndsWith(" = 0", volume());
+		Assert.EndsWith("SetVideoVolume 0", volume());
 		camera.rotation = Quaternion.identity;
 		Assert.True(RunUntil(() => Fired("videoCompleted") == 1, 700));
 		Assert.Equal(1, Fired("videoPercentage 50%"));
