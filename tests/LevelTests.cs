@@ -66,7 +66,7 @@ public class LevelTests
 
 	// the sound bank that pickups and guards report to
 	const string Sounds =
-		"object Sounds\n  + AudioSource\n  + AudioManager gem=@Sounds beDtected=@Sounds hitEnemy=@Sounds beHit=@Sounds cage=@Sounds death=@Sounds alarm=@Sounds trap=@Sounds\n";
+		"object Sounds\n  + AudioSource\n  + AudioManager gem=@Sounds invisible=@Sounds beDtected=@Sounds hitEnemy=@Sounds beHit=@Sounds cage=@Sounds death=@Sounds alarm=@Sounds trap=@Sounds\n";
 
 	static string Scene { get { return SceneManager.GetActiveScene().name; } }
 
@@ -165,9 +165,9 @@ public class LevelTests
 		Assert.Null(GameObject.Find("Taco"));
 	}
 
-	// G10: a guard facing the player within its view distance sees it (the maze controller hears of it), runs to it
-	// over the Seeker's path and catches it: the level fails (for the maze and the hook). Behind a wall the same guard
-	// sees nothing.
+	// G10: a guard facing the player within its view distance sees it (the maze controller hears of it, the sighting
+	// counts against the challenge), runs to it over the Seeker's path and catches it: the level fails (for the maze and
+	// the hook). Behind a wall, or while a ghost pickup's mode lasts, the same guard sees nothing.
 	[Fact]
 	public void G10_GuardSeesChasesAndCatchesThePlayerButNotThroughAWall()
 	{
@@ -182,10 +182,15 @@ public class LevelTests
 		Assert.False(csGameManager.Player.HasDied);
 
 		int caught = csGameManager.KOdByWelkGuard;
-		Play(Sounds + guard);
+		Play(Sounds + guard + "object Ghost pos=5,0,5\n  + BoxCollider isTrigger=true\n  + Pickup_Ghost\n");
 		MazeController maze = MazeController.m_Instance;
-		Host.Run(150);
+		InputFile.Do("trigger", new[] { "Ghost", "Player", "enter" });
+		Host.Run(150);	// a ghost is not seen
+		Assert.False(maze.isDetected);
+		Host.Run(270);	// the ghost mode ends after 6.5 s, and the guard back on its round sees the player
 		Assert.True(maze.isDetected);
+		Assert.Equal(1, csGameManager.TimesSeenByEnemies);	// the sighting counts against the challenge
+		Host.Run(120);
 		Assert.True(maze.isGameEnded);
 		Assert.True(csGameManager.KOdByWelkGuard > caught);
 		Assert.Contains(Host.Output, l => l.EndsWith("Level67 Failed"));	// the catch fails the level for its hook

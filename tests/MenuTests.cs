@@ -160,13 +160,19 @@ public class MenuTests
 		Tap(StoreMenu.ButtonBack);
 		AssertMenu("LevelSelect");
 
-		// the first level's card loads the level (a small one, with the game's level UI), once
+		// the second level's card is locked while the first level is unplayed and loads nothing; the first level's
+		// card loads the level (a small one, with the game's level UI), once
 		string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "menutests-level");
 		System.IO.Directory.CreateDirectory(dir);
 		System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Level1.scene"), LevelTests.Level);
 		Host.ScenesDir = dir;
 		Host.ResourceDirs.Add(Repo.File("002_braribexADUnity/Resources"));
 		int first = csGameManager.GetAdjustedIndex(csGameManager.Zones[0].Chapters[1].Levels[0].Index + 1);
+		Assert.Contains(first + 1, LevelSelect.LevelLockedSprites.Keys);
+		Tap(LevelSelect.LevelLockedSprites[first + 1]);
+		Host.Run(30);
+		Assert.Equal("LevelSelect", csGameManager.CurrentMenu);
+		Assert.DoesNotContain(Host.Output, l => l.Contains("level.Index:"));
 		Tap(LevelSelect.LevelUnlockedSprites[first]);
 		Host.Run(120);
 		Assert.Equal("Level1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);

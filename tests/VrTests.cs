@@ -29,7 +29,7 @@ public class VrTests
 	// The VR main menu: the HVR controller rig (HVRControllerTrace poses the controller, whose forward is the menu's
 	// ray), csInputManager, the localisation manager, maze levels 1-3 in front of, right of and left of the
 	// controller (2 and 3 behind star locks), the arrow buttons above (next page) and
-	// up-left (last page), the tip board below, the crystal behind.
+	// up-left (last page), the tip board below, the crystal behind, the shop board down in front.
 	static string MenuScene(int locked2Stars, int locked3Stars)
 	{
 		StringBuilder s = new StringBuilder();
@@ -51,6 +51,7 @@ public class VrTests
 			"object Menu/Buttons/Arrow2 tag=button pos=-6.57,6.57,0.5\n  + BoxCollider size=2,2,2\n");
 		s.Append("object Menu/tipBoard tag=button pos=0.5,-10.5,0.5\n  + BoxCollider size=2,2,2\n  + Animator\n");
 		s.Append("object Menu/Crystal tag=button pos=0.5,-0.5,-9.5\n  + BoxCollider size=2,2,2\n");
+		s.Append("object Menu/shopBoard tag=button pos=0.5,-6.57,6.57\n  + BoxCollider size=2,2,2\n");
 		foreach (string o in new[] { "LevelsIcon", "ShopIcon", "Shop", "TapAnim", "SwipeAnim", "AnimBoard", "LoadingPage", "SwipeTutorial", "TapTutorial" }) s.Append("object Menu/" + o + "\n");
 		s.Append("object Menu/ColorLogo\n  + SpriteRenderer\nobject Menu/Loading\n  + SpriteRenderer\nobject Menu/Logo\n  + SpriteRenderer\n");
 		s.Append("object Menu/LogoText\n  + UnityEngine.UI.Text\nobject Menu/Stars\n  + UnityEngine.UI.Text\nobject Menu/TutorialText\n  + TextMesh\n");
@@ -109,9 +110,10 @@ public class VrTests
 		Assert.Equal("Loading", SceneManager.GetActiveScene().name);
 	}
 
-	// G14/G15: touchpad swipes and the ray on the arrow buttons turn the level pages and switch the page marks; the crystal lifts the
-	// menu and shows the swipe tip in the localised text of Texts/Local_chi. The tip board opens its animation;
-	// the first back closes it, the next back quits.
+	// G14/G15: touchpad swipes and the ray on the arrow buttons turn the level pages and switch the page marks; the shop
+	// board opens the shop in place of the levels, and again the levels; the crystal lifts the menu and shows the swipe
+	// tip in the localised text of Texts/Local_chi. The tip board opens its animation; the first back closes it, the
+	// next back quits.
 	[Fact]
 	public void G14_SwipesArrowsCrystalTipBoardAndBack()
 	{
@@ -140,6 +142,15 @@ public class VrTests
 		Host.Run(2);
 		Assert.True(pages.GetCurrentAnimatorStateInfo(0).IsName("Level1In"));
 		Assert.False(arrow1.activeSelf);
+
+		Next("hvr posture 45,0,0 | hvr button Touchpad_Touch down");
+		Host.Run(2);
+		Assert.True(Host.FindPath("Menu/Shop", false).activeSelf);
+		Assert.False(Host.FindPath("Menu/Root/Levels", false).activeSelf);
+		Next("hvr posture 45,0,0 | hvr button Touchpad_Touch down");
+		Host.Run(2);
+		Assert.False(Host.FindPath("Menu/Shop", false).activeSelf);
+		Assert.True(Host.FindPath("Menu/Root/Levels").activeSelf);
 
 		float rootY = Host.FindPath("Menu/Root").transform.position.y;
 		Next("hvr posture 0,180,0 | hvr button Touchpad_Touch down");
