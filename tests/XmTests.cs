@@ -248,7 +248,7 @@ public class XmTests
 		Assert.True(Shown("G2"));
 		Assert.True(csGameManager.GameplayActive);
 		Assert.Equal(1f, Time.timeScale);
-		xmGameData.gameItem1Num = 2;	// two speed items, as a gift code gives (G19)
+		xmGameData.gameItem1Num = 2;	// two speed items in hand (a gift code gives some, G19)
 		Click(UI + "G2/Btn_Item1");
 		Assert.Equal("1", GameObject.Find("N1").GetComponent<dfLabel>().Text);
 		Assert.Equal(1, xmGameData.gameItem1Num);
