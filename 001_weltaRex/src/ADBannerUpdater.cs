@@ -21,6 +21,8 @@ public class ADBannerUpdater : MonoBehaviour, IFetchADListener
     // Image Ui
     private RawImage img_Main;
     private RawImage img_Logo;
+    private Texture2D mainTexture;
+    private Texture2D logoTexture;
 
     // Float for scheduling time
     public float showAdTimeMargin = 60f;
@@ -55,14 +57,14 @@ public class ADBannerUpdater : MonoBehaviour, IFetchADListener
     {
         string path = Directory.GetParent(Application.dataPath) + "/SimpleBrowser/SimpleBrowser.exe";
         ADLogger.Instance.D("browser path: " + path);
-        System.Diagnostics.Process.Start(path, json);
+        using (System.Diagnostics.Process.Start(path, json)) { }
     }
 
     private static void closeQTWebView()
     {
         string path = Directory.GetParent(Application.dataPath) + "/SimpleBrowser/SimpleBrowser.exe";
         ADLogger.Instance.D("browser path: " + path);
-        System.Diagnostics.Process.Start(path, "close");
+        using (System.Diagnostics.Process.Start(path, "close")) { }
     }
 
     public static void OnSystemMenuKeyOut()
@@ -239,8 +241,17 @@ public class ADBannerUpdater : MonoBehaviour, IFetchADListener
             // Copy from WWW to Texture(OK!)
         	Texture2D texture2D = new Texture2D(1, 1);
             yield return www;
+            if (!string.IsNullOrEmpty(www.error))
+            {
+                ADLogger.Instance.E(www.error + ", " + www.url);
+                Destroy(texture2D);
+                yield break;
+            }
 
             www.LoadImageIntoTexture(texture2D);
+            if (mainTexture != null)
+                Destroy(mainTexture);
+            mainTexture = texture2D;
             img_Main.texture = texture2D;
             img_Main.color = Color.white;
 
@@ -271,12 +282,17 @@ public class ADBannerUpdater : MonoBehaviour, IFetchADListener
             if(!string.IsNullOrEmpty(www1.error))
             {
                 ADLogger.Instance.E(www1.error +", "+ www1.url);
+                text_Logo.enabled = false;
+                yield break;
             }
             Texture2D texture2D1 = new Texture2D(1, 1);
 
 
             // Copy from WWW to Texture(OK!)
             www1.LoadImageIntoTexture(texture2D1);
+            if (logoTexture != null)
+                Destroy(logoTexture);
+            logoTexture = texture2D1;
             img_Logo.texture = texture2D1;
             img_Logo.color = Color.white;
         
@@ -311,6 +327,9 @@ public class ADBannerUpdater : MonoBehaviour, IFetchADListener
                 msg.AppendLine("AD:TargetURL:" + ad.GetTargetURL());
                 title = ad.GetTitle();
                 cta = ad.GetCTA();
+                image = null;
+                campaign = null;
+                icon = null;
 
                 ADCampaign ac = ad.GetCampaign();
 
