@@ -51,9 +51,9 @@ public class AD3DPlacementUpdater : MonoBehaviour, IFetchADListener, IVisionImpT
             string posID = Position_ID.Trim();
 
             // Calc image presenting resolution by the given quad's scale.
-            float divisor = transform.lossyScale.x + transform.lossyScale.z;
+            float divisor = transform.lossyScale.x + transform.lossyScale.y;
             float visualWidth = Mathf.Lerp(0F, 1000F, transform.lossyScale.x / divisor);
-            float visualHeight = Mathf.Lerp(0F, 1000F, transform.lossyScale.z / divisor);
+            float visualHeight = Mathf.Lerp(0F, 1000F, transform.lossyScale.y / divisor);
 
             ADLogger.Instance.I("resolution = " + visualWidth + ", " + visualHeight);
 
