@@ -51,7 +51,7 @@ class AdvertisementRetriever
         }
         else
         {
-            if (advertisements != null)
+            if (advertisements != null && advertisements.Length > 0)
             {
                 if (advertisementIndex >= advertisements.Length)
                 {
