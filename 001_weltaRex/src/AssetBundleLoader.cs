@@ -70,11 +70,13 @@ namespace weltaRex
                     {
                         ADLogger.Instance.W("[AssetBundleLoader] load timeout");
                         isTimeout = true;
+                        request.Abort();
+                        break;
                     }
                     yield return checkInterval;
                 }
 
-                if (request.isError)
+                if (isTimeout || request.isError)
                 {
                     error = request.error;
                 }
@@ -107,6 +109,7 @@ namespace weltaRex
                     {
                         ADLogger.Instance.W("[AssetBundleLoader] load timeout");
                         isTimeout = true;
+                        break;
                     }
 
                     yield return checkInterval;

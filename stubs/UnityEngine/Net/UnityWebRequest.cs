@@ -27,6 +27,10 @@ namespace UnityEngine.Networking
 			return new WebRequestOperation();
 		}
 
+		public void Abort()
+		{
+		}
+
 		public bool isError { get { return m_error != null; } }
 		public string error { get { return m_error; } }
 
