@@ -30,6 +30,7 @@ namespace weltaRex
 
         public void HideAndEnd()
         {
+            base.StopAllCoroutines();
             this.Hide();
             if (this.monitorCoroutine != null)
             {
