@@ -12,6 +12,10 @@ namespace weltaRex
 
         private EndGameConfig()
         {
+        }
+
+        private void Awake()
+        {
             Instance = this;
         }
 	}
