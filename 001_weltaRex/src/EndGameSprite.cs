@@ -41,6 +41,8 @@ namespace weltaRex
 
 		private Texture originalTextureOfRawImage;
 
+		private Texture2D downloadedTexture;
+
 		public event System.Action<EndGameSprite> PointerEntered;
 		public event System.Action<EndGameSprite> PointerExited;
 		public event System.Action<EndGameSprite> VideoScaleButtonClicked;
@@ -166,9 +168,11 @@ namespace weltaRex
 				yield return www;
 
 				if (string.IsNullOrEmpty (www.error)) {
-					Texture2D texture = new Texture2D (1, 1);
-					www.LoadImageIntoTexture (texture);
-					originalTextureOfRawImage = (Texture)texture;
+					if (downloadedTexture == null) {
+						downloadedTexture = new Texture2D (1, 1);
+					}
+					www.LoadImageIntoTexture (downloadedTexture);
+					originalTextureOfRawImage = (Texture)downloadedTexture;
 
 					if (rawImage.texture != null) {
 						rawImage.texture = originalTextureOfRawImage;
