@@ -41,20 +41,26 @@ public class QTBannerUpdater : MonoBehaviour, IFetchADListener
 	private static int ShowADTrigger;
 	public bool KeepShowingAD;
 
+	private static string qtBrowserPath;
+
+	void Awake(){
+		qtBrowserPath = System.IO.Directory.GetParent(Application.dataPath)+"/SimpleBrowser/SimpleBrowser.exe";
+	}
+
 	void OnEnable(){
 	}
 
 	private void launchQTBanner(string json){
-		string qtPath= System.IO.Directory.GetParent(Application.dataPath)+"/SimpleBrowser/SimpleBrowser.exe";
+		string qtPath= qtBrowserPath;
 		ADLogger.Instance.D("browser : "+qtPath+" "+json);
 		ADLogger.Instance.D("browser : "+qtPath +" "+ json);
-		System.Diagnostics.Process.Start (qtPath,json);
+		using (System.Diagnostics.Process.Start (qtPath,json)) { }
 
 	}
 	private void closeQTBanner(){
-		string qtPath= System.IO.Directory.GetParent(Application.dataPath)+"/SimpleBrowser/SimpleBrowser.exe";
+		string qtPath= qtBrowserPath;
 		ADLogger.Instance.D("browser path: "+qtPath);
-		System.Diagnostics.Process.Start (qtPath,"close");
+		using (System.Diagnostics.Process.Start (qtPath,"close")) { }
 	}
 	static public void setShowADTrigger(){
 		ShowADTrigger++;
@@ -70,7 +76,6 @@ public class QTBannerUpdater : MonoBehaviour, IFetchADListener
 	void ShowAdvertisement()
 	{
 		
-		isAdvertisementVisible = true;
 		ADLogger.Instance.I("showAdvertisement");
 		QTWebViewConfig webConfig;
 		webConfig = new QTWebViewConfig ();
@@ -130,6 +135,7 @@ public class QTBannerUpdater : MonoBehaviour, IFetchADListener
 				currentAdvertisement = AdvertisementRetriever.GetInstance().GetAdvertisement(ADFakeData);
 				if (currentAdvertisement != null)
 				{
+					isAdvertisementVisible = true;
 					Thread Show = new Thread (ShowAdvertisement);
 					Show.Start ();
 
@@ -147,6 +153,7 @@ public class QTBannerUpdater : MonoBehaviour, IFetchADListener
 				if (currentAdvertisement != null)
 				{
 
+					isAdvertisementVisible = true;
 					Thread Show = new Thread (ShowAdvertisement);
 					Show.Start ();
 
@@ -165,7 +172,9 @@ public class QTBannerUpdater : MonoBehaviour, IFetchADListener
 			showAdvertisementRemainTime -= Time.deltaTime;
 			if (showAdvertisementRemainTime <= 0f && !KeepShowingAD)
 			{
-				Thread Hide = new Thread (HideAdvertisement);
+				isAdvertisementVisible = false;
+				ShowADTrigger = 0;
+				Thread Hide = new Thread (closeQTBanner);
 				Hide.Start ();
 				if (ADAutoLoop) {
 					ResetTimer();
@@ -207,6 +216,9 @@ public class QTBannerUpdater : MonoBehaviour, IFetchADListener
 				stringBuilder.AppendLine("AD:TargetURL:" + ad.GetTargetURL());  
 
 				title = ad.GetTitle();
+				companyURL = null;
+				image = null;
+				backgroundURL = null;
 				ADCampaign campaign = ad.GetCampaign();  
 				if (campaign != null)  
 				{  
