@@ -25,6 +25,7 @@ namespace weltaRex
         private VideoTexture videoTexture = null;
 
         private Texture2D imageTexture = null;
+        private Material imageMaterial = null;
 
         private VideoVisionTrackingBase videoVisionTracking = null;
 
@@ -90,6 +91,15 @@ namespace weltaRex
         private void OnDestroy()
         {
             updaters.Remove(this);
+
+            if (this.imageMaterial != null)
+            {
+                Destroy(this.imageMaterial);
+            }
+            if (this.imageTexture != null)
+            {
+                Destroy(this.imageTexture);
+            }
 
             ADController.Instance.Deinit();
         }
@@ -292,7 +302,8 @@ namespace weltaRex
 
             } while (!isADLoadOK);
 
-            this.imageRenderer.material.mainTexture = this.imageTexture;
+            this.imageMaterial = this.imageRenderer.material;
+            this.imageMaterial.mainTexture = this.imageTexture;
             ShowImage();
 
             this.targetAD.FireImpressionStartedTracking();
