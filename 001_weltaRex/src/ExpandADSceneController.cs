@@ -225,6 +225,7 @@ namespace weltaRex
                 if (ad3DModel == null)
                 {
                     ADLogger.Instance.W("[ExpandADSceneController] PlayAD() no ad 3D model?!");
+                    OnAction("Action_LoadNextScene"); // jump to main scene
                     return;
                 }
 
