@@ -45,5 +45,9 @@ public class ImpTracker : MonoBehaviour {
                 hitObject.SendMessage("HitTracking", bHit);
             }
         }
+        else if (hitObject)
+        {
+            hitObject.SendMessage("HitTracking", false);
+        }
     }
 }
