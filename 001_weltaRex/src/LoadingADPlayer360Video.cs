@@ -20,6 +20,7 @@ namespace weltaRex {
         private AD targetAD;
         private ADVideo targetADVideo;
         private bool isADVisible = false;
+        private Coroutine videoProgressCoroutine;
 
         private WaitForSeconds checkInterval = new WaitForSeconds(0.1f);
 
@@ -190,6 +191,7 @@ namespace weltaRex {
 
         internal override void OnSkipAD()
         {
+            StopVideoProgress();
             loadingController.StartCoroutine(HideAD());
         }
 
@@ -219,11 +221,14 @@ namespace weltaRex {
 
             loadingController.StartCoroutine(ShowAD());
             loadingController.StartCoroutine(UpdateSkipAD());
-            loadingController.StartCoroutine(UpdateVideoProgress());
+            StopVideoProgress();
+            videoProgressCoroutine = loadingController.StartCoroutine(UpdateVideoProgress());
 
             while (videoTexture.IsVideoEnd() == false) {
                 yield return checkInterval;
             }
+
+            StopVideoProgress();
 
             float adPlayedTime = GetADPlayedTime();
 
@@ -239,6 +244,13 @@ namespace weltaRex {
             }
 
             NotifyFinishedPlayingAD();
+        }
+
+        private void StopVideoProgress() {
+            if (videoProgressCoroutine != null) {
+                loadingController.StopCoroutine(videoProgressCoroutine);
+                videoProgressCoroutine = null;
+            }
         }
 
         private IEnumerator UpdateSkipAD() {
