@@ -22,6 +22,7 @@ namespace weltaRex
 		bool isStopped = false;
         bool isVideoMaterialCreated = false;
         bool isVideoMaterialSet = false;
+        bool resumeOnUnpause = false;
 
 		/// <summary>
 		/// java接口物件
@@ -120,6 +121,8 @@ namespace weltaRex
 
 			Call_UnLoad();
 			Call_Destroy();
+			javaObject.Dispose();
+			javaObject = null;
 		}
 
 
@@ -132,10 +135,12 @@ namespace weltaRex
 			ADLogger.Instance.I("ApplicationPause : " + bPause);
 			if (bPause)
 			{
+				resumeOnUnpause = !isStopped && currentMediaPlayerState == MEDIAPLAYER_STATE.PLAYING;
 				Call_Pause();
 			}
-			else
+			else if (resumeOnUnpause)
 			{
+				resumeOnUnpause = false;
 				Call_RePlay();
 			}
 		}
@@ -154,6 +159,7 @@ namespace weltaRex
 			{
                 Call_Play(0);
 				isStopped = false;
+				return;
 			}
 
             if (currentMediaPlayerState == MEDIAPLAYER_STATE.PAUSED)
@@ -207,7 +213,7 @@ namespace weltaRex
             this.isVideoMaterialCreated = false;
             this.isVideoMaterialSet = false;
 
-            Call_Load(mediaPath, 0);
+            Call_Load(targetMediaPath, 0);
 
 			currentMediaPlayerState = MEDIAPLAYER_STATE.NOT_READY;
 		}
@@ -615,6 +621,8 @@ namespace weltaRex
             {
                 return;
             }
+
+            DestroyVideoMaterial();
 
             if (colorSpace == ColorSpace.Gamma)
             {
