@@ -230,7 +230,7 @@ namespace weltaRex
                     str += "MEDIA_ERROR_UNSUPPORTED";
                     break;
                 default:
-                    str = "Unknown error " + iCode;
+                    str += "Unknown error " + iCodeExtra;
                     break;
             }
             ADLogger.Instance.E(str);
