@@ -25,6 +25,7 @@ namespace weltaRex
 
         private bool                    isVideoMaterialCreated;
         private bool                    isVideoMaterialSet;
+        private bool                    resumeOnUnpause;
         
         [DllImport("weltaRexN")]
         private static extern IntPtr GetRenderEventFunc();
@@ -114,6 +115,8 @@ namespace weltaRex
             Call_UnLoad();
 
             Call_Destroy();
+            javaObject.Dispose();
+            javaObject = null;
         }
 
         public override void OnApplicationPause(bool bPause)
@@ -122,10 +125,12 @@ namespace weltaRex
 
             if (bPause)
             {
+                resumeOnUnpause = !isStopped && currentMediaPlayerState == MEDIAPLAYER_STATE.PLAYING;
                 Call_Pause();
             }
-            else
+            else if (resumeOnUnpause)
             {
+                resumeOnUnpause = false;
                 Call_RePlay();
             }
         }
@@ -141,6 +146,7 @@ namespace weltaRex
             {
                 Call_Play(0);
                 isStopped = false;
+                return;
             }
             
             if (currentMediaPlayerState == MEDIAPLAYER_STATE.PAUSED)
@@ -186,7 +192,7 @@ namespace weltaRex
             isVideoMaterialCreated                  = false;
             isVideoMaterialSet                      = false;
             
-            Call_Load(mediaPath, 0);
+            Call_Load(targetMediaPath, 0);
 
             currentMediaPlayerState                 = MEDIAPLAYER_STATE.NOT_READY;
         }
@@ -498,6 +504,8 @@ namespace weltaRex
             {
                 return false;
             }
+
+            DestroyVideoMaterial();
 
             if (colorSpace == ColorSpace.Gamma)
             {
