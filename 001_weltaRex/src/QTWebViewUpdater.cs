@@ -19,11 +19,13 @@ public class QTWebViewUpdater : MonoBehaviour {
 	public static void OnShowWebView(string json ){
 		string qtPath = Directory.GetParent (Application.dataPath) + "/SimpleBrowser/SimpleBrowser.exe";
 		ADLogger.Instance.D ("browser path: " + qtPath);
-		Process p = System.Diagnostics.Process.Start (qtPath, json);
+		using (Process p = System.Diagnostics.Process.Start (qtPath, json)) {
+		}
 	}
 	public static void OnHideWebView(){
 		string qtPath = Directory.GetParent (Application.dataPath) + "/SimpleBrowser/SimpleBrowser.exe";
 		ADLogger.Instance.D ("browser path: " + qtPath);
-		Process p = System.Diagnostics.Process.Start (qtPath, "close");
+		using (Process p = System.Diagnostics.Process.Start (qtPath, "close")) {
+		}
 	}
 }
