@@ -81,6 +81,11 @@ namespace weltaRex
                         }
                     }
                 }
+                else if (isInGaze)
+                {
+                    isInGaze = false;
+                    OnGazeOff(EventArgs.Empty);
+                }
                 yield return checkInterval;
             }
         }
