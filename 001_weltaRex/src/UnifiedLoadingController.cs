@@ -158,6 +158,7 @@ namespace weltaRex
                 {
                     ADLogger.Instance.W("[UnifiedLoadingController] OnFetchCompleted() no ad 3D model?!");
                     isFetchADFailed = true;
+                    OnAction("Action_LoadNextScene");
                     return;
                 }
 
