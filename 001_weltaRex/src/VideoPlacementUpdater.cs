@@ -192,7 +192,10 @@ namespace weltaRex
                 
                 if (string.IsNullOrEmpty(www.error))
                 {
-                    imageTexture = new Texture2D(1, 1);
+                    if (imageTexture == null)
+                    {
+                        imageTexture = new Texture2D(1, 1);
+                    }
                     www.LoadImageIntoTexture(imageTexture);
                     
                     isImageLoadOK = true;
