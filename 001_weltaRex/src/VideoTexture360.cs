@@ -63,6 +63,10 @@ namespace weltaRex
 
         public void LoadVideo(string pathName, bool autoPlay = true)
         {
+            isVideoReady = false;
+            isVideoStart = false;
+            isVideoEnd = false;
+            isVideoError = false;
             mediaPlayerCtrl.Load(pathName, autoPlay);
         }
 
