@@ -370,12 +370,15 @@ public class AchievementsManager : MonoBehaviour
 	
 	IEnumerator BeginBatching()
 	{
-		yield return new WaitForSeconds(5.0f);	
-		
-		if( AchievementUpdateList.Count > 0 )
+		while( true )
 		{
-			BatchUpdateAchievements();
-		}		
+			yield return new WaitForSeconds(5.0f);	
+			
+			if( AchievementUpdateList.Count > 0 )
+			{
+				BatchUpdateAchievements();
+			}
+		}
 	}
 	
 }
