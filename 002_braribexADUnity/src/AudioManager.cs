@@ -95,6 +95,7 @@ public class AudioManager : MonoBehaviour
 
 	public void StopBGMusic()
 	{
+		CancelInvoke("SwitchBGMusic");
 		if(MazeController.m_Instance.level < 11)
 		{
 			BGM = GameObject.Find("BgMusic_1").GetComponent<AudioSource>();
