@@ -468,7 +468,7 @@ public class CEPlayer : CECharacter {
 		if (id == 4 && csGameManager.ActiveHat != "Winged") {
 			csGameManager.ActiveHat = "Winged";
 			Speed += 4;
-		} else if (id != 4 && csGameManager.ActiveHat == "Winged") {
+		} else if (id != 4 && csGameManager.ActiveHat == "Winged" && Array.IndexOf(players, currentPlayer) == 4) {
 			Speed -= 4;
 		}
 
@@ -801,7 +801,7 @@ public class CEPlayer : CECharacter {
 		{
 			Destroy(StealthPrints);
 		}
-		csGameManager.TrackEvent("Total Distance Traveled", Mathf.Sqrt((float)DistanceTraveled), true);
+		csGameManager.TrackEvent("Total Distance Traveled", (float)DistanceTraveled, true);
 		
 	}
 
@@ -1023,7 +1023,7 @@ public class CEPlayer : CECharacter {
 		Speed = 0;
 		
 		// Hide him.
-		materials[xmGameData.selectPlayerId].enabled = false;
+		materials[Array.IndexOf(players, currentPlayer)].enabled = false;
 		
 		// Cool smash effect.
 		GameObject splat = (GameObject)Instantiate(CritterSplatPrefab);
@@ -1713,7 +1713,7 @@ public class CEPlayer : CECharacter {
 				StopCoroutine("HulkRevertRoutine");
 			}
 			
-			GhostTime = 2.0f;
+			hulkTime = 2;
 			HulkMode = true;
 			StartCoroutine("HulkTimer");
 		}
@@ -1832,7 +1832,9 @@ public class CEPlayer : CECharacter {
 		HulkScale(1.8f);
 		
 		// Smash their face in.
-		yield return new WaitForSeconds(hulkTime);
+		int duration = hulkTime;
+		RevertHulkTimer();
+		yield return new WaitForSeconds(duration);
 		
 		// Kill the hulk.
 		HulkRevert();
@@ -1948,17 +1950,18 @@ public class CEPlayer : CECharacter {
 	/// </summary>
 	public void SetMaterialColor(Color theColor)
 	{
+		int selected = Array.IndexOf(players, currentPlayer);
 		if(theColor.a != 1.0f)
 		{
 			// Alpha transparent shader.
-			materials[xmGameData.selectPlayerId].material.shader = UnlitAlphaShader;
-			materials[xmGameData.selectPlayerId].material.SetColor("_MyColor", theColor);
+			materials[selected].material.shader = UnlitAlphaShader;
+			materials[selected].material.SetColor("_MyColor", theColor);
 		}
 		else
 		{
 			// Normal shader.
-			materials[xmGameData.selectPlayerId].material.shader = UnlitShader;
-			materials[xmGameData.selectPlayerId].material.SetColor("_Color", theColor);
+			materials[selected].material.shader = UnlitShader;
+			materials[selected].material.SetColor("_Color", theColor);
 		}
 	}
 
@@ -2127,7 +2130,7 @@ public class CEPlayer : CECharacter {
 		Speed = 0;
 		
 		// A Triforce appeared!
-		crystalMats[xmGameData.selectPlayerId].enabled = true;
+		crystalMats[Array.IndexOf(players, currentPlayer)].enabled = true;
 
 		// Crrrrrrritterrrr!.
 		currentPlayer.GetComponent<Animation>().Play("friforce");
@@ -2165,7 +2168,7 @@ public class CEPlayer : CECharacter {
 		Speed = 0;
 
 		// A Triforce appeared!
-		crystalMats[xmGameData.selectPlayerId].enabled = true;
+		crystalMats[Array.IndexOf(players, currentPlayer)].enabled = true;
 		
 		// Crrrrrrritterrrr!.
 		currentPlayer.GetComponent<Animation>().Play("friforce");
