@@ -121,7 +121,7 @@ public class CameraController : MonoBehaviour
 				TargetOffset = new Vector3( 0, 10, -8 + ( 4.0f * tempZoom ) );	
 			}
 		}
-		else
+		else if( !AnimatedCamera )
 		{
 			if( TargetZoom < 2.0f ) 	TargetZoom = 2.0f;
 			if( TargetZoom > 5.0f ) 	TargetZoom = 5.0f; 
@@ -143,7 +143,8 @@ public class CameraController : MonoBehaviour
 		
 		zoom -= ( zoom - TargetZoom ) * Time.deltaTime * 5.0f;
 		
-		offset = Vector3.Slerp( offset, TargetOffset, Time.deltaTime * 5.0f );
+		if( !AnimatedCamera || xmGameData.selectChapterNum == 5 )
+			offset = Vector3.Slerp( offset, TargetOffset, Time.deltaTime * 5.0f );
 		tilt = Vector3.Slerp( tilt, TargetTilt, Time.deltaTime * 5.0f );
 		
 	}
