@@ -369,7 +369,7 @@ public class ChapterSelect : MonoBehaviour
                     agbCPts.Alpha               =   0.0f;
                     
                     int completedCount = 0;
-                    for (int i = 1; i < 15; ++i)
+                    for (int i = 1; i <= 15; ++i)
                     {
                         if (csGameManager.LevelData["L" + (i+132).ToString()]["C"] == 0)
                             break;
