@@ -535,7 +535,7 @@ public class CustomizationMenu : MonoBehaviour
     float modSW = Screen.width * dMod;
     float modTX = -TouchX % modSW;
 
-    if(modTX > (modSW * 0.2f) && TouchXAccel > 0 && TouchX > ((TotalPages - 1) * (-modSW)))
+    if(modTX > (modSW * 0.2f) && TouchXAccel > 0 && TouchX > (TotalPages * (-modSW)))
     {
       modTX = (modSW - modTX) * -1;
     }
@@ -589,9 +589,9 @@ public class CustomizationMenu : MonoBehaviour
             TouchX = modSW * 0.48f;
           }
 
-          if (TouchX < ((TotalPages - 0.52f) * modSW * -1))
+          if (TouchX < ((TotalPages + 0.48f) * modSW * -1))
           {
-            TouchX = (TotalPages - 0.52f) * modSW * -1;
+            TouchX = (TotalPages + 0.48f) * modSW * -1;
           }
 
           if (deltaX > 0)
@@ -610,7 +610,7 @@ public class CustomizationMenu : MonoBehaviour
         LastHoldTime = Time.realtimeSinceStartup;
       }
     }
-    else
+    else if (!mouseDownLastFrame)
     {
       HoldCounter = 0f;
       Holding = false;
@@ -620,6 +620,7 @@ public class CustomizationMenu : MonoBehaviour
     {
       mouseHold = new Vector2(xTemp, yTemp);
       mouseDown = new Vector2(xTemp, yTemp);
+      LastHoldTime = Time.realtimeSinceStartup;
     }
 
     mouseHold = new Vector2(xTemp, yTemp);
@@ -899,8 +900,8 @@ public class CustomizationMenu : MonoBehaviour
     PP_TCB.TexturePosition = new Rect(GUIAtlas.HUDAtlas_GRAPHIC_OutofMoneyCritter);
     PP_BuyButton.TexturePosition = new Rect(GUIAtlas.HUDAtlas_TEXT_BuyMoreNowButton);
 
-    PP_TCB.ScreenPosition = new Rect(hw - PP_TCB.TexturePosition.width * 0.5f * mx, hh - (PP_TCB.TexturePosition.width * 0.5f + 132f) * my, PP_TCB.TexturePosition.width * mx, PP_TCB.TexturePosition.height * my);
-    PP_BuyButton.ScreenPosition = new Rect(hw - PP_BuyButton.TexturePosition.width * 0.5f * mx, hh - (PP_BuyButton.TexturePosition.width * 0.5f - 140f) * my, PP_BuyButton.TexturePosition.width * mx, PP_BuyButton.TexturePosition.height * my);
+    PP_TCB.ScreenPosition = new Rect(hw - PP_TCB.TexturePosition.width * 0.5f * mx, hh - (PP_TCB.TexturePosition.height * 0.5f + 132f) * my, PP_TCB.TexturePosition.width * mx, PP_TCB.TexturePosition.height * my);
+    PP_BuyButton.ScreenPosition = new Rect(hw - PP_BuyButton.TexturePosition.width * 0.5f * mx, hh - (PP_BuyButton.TexturePosition.height * 0.5f - 140f) * my, PP_BuyButton.TexturePosition.width * mx, PP_BuyButton.TexturePosition.height * my);
 
 
     SelrolinGUIInterpolation.InterpolateGUI(PurchaseDialogue, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN, new Vector3(0, 0, 0), new Vector3(1f, 0, 0), 0.3f);
