@@ -6,6 +6,7 @@ public class FadeManager : MonoBehaviour
 {
     public Image ps;
     public static FadeManager Instance = null;
+    private Coroutine inOutCoroutine;
 
     private void Awake()
     {
@@ -84,7 +85,7 @@ public class FadeManager : MonoBehaviour
 
     public void FadeInOut()
     {
-        StopCoroutine("FadeCoroutineInOut");
-        StartCoroutine(FadeCoroutineInOut(new Color(0f, 0f, 0f, 0f), new Color(0f, 0f, 0f, 1f)));
+        if (inOutCoroutine != null) StopCoroutine(inOutCoroutine);
+        inOutCoroutine = StartCoroutine(FadeCoroutineInOut(new Color(0f, 0f, 0f, 0f), new Color(0f, 0f, 0f, 1f)));
     }
 }
