@@ -113,7 +113,7 @@ public class GamecenterMenu : MonoBehaviour
 
 	public static void Close ()
 	{
-		csGameManager.TrackEvent ("Time Logged In Options Menu", Time.time - TimeStarted, true);
+		csGameManager.TrackEvent ("Time Logged In Gamecenter Menu", Time.time - TimeStarted, true);
 	}
 
 	void Awake ()
