@@ -12,6 +12,11 @@ public class GlobalValue : MonoBehaviour
 		{
 			m_Instance = this;
 		}
+		else if (m_Instance != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
 
 		if (!PlayerPrefs.HasKey("InputMode"))
 		{
