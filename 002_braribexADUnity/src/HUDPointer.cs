@@ -115,9 +115,9 @@ public class HUDPointer
 	public float GetAngle (float X1, float Y1, float X2, float Y2)
 	{
 		if (Y2 == Y1)
-			return (X1 > X2 ? 180 : 0);
+			return (X1 > X2 ? -90 : 90);
 		if (X2 == X1)
-			return (Y2 > Y1 ? 90 : 270);
+			return (Y2 > Y1 ? 0 : -180);
 		
 		float TanTETA = (X2 - X1) / (Y2 - Y1); // the tangent of the angle
 		double ATAN = Mathf.Atan (TanTETA) * 57.2958; // convert radians to degrees
