@@ -42,8 +42,17 @@ public class LaserBlast : MonoBehaviour
 	public Vector3 RotationalOffset;
 	public Vector3 PositionalOffset;
 	
+	bool isQuitting;
+	
+	void OnApplicationQuit()
+	{
+		isQuitting = true;
+	}
+	
 	void OnDestroy()
 	{
+		if ( isQuitting || !gameObject.scene.isLoaded )
+			return;
 		Instantiate( BlastPrefab, CachedTransform.position, CachedTransform.rotation);
 	}
 	

@@ -15,6 +15,8 @@ namespace UnityEngine.SceneManagement
 		public string name { get { return m_name; } }
 		public int buildIndex { get { return m_index; } }
 		public string path { get { return m_name == null ? null : Path.Combine(Host.ScenesDir, m_name + ".scene"); } }
+		// false while a load clears this scene's objects
+		public bool isLoaded { get { return m_name != null && !SceneManager.s_clearing; } }
 	}
 
 	public static class SceneManager
@@ -27,6 +29,7 @@ namespace UnityEngine.SceneManagement
 		}
 
 		static Scene s_active;
+		internal static bool s_clearing;
 		static readonly List<LoadOp> s_pending = new List<LoadOp>();
 		static readonly List<LoadOp> s_async = new List<LoadOp>();
 
@@ -77,7 +80,9 @@ namespace UnityEngine.SceneManagement
 		static void Load(string name, int index)
 		{
 			if (index < 0 && name != null) index = BuildList().IndexOf(name);
+			s_clearing = true;
 			Host.ClearScene();
+			s_clearing = false;
 			s_active = new Scene { m_name = name ?? ("#" + index), m_index = index };
 			Time.s_levelLoadTime = Time.time;
 			var file = name == null ? null : Path.Combine(Host.ScenesDir, name + ".scene");
@@ -88,7 +93,9 @@ namespace UnityEngine.SceneManagement
 
 		internal static void LoadText(string name, string text)
 		{
+			s_clearing = true;
 			Host.ClearScene();
+			s_clearing = false;
 			s_active = new Scene { m_name = name, m_index = BuildList().IndexOf(name) };
 			Time.s_levelLoadTime = Time.time;
 			SceneFile.Load(name, text);
