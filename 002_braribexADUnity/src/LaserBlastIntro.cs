@@ -44,6 +44,8 @@ public class LaserBlastIntro : MonoBehaviour
 	
 	void OnDestroy()
 	{
+		if ( !gameObject.scene.isLoaded )
+			return;
         Instantiate(BlastPrefab, CachedTransform.position, CachedTransform.rotation);
 	}
 	
