@@ -340,7 +340,7 @@ public class LevelSelect : MonoBehaviour
 			float index = aIdx;
 			
 			loc.x 	= (w / GUIAtlas.AspectMod.x) * Mathf.Floor(index / (X * Y)) + (w / GUIAtlas.AspectMod.x * 0.5f) + index % X * 141.0f - 53.0f - (X - 1.0f) * 0.5f * 141.0f;
-			loc.y 	= (h / GUIAtlas.AspectMod.x * 0.5f) + 50.0f + (Mathf.Floor(index % (X * Y) / X) - Y * 0.5f) * 112.0f;
+			loc.y 	= (h / GUIAtlas.AspectMod.y * 0.5f) + 50.0f + (Mathf.Floor(index % (X * Y) / X) - Y * 0.5f) * 112.0f;
 
 			if (LevelUnlockedSprites.ContainsKey(aIdx)) {
 				LevelUnlockedSprites[aIdx].ScreenPosition = new Rect(TouchX + loc.x * GUIAtlas.AspectMod.x, loc.y * GUIAtlas.AspectMod.y, 106.0f * GUIAtlas.AspectMod.x, 105.0f * GUIAtlas.AspectMod.y);
@@ -572,7 +572,7 @@ public class LevelSelect : MonoBehaviour
 			SelrolinGUIInterpolation.InterpolateGUI(LevelLockedSprites[aIndex], SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.SHORTTHUMP, new Vector3(1.0f, 0.0f, 0.0f), new Vector3(1.0f, 0.0f, 0.0f), 2.0f);
 		}
 		
-		if (lIndex < 108) {
+		if (lIndex < 132) {
 			if (LevelStar1Sprites.ContainsKey(aIndex)) {
 				SelrolinGUIInterpolation.InterpolateGUI(LevelStar1Sprites[aIndex], SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.SHORTTHUMP, new Vector3(1.0f, 0.0f, 0.0f), new Vector3(1.0f, 0.0f, 0.0f), 2.0f);
 			}
