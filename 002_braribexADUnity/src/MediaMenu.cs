@@ -22,7 +22,7 @@ public class MediaMenu : MonoBehaviour
 	public static Dictionary<int, Sprite> 	Icons;					//all of the icons on each page
 	public static Dictionary<int, Sprite> 	Locks;					//all of the icons on each page
 	public static Dictionary<int, Sprite> 	InactivePages;			//how many pages do we have?
-	public static int 						TotalPages = 11;		//how many pages are there?
+	public static int 						TotalPages = 12;		//how many pages are there?
 
 	public static float						activePage;				//what is the current page?
 	public static float						TouchX;					//where are we touching to drag widget area horizontally
