@@ -414,7 +414,7 @@ public class MediaViewer : MonoBehaviour
 			if(TouchX> -max)TouchX=-max;
 			
 			update=true;
-			if(dif>1f)Tapped=true;
+			if(Mathf.Abs(dif)>1f)Tapped=true;
 		}
 		
 		
