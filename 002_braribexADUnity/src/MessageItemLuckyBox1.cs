@@ -24,7 +24,7 @@ public class MessageItemLuckyBox1 : MonoBehaviour {
 		Close();
 	}
 	
-	void OnDestory(){
+	void OnDestroy(){
 		left.clickFunction -= leftFunction;
 		right.clickFunction -= rightFunction;
 	}
@@ -33,6 +33,8 @@ public class MessageItemLuckyBox1 : MonoBehaviour {
 	{ 
 
 		panel.IsVisible = true;
+		left.clickFunction -= leftFunction;
+		right.clickFunction -= rightFunction;
 		leftFunction = leftClickEvent;
 		rightFunction = rightClickEvent;
 		
