@@ -320,7 +320,7 @@ public class MoreMuckMenu : MonoBehaviour
 
 			Holding		= true;
 			HoldCounter	+= Time.deltaTime;
-			if(change>3f){
+			if(Mathf.Abs(change)>3f){
 				Tapped = true;
 			}
 		}
@@ -382,6 +382,7 @@ public class MoreMuckMenu : MonoBehaviour
 				WWW www = new WWW("file:///" + localPath);
 				yield return www;
 				Images.Add(www.texture);
+				www.Dispose();
 			}
 			else
 			{
@@ -389,6 +390,7 @@ public class MoreMuckMenu : MonoBehaviour
 				yield return www;
 				
 				Images.Add(www.texture);
+				www.Dispose();
 			}
 		}
 		csGameManager.AdImageDownloadCompleted = true;
