@@ -37,7 +37,7 @@ public class MoveToTarget : MonoBehaviour {
             OnMove();
 
             // Check to see if we reached the target
-            if( (CachedTransform.position - Target.position).sqrMagnitude < 1f)
+            if( (CachedTransform.position - (Target.position + PositionalOffset)).sqrMagnitude < 1f)
             {
                 OnTargetReached();
             }
