@@ -417,6 +417,8 @@ public class NPC_Guardamaton : CEEnemy
             AchievementsManager.CheckForAchievement("GuardamatonsKOd", ++csGameManager.GuardamatonsKOd);
             CurrentAnimationState = AnimationStates.ACTION;
             csGameManager.EnemiesDefeated++;
+            AudioManager.m_Instabce.death.Play();
+            MazeController.m_Instance.enemiesKilled++;
             HasDied = true;
             Speed = 0f;
             GetComponent<Animation>().Play("death");
