@@ -167,9 +167,12 @@ public class NPC_RescuedCritter : CECharacter
         base.Slice();
         if(!HasDied && !csGameManager.Player.MightyMuckActive)
         {
+            MazeController.m_Instance.buddiesRescued--;
+            MazeController.m_Instance.CheckMission(6);
             csGameManager.LostCritters++;
             HasDied = true;
             Speed = 0f;
+            y_animator.Play("die");
             GameObject electric = (GameObject)UnityEngine.Object.Instantiate(pZap);
             electric.transform.position = ZapBone.position;
             electric.transform.rotation = ZapBone.rotation;
