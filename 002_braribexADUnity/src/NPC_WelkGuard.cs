@@ -565,6 +565,8 @@ public class NPC_WelkGuard : CEEnemy
 
             csGameManager.EnemiesDefeated++;
 
+            MazeController.m_Instance.enemiesKilled++;
+
             HasDied = true;
             Speed = 0.0f;
 
