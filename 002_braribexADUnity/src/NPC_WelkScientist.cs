@@ -335,7 +335,7 @@ public class NPC_WelkScientist : CEEnemy
 
 		if (!HasDied) {
 
-			AchievementsManager.CheckForAchievement ("ScientistsAlerted", ++csGameManager.ScientistsAlerted);
+			AchievementsManager.CheckForAchievement ("ScientistsKOd", ++csGameManager.ScientistsKOd);
 
 			CurrentAnimationState = AnimationStates.ACTION;
 
@@ -386,7 +386,7 @@ public class NPC_WelkScientist : CEEnemy
 						if ( aVol < 0 ) aVol = 0;
 						csGameManager.PlaySound( GetRandomFootStep(), Vector3.zero , aVol);
 					}
-					yield return new WaitForSeconds (0.3f * pAdjust);
+					if ( Speed > 0f ) yield return new WaitForSeconds (0.3f * pAdjust);
 				}
 			}
 			
