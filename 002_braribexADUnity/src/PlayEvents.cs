@@ -23,7 +23,7 @@ public class PlayEvents : MonoBehaviour
 	{
 		csGameManager.PlaySound(csGameManager.sClick, Vector3.zero);
 		if(gameObject.GetComponent<dfButton>() != null){
-			gameObject.GetComponent<dfButton>().Color = new Color(128f,128f,128f);
+			gameObject.GetComponent<dfButton>().Color = new Color(0.5f,0.5f,0.5f);
 		}
 		switch(control.gameObject.name){
 			case "Btn_Level1":
@@ -141,7 +141,7 @@ public class PlayEvents : MonoBehaviour
 			break;
 			case "Btn_Item1":
 			if(csGameManager.ControlScheme == csGameManager.ControlSchemes.PathDrawing){
-				if(csGameManager.ActiveLineDrawer.isDrawing && csGameManager.ActiveLineDrawer != null){
+				if(csGameManager.ActiveLineDrawer != null && csGameManager.ActiveLineDrawer.isDrawing){
 					
 				}else{
 					xmGameUI.instance.BuyItem1();
@@ -152,7 +152,7 @@ public class PlayEvents : MonoBehaviour
 			break;
 			case "Btn_Item2":
 			if(csGameManager.ControlScheme == csGameManager.ControlSchemes.PathDrawing){
-				if(csGameManager.ActiveLineDrawer.isDrawing && csGameManager.ActiveLineDrawer != null){
+				if(csGameManager.ActiveLineDrawer != null && csGameManager.ActiveLineDrawer.isDrawing){
 					
 				}else{
 					xmGameUI.instance.BuyItem2();
@@ -163,7 +163,7 @@ public class PlayEvents : MonoBehaviour
 			break;
 			case "Btn_Item3":
 			if(csGameManager.ControlScheme == csGameManager.ControlSchemes.PathDrawing){
-				if(csGameManager.ActiveLineDrawer.isDrawing && csGameManager.ActiveLineDrawer != null){
+				if(csGameManager.ActiveLineDrawer != null && csGameManager.ActiveLineDrawer.isDrawing){
 					
 				}else{
 					xmGameUI.instance.BuyItem3();
@@ -174,7 +174,7 @@ public class PlayEvents : MonoBehaviour
 			break;
 			case "Btn_Item4":
 			if(csGameManager.ControlScheme == csGameManager.ControlSchemes.PathDrawing){
-				if(csGameManager.ActiveLineDrawer.isDrawing && csGameManager.ActiveLineDrawer != null){
+				if(csGameManager.ActiveLineDrawer != null && csGameManager.ActiveLineDrawer.isDrawing){
 					
 				}else{
 					xmGameUI.instance.BuyItem4();
@@ -300,8 +300,9 @@ public class PlayEvents : MonoBehaviour
 		string title = "提示";
 		string message = "游戏中有专门的新手章节,可以去那里看一看.另外,在设置中也可以切换操作方式";
 		using(AndroidJavaClass jc=new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
-				AndroidJavaObject jo=jc.GetStatic<AndroidJavaObject>("currentActivity");
+				using(AndroidJavaObject jo=jc.GetStatic<AndroidJavaObject>("currentActivity")){
 				jo.Call("ShowDialog",title,message);
+				}
 		}
 	}
 }
