@@ -8,6 +8,7 @@
 using UnityEngine;
 using System;
 using System.Text;
+using System.Globalization;
 
 /// <summary>
 /// PlayerPrefs 数组与向量存取.
@@ -183,9 +184,12 @@ public static class PlayerPrefsX
             float[] result = new float[parts.Length];
             for (int index = 0; index < parts.Length; index++)
             {
-                // Floats are written by StringBuilder and parsed by Convert, both using the
-                // current culture's number format.
-                result[index] = Convert.ToSingle(parts[index]);
+                // Floats are written by StringBuilder in the current culture's number format; text
+                // that reads in the invariant format (written under another culture) is taken as such.
+                float parsed;
+                result[index] = float.TryParse(parts[index], NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)
+                    ? parsed
+                    : Convert.ToSingle(parts[index]);
             }
             return result;
         }
