@@ -350,8 +350,6 @@ public class PostBonusMenu : MonoBehaviour
 		yield return new WaitForSeconds(1);
 		
 		isLoadingSameLevel = true;
-		
-		SetupLoadingScreen();
 	}
 	
 	IEnumerator ContinueClicked()
