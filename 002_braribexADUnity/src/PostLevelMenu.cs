@@ -446,7 +446,7 @@ public class PostLevelMenu : MonoBehaviour
 		}
 		FacebookShare.ScreenPosition = new Rect(
 		width - ((FacebookShare.TexturePosition.width + 30)*GUIAtlas.AspectMod.x),
-		height - ((FacebookShare.TexturePosition.height + 20)*GUIAtlas.AspectMod.x),
+		height - ((FacebookShare.TexturePosition.height + 20)*GUIAtlas.AspectMod.y),
 		FacebookShare.TexturePosition.width * GUIAtlas.AspectMod.x,
 		FacebookShare.TexturePosition.height * GUIAtlas.AspectMod.y);
 	}
