@@ -99,6 +99,6 @@ public class ProTaco : CEPickup
 		Vector3 dirToCam = (Camera.main.transform.position - CachedTransform.position).normalized;
 
 		go.transform.position = CachedTransform.position + (dirToCam * 2.0f);
-		go.transform.parent = CachedTransform;
+		go.transform.parent = CachedTransform.parent;
 	}
 }
