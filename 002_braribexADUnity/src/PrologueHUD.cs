@@ -335,6 +335,7 @@ public class PrologueHUD : MonoBehaviour {
 			{
 				SpriteCollection.Remove(HUDLayer, it);
 			}
+			TooltipImages.Clear();
 			TooltipMessage.TexturePosition = new Rect(0f, 0f, 0f, 0f);
 			TooltipExists = false;
 		}
