@@ -29,6 +29,7 @@ public class RECharacter : RESentient
 	public Seeker PathSeeker;
 	
 	public bool Stunned;
+	private int ActiveStuns;
 	public bool HasDied;
 	public bool PerformingAction;
 	public bool IsIdle;
@@ -362,6 +363,7 @@ public class RECharacter : RESentient
 	public void Stun(float duration)
 	{
 		Stunned = true;
+		ActiveStuns++;
 		CurrentAnimationState = AnimationStates.ACTION;
 		StartCoroutine(StunTimer(duration));
 	}
@@ -369,6 +371,11 @@ public class RECharacter : RESentient
 	IEnumerator StunTimer(float duration)
 	{
 		yield return new WaitForSeconds(duration);
+		ActiveStuns--;
+		if(ActiveStuns > 0)
+		{
+			yield break;
+		}
 		Stunned = false;
 		if(!HasDied)
 		{
