@@ -50,6 +50,11 @@ public class REGame : MonoBehaviour
         Disabled = false;
     }
 
+    void OnDestroy()
+    {
+        Disabled = false;
+    }
+
 	/// <summary>
 	/// Must run before any registration, since the dictionaries are created only here.
 	/// GetGameInstanceObject calls it.
