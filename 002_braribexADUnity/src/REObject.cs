@@ -83,10 +83,15 @@ public class REObject : MonoBehaviour
 			
 			Vector3 diff = CachedTransform.position - returnValue.CachedTransform.position;
 			float dist = diff.sqrMagnitude;
-			float nearest = dist;
+			float nearest = float.MaxValue;
 			
 			foreach(REObject h in objects)
 			{
+				if(h == this)
+				{
+					continue;
+				}
+				
 				diff = CachedTransform.position - h.CachedTransform.position;
 				dist = diff.sqrMagnitude;
 				
@@ -96,6 +101,11 @@ public class REObject : MonoBehaviour
 					returnValue = h;
 				}
 			}
+		}
+		
+		if(returnValue == this)
+		{
+			returnValue = null;
 		}
 		
 		return returnValue;
@@ -115,6 +125,11 @@ public class REObject : MonoBehaviour
 			
 			foreach(REObject h in objects)
 			{
+				if(h == this)
+				{
+					continue;
+				}
+				
 				diff = CachedTransform.position - h.CachedTransform.position;
 				dist = diff.sqrMagnitude;
 				
