@@ -198,18 +198,16 @@ public class REUnit : REObject
 		
 		if(units.Count > 0)
 		{
-			returnValue = units[0];			
-			
-			Vector3 diff = CachedTransform.position - returnValue.CachedTransform.position;
-			float dist = diff.sqrMagnitude;
-			float nearest = dist;
+			Vector3 diff = new Vector3();
+			float dist = 0f;
+			float nearest = float.MaxValue;
 		
 			foreach(REUnit h in units)
 			{
 				diff = CachedTransform.position - h.CachedTransform.position;
 				dist = diff.sqrMagnitude;
 				
-				if(dist <= nearest)
+				if(h != this && dist <= nearest)
 				{
 					nearest = dist;
 					returnValue = h;
@@ -227,18 +225,16 @@ public class REUnit : REObject
 		List<REUnit> units = REGame.GetGameInstanceObject().GetAllUnits(ofFaction);
 		if(units.Count > 0)
 		{
-			returnValue = units[0];			
-			
-			Vector3 diff = CachedTransform.position - returnValue.CachedTransform.position;
-			float dist = diff.sqrMagnitude;
-			float nearest = dist;
+			Vector3 diff = new Vector3();
+			float dist = 0f;
+			float nearest = float.MaxValue;
 		
 			foreach(REUnit h in units)
 			{
 				diff = CachedTransform.position - h.CachedTransform.position;
 				dist = diff.sqrMagnitude;
 				
-				if(dist <= nearest)
+				if(h != this && dist <= nearest)
 				{
 					nearest = dist;
 					returnValue = h;
@@ -267,7 +263,7 @@ public class REUnit : REObject
 				diff = CachedTransform.position - h.CachedTransform.position;
 				dist = diff.sqrMagnitude;
 				
-				if(dist <= nearest)
+				if(h != this && dist <= nearest)
 				{
 					nearest = dist;
 					returnValue = h;
@@ -294,7 +290,7 @@ public class REUnit : REObject
 				diff = CachedTransform.position - h.CachedTransform.position;
 				dist = diff.sqrMagnitude;
 				
-				if(dist <= nearest)
+				if(h != this && dist <= nearest)
 				{
 					nearest = dist;
 					returnValue = h;
@@ -356,11 +352,11 @@ public class REUnit : REObject
         {
             if(theAmount < STATS[theStat]["Min"])
             {
-                changeAmount = STATS[theStat]["Current"];
+                changeAmount = STATS[theStat]["Min"] - STATS[theStat]["Current"];
             }
             else
             {
-                changeAmount = STATS[theStat]["Current"] + theAmount;
+                changeAmount = theAmount - STATS[theStat]["Current"];
             }
         }
 
@@ -402,7 +398,7 @@ public class REUnit : REObject
         {
             if(STATS[theStat]["Current"] + theAmount < STATS[theStat]["Min"])
             {
-                changeAmount = STATS[theStat]["Current"];
+                changeAmount = STATS[theStat]["Min"] - STATS[theStat]["Current"];
             }
             else
             {
