@@ -23,6 +23,8 @@ public class SelectController : MonoBehaviour
 	
 	protected bool mouseDownLastFrame = false;
 	protected bool mouseDownThisFrame = false;
+
+	private bool schemePending = false;
 	
 	public static int Setup()
 	{
@@ -198,6 +200,12 @@ public class SelectController : MonoBehaviour
 
 	private IEnumerator SetScheme(csGameManager.ControlSchemes scheme)
 	{
+		if(schemePending)
+		{
+			yield break;
+		}
+		schemePending = true;
+
 		if(scheme == csGameManager.ControlSchemes.JoystickFixed)
 		{
 			SelrolinGUIInterpolation.InterpolateGUI(SetControl_DPad, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.SHORTTHUMP, new Vector3(1, 0, 0), new Vector3(1, 0, 0), 2);
@@ -213,6 +221,8 @@ public class SelectController : MonoBehaviour
 		
 		yield return new WaitForSeconds(.4f);
 		
+		schemePending = false;
+
 		csGameManager.ActiveLevelScript.SendMessage("OnLevelLoad", SendMessageOptions.DontRequireReceiver);
 		
 		csGameManager.DisplayMenu("PrologueHUD");
