@@ -124,6 +124,8 @@ public class SelrolinGUIInterpolationInstance
 
 	public void Play()
 	{
+		if( !isActive )
+			startTime = Time.realtimeSinceStartup - time;
 		isActive = true;
 	}
 
@@ -131,6 +133,9 @@ public class SelrolinGUIInterpolationInstance
 	{
 		if( obj != null )
 		{
+			time = 0f;
+			startTime = Time.realtimeSinceStartup;
+			iteration = 0;
 
 
 			switch (modType)
@@ -173,7 +178,9 @@ public class SelrolinGUIInterpolationInstance
 				break;
 			}
 
+			isActive = false;
 			OnComplete();
+			OnStop();
 		}
 		else
 		{
