@@ -107,9 +107,10 @@ public class SelrolinParticle2d
         tempVelocity.y = tempVelocity.y < MinVelocity.y ? MinVelocity.y : tempVelocity.y;
         tempVelocity.y = tempVelocity.y > MaxVelocity.y ? MaxVelocity.y : tempVelocity.y;
 
-        Velocity = tempVelocity;
+        Velocity.x *= 1f - VelocityDampening.x;
+        Velocity.y *= 1f - VelocityDampening.y;
 
-        Position += Velocity;
+        Position += tempVelocity;
 
         spriteInstance.ScreenPosition = new Rect(Position.x * GUIAtlas.AspectMod.x, Position.y * GUIAtlas.AspectMod.y, spriteInstance.TexturePosition.width * GUIAtlas.AspectMod.x, spriteInstance.TexturePosition.height * GUIAtlas.AspectMod.y);
 
@@ -137,6 +138,7 @@ public class SelrolinParticle2d
         Alpha = InitialAlpha;
         Scale = InitialScale;
         Velocity = InitialVelocity;
+        timeStarted = Time.realtimeSinceStartup;
     }
 
 
