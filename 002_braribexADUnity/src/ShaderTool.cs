@@ -47,7 +47,8 @@ public class ShaderTool : MonoBehaviour
 				this.PropertyValue = this.CachedMaterial.GetFloat(this.PropertyName).ToString();
 				break;
 			case ShaderTool.Types.TEXTURE:
-				this.PropertyValue = this.CachedMaterial.GetTexture(this.PropertyName).ToString();
+				Texture texture = this.CachedMaterial.GetTexture(this.PropertyName);
+				this.PropertyValue = (texture != null) ? texture.ToString() : string.Empty;
 				break;
 			case ShaderTool.Types.TEXTURE_OFFSET:
 				this.PropertyValue = this.CachedMaterial.GetTextureOffset(this.PropertyName).ToString();
