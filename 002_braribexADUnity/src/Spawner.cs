@@ -37,6 +37,7 @@ public class Spawner : REActor
 
         //dist <= 66.33
         float sqrDist = (this.CachedTransform.position - csGameManager.Player.CachedTransform.position).sqrMagnitude;
+        this.ActiveNPCs.RemoveAll(npc => npc == null);
         if (sqrDist < 4400f && this.ActiveNPCs.Count < 2)
         {
             GameObject chr = Instantiate(this.SpawnPrefab, this.CachedTransform.position, this.CachedTransform.rotation) as GameObject;
