@@ -113,12 +113,9 @@ public class StartMenu : MonoBehaviour
         ButtonGearAnimate = false;
         ButtonGearAnimateOut = false;
 
-        if( UseIntroBG )
-        {
-            IntroBG = new Sprite(material);
-            SpriteCollection.PushBack(layer, IntroBG);
-            IntroBG.TexturePosition = new Rect(GUIAtlas.TitleAtlas_GRAPHIC_WhiteSpace);
-        }
+        IntroBG = new Sprite(material);
+        SpriteCollection.PushBack(layer, IntroBG);
+        IntroBG.TexturePosition = new Rect(GUIAtlas.TitleAtlas_GRAPHIC_WhiteSpace);
         
         
         if( UseIntroBG )
