@@ -499,6 +499,7 @@ public class StoreMenu : MonoBehaviour
         {
             mouseHold = new Vector2(x, y);
             mouseDown = new Vector2(x, y);
+            LastHoldTime = Time.realtimeSinceStartup;
         }
 
         if (mouseDownLastFrame && (!mouseDownThisFrame))
