@@ -146,12 +146,12 @@ public class SwingTrail : MonoBehaviour {
 					if(i % 2 != 0)
 					{
 						// its a facing uv point
-						uvs[i] = new Vector2(0.0f, (i)/quadDivisions);
+						uvs[i] = new Vector2(0.0f, (i / 2) / quadDivisions);
 					}
 					else
 					{
 						// its a inner uv point
-						uvs[i] = new Vector2(1.0f, (i - 1) / quadDivisions);
+						uvs[i] = new Vector2(1.0f, (i / 2) / quadDivisions);
 					}
 				
 				}
