@@ -53,6 +53,7 @@ public class TextLabel  {
         Clear();
 
         float tempWidth = 0;
+        TotalHeight = 0;
 
         for (int i = 0; i < text.Length; i++) {
             if (FontMap.ContainsKey(text[i])) {
