@@ -144,6 +144,9 @@ public class UpdatePump : MonoBehaviour
         RemoveAll(fixedUpdateTarget);
         RemoveAll(updateTarget);
         RemoveAll(lateUpdateTarget);
+        fixedUpdateTarget = null;
+        updateTarget = null;
+        lateUpdateTarget = null;
 
         SelrolinGUIInterpolation.Initialized = false;
     }
