@@ -972,7 +972,7 @@ public class csGameManager : MonoBehaviour
 				Game.ActiveTheme.Play();
 			}
 			Game.ActiveTheme.loop = true;
-			if (PlayerPrefs.GetInt("musicvolume") == 1)
+			if (PlayerPrefs.GetInt("musicvolume", 1) == 1)
 			{
 				if (xmGameUI.instance != null)
 				{
@@ -1027,8 +1027,8 @@ public class csGameManager : MonoBehaviour
 			if ((UnityEngine.Object)Game.ActiveTheme != (UnityEngine.Object)null)
 			{
 				StoredMusicVolume = Game.ActiveTheme.volume;
+				Game.ActiveTheme.volume = 0f;
 			}
-			Game.ActiveTheme.volume = 0f;
 		}
 		else
 		{
@@ -1323,7 +1323,10 @@ public class csGameManager : MonoBehaviour
 			}
 			else
 			{
-				LevelData["L" + CurrentLevel]["L"] = 1;
+				if (LevelData.ContainsKey("L" + CurrentLevel))
+				{
+					LevelData["L" + CurrentLevel]["L"] = 1;
+				}
 				LoadLevel(CurrentLevel);
 			}
 		}
@@ -1540,14 +1543,14 @@ public class csGameManager : MonoBehaviour
 		
 		for (int num4 = 1; num4 < 15; num4++)
 		{
-			if (LevelData["L" + (num4 + 132)]["L"] == 0)
+			if (LevelData.ContainsKey("L" + (num4 + 132)) && LevelData["L" + (num4 + 132)]["L"] == 0)
 			{
 				num3 = num4;
 				break;
 			}
 		}
 		int achievementCount = GetAchievementCount();
-		if (achievementCount >= 25 * num3)
+		if (achievementCount >= 25 * num3 && LevelData.ContainsKey("L" + (num3 + 132)))
 		{
 			int num5 = num3 + 132;
 			UnlockedBonusLevel = true;
