@@ -72,7 +72,7 @@ public class csMovePlatform : MonoBehaviour {
 			isOpen=false;
 			while(Vector3.Distance(MovingT.position,m_StartPoint)>0.5f)
 			{
-				MovingT.position+=Vector3.Normalize(m_StartPoint-MovingT.position)*Time.deltaTime;
+				MovingT.position+=Vector3.Normalize(m_StartPoint-MovingT.position)*MoveSpeed*Time.deltaTime;
 	
 				yield return new WaitForFixedUpdate();
 			}
