@@ -24,7 +24,7 @@ public class xmBodyItem : MonoBehaviour
                 m_materials.Add(t.material);
             }
         }
-        if (m_materials[0].HasProperty("color"))
+        if (m_materials[0].HasProperty("_Color"))
         {
             color = m_materials[0].color;
         }
@@ -58,7 +58,7 @@ public class xmBodyItem : MonoBehaviour
     {
         foreach (Material m in m_materials)
         {
-            m.color = Color.white;
+            m.color = color;
         }
     }
     /// <summary>
