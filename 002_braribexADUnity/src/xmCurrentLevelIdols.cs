@@ -17,7 +17,7 @@ public class xmCurrentLevelIdols : MonoBehaviour {
         }
         else
         {
-            idolLabel.Text = xmGameData.currentCrystal.ToString();
+            idolLabel.Text = xmGameData.GetStarsByChapter(xmGameData.selectChapterNum) + "/" + xmGameData.allStarsByChapter(xmGameData.selectChapterNum);
         }
         time = Time.time;
 	}
