@@ -330,6 +330,8 @@ public class xmGameManager : MonoBehaviour {
 		}
 		else
 		{
+			if(!m_numberList.ContainsKey(k + 1))
+				return;
 			k++;
 			if(num == m_numberList[k])
 			{
