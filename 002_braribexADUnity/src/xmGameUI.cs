@@ -92,7 +92,7 @@ public class xmGameUI : MonoBehaviour {
            buttomPanel.IsVisible = true;
            ToPage(GameUIType.HUD);
         }
-        if (PlayerPrefs.GetInt("musicvolume") == 0)
+        if (PlayerPrefs.GetInt("musicvolume", 1) == 0)
         {
             pauseMusicBt.Opacity = 0.5f;
             PlayerPrefs.SetInt("musicvolume", 0);
