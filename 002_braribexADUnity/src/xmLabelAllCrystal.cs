@@ -23,7 +23,7 @@ public class xmLabelAllCrystal : MonoBehaviour {
 
 	void Start()
 	{
-		currentTime = Time.time;
+		currentTime = m_time;
 	}
 
 	void Update () {
