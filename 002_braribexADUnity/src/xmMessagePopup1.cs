@@ -8,10 +8,14 @@ public class xmMessagePopup1 : xmMenuPanelBase {
     public Button m_OneButton;
 
     public Text m_BtnText;
+    private UnityAction m_LastAct;
     public override void ShowPopupWithOneButton(string title, string message, string buttontext, UnityAction act)
     {
         SetData(title, message);
         m_BtnText.text = buttontext;
+        if (m_LastAct != null)
+            m_OneButton.onClick.RemoveListener(m_LastAct);
+        m_LastAct = act;
         m_OneButton.onClick.AddListener(act);
         ShowPanel();
     }

@@ -13,6 +13,8 @@ namespace UnityEngine.Events
 
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 
+		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+
 		public void RemoveAllListeners() { listeners.Clear(); }
 
 		// Calls the listeners added before this call, in order; a listener may change the list meanwhile.
