@@ -221,6 +221,7 @@ public class xmMstBase : MonoBehaviour {
 		if(SlowdownCor!=null)
 		{
 			StopCoroutine(SlowdownCor);
+			m_anim.speed=1;
 		}
 		SlowdownCor=StartCoroutine(Slowdown(message[0],message[1]));
 	}
@@ -298,8 +299,8 @@ public class xmMstBase : MonoBehaviour {
 		StopMove();
 		StopAtk();
 		m_anim.enabled=false;
-		StopCoroutine("BuffingForzen");
-		StartCoroutine(BuffingFrozen());
+		StopCoroutine("BuffingFrozen");
+		StartCoroutine("BuffingFrozen");
 		rigidbody.isKinematic=true;
 		
 	}
