@@ -50,7 +50,7 @@ public class xmPanelMenu : xmMenuPanelBase {
         gapDis = gapDis > 0 ? gapDis : 1;
         while (temp < to)
         {
-            temp += gapDis;
+            temp = Mathf.Min(temp + gapDis, to);
             text.text = temp.ToString();
             yield return new WaitForSeconds(gapTime);
         }
