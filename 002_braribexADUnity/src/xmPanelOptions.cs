@@ -43,7 +43,7 @@ public class xmPanelOptions : xmMenuPanelBase {
         }
         else {
 
-            Btn_CtrlType.SetOn();
+            Btn_CtrlType.SetOff();
             xmGameSettings.m_GameCtrlType = GAMECTRLTYPE.Hand;
         }
        
