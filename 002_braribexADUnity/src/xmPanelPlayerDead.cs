@@ -51,7 +51,7 @@ public class xmPanelPlayerDead :xmMenuPanelBase {
         int temp = from;
         while (temp < to)
         {
-            temp += distance;
+            temp = Mathf.Min(temp + distance, to);
             text.text = temp.ToString();
             yield return new WaitForSeconds(gapTime);
         }
@@ -59,6 +59,7 @@ public class xmPanelPlayerDead :xmMenuPanelBase {
 
     public override void ShowPanelWithAction(UnityEngine.Events.UnityAction act)
     {
+        m_RespawnButton.onClick.RemoveAllListeners();
         m_RespawnButton.onClick.AddListener(act);
         m_RespawnButton.onClick.AddListener(HidePanel);
         StartCoroutine(YieldShowPanel(1.0f));
