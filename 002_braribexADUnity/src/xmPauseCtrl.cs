@@ -48,7 +48,8 @@ public class xmPauseCtrl : MonoBehaviour
         joystickBt.NormalBackgroundColor = new Color(1f, 1f, 1f, 0f);
         pathfindBt.NormalBackgroundColor = new Color(1f, 1f, 1f, 1f);
         csGameManager.ControlScheme = csGameManager.ControlSchemes.PathDrawing;
-        csGameManager.ActiveLineDrawer = GameObject.Find("Main").AddComponent<LineDrawer>();
+        LineDrawer existingDrawer = GameObject.Find("Main").GetComponent<LineDrawer>();
+        csGameManager.ActiveLineDrawer = existingDrawer != null ? existingDrawer : GameObject.Find("Main").AddComponent<LineDrawer>();
         PlayerPrefs.SetInt("GameCtrl", 1);
 
         csGameManager.CameraController.SetTarget(csGameManager.Player.transform);
