@@ -2,7 +2,7 @@
  * Announcement popup with one button. On setup it hooks the button to HidePanel and records itself
  * in the static instance if none is set. Showing it makes the main menu panel non-interactive, and
  * hiding restores that. While the current menu type is Menu, hiding also shows the store button
- * again. ShowPopupWithOneButton fills the texts and adds a caller action to the button.
+ * again. ShowPopupWithOneButton fills the texts and sets the button to HidePanel and the caller action.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -34,6 +34,7 @@ public class xmPopupAnnouncement : xmMenuPanelBase {
         if (IsShow)
         {
             base.HidePanel();
+            m_IsShow = false;
             m_PanelManager.m_menuPanels[MENUTYPE.Menu].SetInteractable(true);
             if (m_PanelManager.m_menuType == MENUTYPE.Menu)
             {
@@ -61,8 +62,10 @@ public class xmPopupAnnouncement : xmMenuPanelBase {
     {
         SetData(title, message);
         m_BtnText.text = buttontext;
+        m_OneButton.onClick.RemoveAllListeners();
+        m_OneButton.onClick.AddListener(HidePanel);
         m_OneButton.onClick.AddListener(act);
-        base.ShowPanel();
+        ShowPanel();
     }
     #endregion
     #region Private Methods
