@@ -13,6 +13,7 @@ public class xmPopupGetItem : xmMenuPanelBase
 {
     public Text m_Text;
     public RectTransform m_RectTransform;
+    private Coroutine m_FlyRoutine;
 
     public override void InitUIItemsRef()
     {
@@ -26,13 +27,13 @@ public class xmPopupGetItem : xmMenuPanelBase
 
     public override void SetAndShowPanel(string txt, Vector3 pos)
     {
-        StopCoroutine(Fly());
+        if (m_FlyRoutine != null) StopCoroutine(m_FlyRoutine);
         base.ShowPanel();
         m_Text.text = txt;
         Vector3 screenPos = xmGameManager.Instance.m_GameCam.WorldToScreenPoint(pos);
         m_RectTransform.position = screenPos;
         m_RectTransform.localScale = Vector3.zero;
-        StartCoroutine(Fly());
+        m_FlyRoutine = StartCoroutine(Fly());
     }
 
     public void OnEnable()
