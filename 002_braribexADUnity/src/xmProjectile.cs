@@ -277,8 +277,8 @@ public class xmProjectile : MonoBehaviour
                         if (c.GetComponent<Collider>() != gameObject.GetComponent<Collider>())
                         {
                             hittag = c.GetComponent<Collider>();
+                            break;
                         }
-                        break;
                     }
 
                 }
@@ -303,7 +303,7 @@ public class xmProjectile : MonoBehaviour
         int speed = 20;
         velocity = transform.forward;
         float radius = 0.5f;
-        int WallMask = 13;
+        int WallMask = 1 << 13;
         Collider hitWall = null;
         Vector3 hitPoint = Vector3.zero;
         while (distance > 0f)
@@ -348,8 +348,8 @@ public class xmProjectile : MonoBehaviour
                         if (c.GetComponent<Collider>() != gameObject.GetComponent<Collider>())
                         {
                             hittag = c.GetComponent<Collider>();
+                            break;
                         }
-                        break;
                     }
                 }
 
@@ -433,7 +433,7 @@ public class xmProjectile : MonoBehaviour
         }
         Vector3 direction = target - thisT.position;
         Vector3 targetPos = thisT.position + direction * Settings.Speed * Time.deltaTime;
-        thisT.LookAt(direction);
+        thisT.LookAt(target);
         thisT.position = targetPos;
     }
 
