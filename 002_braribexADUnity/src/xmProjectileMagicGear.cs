@@ -67,8 +67,8 @@ public class xmProjectileMagicGear : xmProjectile
                         if (cc.GetComponent<Collider>() != gameObject.GetComponent<Collider>())
                         {
                             cl = cc.GetComponent<Collider>();
+                            break;
                         }
-                        break;
                     }
                 }
                 if (cl != null)
@@ -86,6 +86,11 @@ public class xmProjectileMagicGear : xmProjectile
         }
         startPos = thisT.position;
 
+        if (fromT == null)
+        {
+            DisableGameObject();
+            yield break;
+        }
         currentDist = Vector3.Distance(thisT.position, fromT.position);
 
         thisT.LookAt(fromT.position);
@@ -134,8 +139,8 @@ public class xmProjectileMagicGear : xmProjectile
                         if (cc.GetComponent<Collider>() != gameObject.GetComponent<Collider>())
                         {
                             cl = cc.GetComponent<Collider>();
+                            break;
                         }
-                        break;
                     }
                 }
                 if (cl != null)
