@@ -25,7 +25,7 @@ public class xmProjectileNormalTest : xmProjectile
             if (Physics.CheckSphere(pos, radius))
             {
                 Collider cl = null;
-                bool flag = false;
+                bool flag = true;
                 foreach (var cc in Physics.OverlapSphere(pos, radius))
                 {
                     if (cc.gameObject.layer == LayerMask.NameToLayer("Ground")) continue;
@@ -34,8 +34,8 @@ public class xmProjectileNormalTest : xmProjectile
                         if (cc.GetComponent<Collider>() != gameObject.GetComponent<Collider>())
                         {
                             cl = cc.GetComponent<Collider>();
+                            break;
                         }
-                        break;
                     }
                 }
                 if (cl != null)
