@@ -20,9 +20,9 @@ public class xmProjectileGrenade : xmProjectile
 		}
 		Transform _t = null ;
 		if( m_hitObject!= null)
-			_t =  xmCacheManager.m_Instance.Get(CacheType.ExpolosionNormal).transform;
+			{ GameObject cached = xmCacheManager.m_Instance.Get(CacheType.ExpolosionNormal); if( cached != null) _t = cached.transform; }
 		else
-			_t =  xmCacheManager.m_Instance.Get(CacheType.ExpolosionEffect).transform;
+			{ GameObject cached = xmCacheManager.m_Instance.Get(CacheType.ExpolosionEffect); if( cached != null) _t = cached.transform; }
 		
 		if( m_audioCtrl) m_audioCtrl.PlaySound("explosion" + Random.Range(1,3));
 		if( _t != null ){

@@ -19,7 +19,8 @@ public class xmProjectileLauncher : xmProjectile
         if (xmGameManager.Instance != null)
         { }
         Transform _t = null;
-        _t = xmCacheManager.m_Instance.Get(CacheType.ExpolosionNormal).transform;
+        var cached = xmCacheManager.m_Instance.Get(CacheType.ExpolosionNormal);
+        if (cached != null) _t = cached.transform;
 
         if (m_audioCtrl) m_audioCtrl.PlaySound("explosion" + Random.Range(1, 3));
         if (_t != null)

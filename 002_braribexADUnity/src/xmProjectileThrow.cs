@@ -24,11 +24,13 @@ public class xmProjectileThrow : xmProjectile
         Transform tt = null;
         if (m_hitObject != null)
         {
-            tt = xmCacheManager.m_Instance.Get(CacheType.ExpolosionNormal).transform;
+            var cached = xmCacheManager.m_Instance.Get(CacheType.ExpolosionNormal);
+            if (cached != null) tt = cached.transform;
         }
         else
         {
-            tt = xmCacheManager.m_Instance.Get(CacheType.ExpolosionEffect).transform; 
+            var cached = xmCacheManager.m_Instance.Get(CacheType.ExpolosionEffect);
+            if (cached != null) tt = cached.transform;
         }
 
         if (m_audioCtrl)
