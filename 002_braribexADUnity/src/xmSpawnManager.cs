@@ -30,7 +30,7 @@ public class xmSpawnManager : xmSpawnManagerbase {
 			//Move every kind mst
 			for(int j=0;j<waveData[i].m_num;j++)//For every kind and numbers
 			{
-				int posNum = Random.Range(1, m_spawnPosList.Length);
+				int posNum = Random.Range(0, m_spawnPosList.Length);
 				int kind = waveData[i].m_kind;
 				SpawnMst(posNum, kind);
 				//Add time delay , to avoid the big redundancy processing.
