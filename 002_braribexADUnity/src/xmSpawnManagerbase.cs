@@ -59,7 +59,7 @@ public class xmSpawnManagerbase : MonoBehaviour {
 				GameObject mst = xmCacheManager.m_Instance.Get(CacheType.MonsterNormal, waveData[i].m_kind);
 				if(mst != null)
 				{
-					int posNum = Random.Range(1, m_spawnPosList.Length);
+					int posNum = Random.Range(0, m_spawnPosList.Length);
 					mst.transform.position = m_spawnPosList[posNum].transform.position;
 					float scale = Random.Range(0.5f, 1.8f);
 					mst.transform.localScale = new Vector3(scale, scale, scale);
@@ -90,7 +90,7 @@ public class xmSpawnManagerbase : MonoBehaviour {
 			//Move every kind mst
 			for(int j=0;j<waveData[i].m_num;j++)
 			{
-				int posNum = Random.Range(1, m_spawnPosList.Length);
+				int posNum = Random.Range(0, m_spawnPosList.Length);
 				int kind = waveData[i].m_kind;
 				SpawnMst(posNum, kind);
 				yield return new WaitForEndOfFrame();
