@@ -45,7 +45,10 @@ public class xmStorePanels : MonoBehaviour
     {
         // Clearing the static on destroy lets an instance in a later-loaded scene register itself
         // in Awake.
-        Instance = null;
+        if (Instance == this)
+        {
+            Instance = null;
+        }
     }
     #endregion
 }
