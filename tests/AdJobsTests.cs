@@ -350,10 +350,11 @@ public class AdJobsTests : IDisposable
 		Environment.SetEnvironmentVariable("AD_INVENTORY", inventory);
 		string browserLog = Path.Combine(Directory.GetParent(Application.dataPath).FullName, "SimpleBrowser", "SimpleBrowser.log");
 		File.Delete(browserLog);
-		Host.LoadSceneText("Game", Camera +
+		string scene = Camera +
 			"object ADs_Banner_HMD_Fix\n  + CanvasGroup alpha=1\n  + ADBannerUpdater ADFakeData=false ADAutoLoopEditor=true showAdTimeMargin=0.5 showAdTimeInterval=2\n" +
 			"object ADs_Banner_HMD_Fix/AD_Img_Main\n  + UnityEngine.UI.RawImage\nobject ADs_Banner_HMD_Fix/AD_Img_Logo\n  + UnityEngine.UI.RawImage\n" +
-			"object ADs_Banner_HMD_Fix/AD_Text_Main\n  + UnityEngine.UI.Text\nobject ADs_Banner_HMD_Fix/AD_Text_Logo\n  + UnityEngine.UI.Text\nobject ADs_Banner_HMD_Fix/AD_Text_Time\n  + UnityEngine.UI.Text\n" +
+			"object ADs_Banner_HMD_Fix/AD_Text_Main\n  + UnityEngine.UI.Text\nobject ADs_Banner_HMD_Fix/AD_Text_Logo\n  + UnityEngine.UI.Text\nobject ADs_Banner_HMD_Fix/AD_Text_Time\n  + UnityEngine.UI.Text\n";
+		Host.LoadSceneText("Game", scene +
 			"object QT\n  + QTBannerUpdater ADAutoLoopEditor=true showAdTimeMargin=0 showAdTimeInterval=0.5\n");
 		var banner = Host.FindPath("ADs_Banner_HMD_Fix").GetComponent<CanvasGroup>();
 
@@ -372,6 +373,17 @@ public class AdJobsTests : IDisposable
 		for (int n = 0; n < 100 && !(requests().Contains("close") && requests().Any(l => l.StartsWith(show))); n++) System.Threading.Thread.Sleep(50);
 		Assert.Contains(requests(), l => l.StartsWith(show));
 		Assert.Contains("close", requests());
+
+		// a banner whose image fails to load shows neither the image nor its text
+		File.WriteAllText(inventory + "2", File.ReadAllText(inventory).Replace("ad_image.png", "missing.png"));
+		Environment.SetEnvironmentVariable("AD_INVENTORY", inventory + "2");
+		Host.LoadSceneText("Game", scene);
+		banner = Host.FindPath("ADs_Banner_HMD_Fix").GetComponent<CanvasGroup>();
+		Host.Run(2);
+		Assert.True(RunUntil(() => banner.alpha == 1f, 60));
+		Host.Run(1);
+		Assert.Equal(0f, Host.FindPath("ADs_Banner_HMD_Fix/AD_Img_Main").GetComponent<UnityEngine.UI.RawImage>().color.a);
+		Assert.True(string.IsNullOrEmpty(Host.FindPath("ADs_Banner_HMD_Fix/AD_Text_Main").GetComponent<UnityEngine.UI.Text>().text));
 	}
 
 	// A10: the UI gaze tracker raises GazeOn while the head's ray falls inside its rectangle and GazeOff when it
@@ -463,5 +475,6 @@ public class AdJobsTests : IDisposable
 		Host.FindPath("Model").GetComponent<Animator>().Play("Idle");
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Next", 10));
 		Assert.Equal(0, Fired("3DModelSkip"));
+
 	}
 }
