@@ -476,5 +476,17 @@ public class AdJobsTests : IDisposable
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Next", 10));
 		Assert.Equal(0, Fired("3DModelSkip"));
 
+		// a 3D model ad without its model goes on to the next scene
+		string inventory = Path.Combine(Host.ScenesDir, "ads.json");
+		File.WriteAllText(inventory, "{\"ads\":[{\"type\":\"3DMODEL\",\"position\":\"POS_3DMODEL\"}]}");
+		Environment.SetEnvironmentVariable("AD_INVENTORY", inventory);
+		ADController.Instance.Init("test");
+		ADController.Instance.Fetch3DModel("POS_3DMODEL", 1, listener);
+		ADController.Instance.Update();
+		ADController.Instance.Deinit();
+		ExpandADSceneController.Setup(listener.AD, "Next");
+		Host.LoadSceneText("ExpandADScene", "object Controller\n  + weltaRex.ExpandADSceneController videoTexture=@Screen videoTexture360=@Sphere\n" +
+			"object Screen\n  + MeshRenderer\n  + weltaRex.VideoTexture\nobject Sphere\n  + MeshRenderer\n  + weltaRex.VideoTexture360\n");
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Next", 300));
 	}
 }
