@@ -115,6 +115,14 @@ public class LoadingTests
 		Host.LoadSceneText("Loading", scene);
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Boot", 300) >= 0);
 		Assert.DoesNotContain(Host.Output, l => l.Contains("3DModelStarted"));
+
+		// so does a 3D model ad without its model, under UnifiedLoadingController
+		File.WriteAllText(inventory, File.ReadAllText(Example("ads.json")).Replace("\"model\":", "\"x\":"));
+		Host.Reset();
+		Host.Echo = false;
+		Host.ScenesDir = Repo.File("example");
+		Host.LoadSceneText("Loading", scene.Replace("weltaRex.LoadingController3DModel gameLoadingCanvas=@Loading", "weltaRex.UnifiedLoadingController gameLoadingCanvas=@Loading videoTexture=@Loading videoTexture360=@Loading\n  + weltaRex.VideoTexture\n  + weltaRex.VideoTexture360"));
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Boot", 300) >= 0);
 		File.Delete(inventory);
 
 		// so does a fetch that finds no 3D model ad (no fill)
