@@ -144,6 +144,15 @@ public class AdServiceTests
 		Assert.Equal(3000, video.GetVideoLength());
 		Assert.InRange(video.GetVideoCurrentTime(), 2000, 2999);
 
+		// a video the user paused stays paused when the app is paused and resumed
+		video.Pause();
+		long at = video.GetVideoCurrentTime();
+		screen.SendMessage("OnApplicationPause", true);
+		screen.SendMessage("OnApplicationPause", false);
+		Host.Run(30);
+		Assert.Equal(at, video.GetVideoCurrentTime());
+		video.Play();
+
 		Host.Run(60);
 		Assert.True(video.IsVideoEnd());
 		Assert.False(video.IsVideoError());
