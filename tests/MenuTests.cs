@@ -317,6 +317,15 @@ public class MenuTests
 		AssertMenu("MediaMenu");
 		Key("Escape");
 		AssertMenu("StartMenu");
+
+		// the twelfth and last page plays the outro once it was seen
+		PreviewLabs.PlayerPrefs.SetInt("MC12", 1);
+		csGameManager.DisplayMenu("MediaMenu");
+		Host.Run(10);
+		for (int i = 0; i < 11; i++) Swipe(900, 300, 320);
+		Assert.Equal(11f, MediaMenu.activePage);
+		Tap(MediaMenu.Icons[11]);
+		Assert.StartsWith("csGameManager_Outro_", csGameManager.CutsceneToLoad);
 	}
 
 	[Fact]
