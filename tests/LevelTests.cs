@@ -381,9 +381,14 @@ public class LevelTests
 			"  + Pickup_CagedCritter critterPrefab=@Critter SealedCage=@Cage/Sealed BrokenCage=@Cage/Broken TrappedCritter=@Cage/Trapped\n" +
 			"object Cage/Sealed\nobject Cage/Trapped\nobject Cage/Broken\n  + MeshRenderer\n" +
 			"object Critter prefab\n  + BoxCollider\n  + Animator\n  + MeshRenderer\n" +
-			"  + NPC_RescuedCritter y_animator=@Critter CachedCritterRenderer=@Critter Assailants=[] RoamingWaypoints=[]\n" +
+			"  + NPC_RescuedCritter y_animator=@Critter CachedCritterRenderer=@Critter pZap=asset:FX ZapBone=@Critter Assailants=[] RoamingWaypoints=[]\n" +
 			"object Pit pos=30,0,5\n  + BoxCollider isTrigger=true\n  + ParticleEmitter\n" +
-			"  + Trap_Firepit fire=@Pit AffectsEnemies=true IsActive=true ActivationDelay=100\n");
+			"  + Trap_Firepit fire=@Pit AffectsEnemies=true IsActive=true ActivationDelay=100\n" +
+			"object Cage2 pos=9,0,5\n  + BoxCollider isTrigger=true\n" +
+			"  + Pickup_CagedCritter critterPrefab=@Critter SealedCage=@Cage2/Sealed BrokenCage=@Cage2/Broken TrappedCritter=@Cage2/Trapped\n" +
+			"object Cage2/Sealed\nobject Cage2/Trapped\nobject Cage2/Broken\n" +
+			"object Grid pos=50,0,5\n  + BoxCollider isTrigger=true\n  + Trap_LaserGrid AffectsEnemies=true ActivateOnStart=true Duration=100 lasers=@Grid/Lasers Conductors=[]\n" +
+			"object Grid/Lasers\n  + MeshRenderer\n");
 		InputFile.Do("trigger", new[] { "Cage", "Player", "enter" });
 		Host.Run(5);
 		Assert.Equal(1, MazeController.m_Instance.buddiesRescued);
@@ -403,6 +408,17 @@ public class LevelTests
 		Assert.True(critter.HasDied);
 		Assert.Equal(0, MazeController.m_Instance.buddiesRescued);
 		Assert.Equal(1, csGameManager.LostCritters);
+
+		// a second rescue that a laser grid slices is lost too
+		Host.Run(150);
+		InputFile.Do("trigger", new[] { "Cage2", "Player", "enter" });
+		Host.Run(5);
+		Assert.Equal(1, MazeController.m_Instance.buddiesRescued);
+		critter = Object.FindObjectOfType<NPC_RescuedCritter>();
+		InputFile.Do("trigger", new[] { "Grid", critter.name, "enter" });
+		Host.Run(2);
+		Assert.True(critter.HasDied);
+		Assert.Equal(0, MazeController.m_Instance.buddiesRescued);
 	}
 
 	// G10: a scientist who sees the player raises the alarm after 1.5 s; the alarmed guard far behind, facing away,
