@@ -214,7 +214,9 @@ public class XmTests
 		StartLevel();
 		Assert.True(Shown("G2"));
 
+		csGameManager.ControlScheme = csGameManager.ControlSchemes.PathDrawing;	// the path scheme, no line drawer
 		Click(UI + "G2/Btn_Item1");
+		csGameManager.ControlScheme = csGameManager.ControlSchemes.JoystickLoose;
 		Assert.True(Shown("Msg"));
 		Assert.Equal("道具不足\n是否进入商店购买", GameObject.Find("Text").GetComponent<dfLabel>().Text);
 		Click(UI + "Msg/Right");
