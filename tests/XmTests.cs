@@ -505,6 +505,7 @@ public class XmTests
 		xmMstBase[] wave = game.m_currentMstList.ToArray();
 
 		GameObject shot = xmCacheManager.m_Instance.Get(CacheType.NormalTest);
+		shot.AddComponent<SphereCollider>();
 		xmProjectile projectile = shot.GetComponent<xmProjectile>();
 		projectile.Init(WeaponType.Axe, new Vector3(0, 0, 0), Quaternion.identity, 100, 20f);
 		projectile.isFromPlayer = true;
