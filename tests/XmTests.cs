@@ -525,6 +525,16 @@ public class XmTests
 		Assert.Equal(1, xmGameSettings.m_currentGameWave);
 	}
 
+	// G20: with a single spawn point the whole of wave 1 comes out there.
+	[Fact]
+	public void G20_OneSpawnPointSpawnsTheWave()
+	{
+		LoadArena();
+		Host.FindPath("Spawner").GetComponent<xmSpawnManager>().m_spawnPosList = new[] { Host.FindPath("Spawn0") };
+		Host.Run(200);
+		Assert.Equal(3, xmGameManager.Instance.m_currentMstList.Count);
+	}
+
 	// G20: both keys (xmGameManager.GetKey) show on the in-game key panel and win the level 3 s later; a wrong
 	// number in the 3,1,4,1,5,9,2,6 puzzle fails it (fail music, then the fail page).
 	[Fact]
