@@ -565,6 +565,9 @@ public class LevelTests
 		Assert.Equal(2, guards.Length);
 		Assert.All(guards, g => Assert.Equal(new Vector3(5, 0, 55), g.RoamingWaypoints[0]));
 		Assert.False(csGameManager.Player.HasDied);
+		foreach (NPC_WelkGuard g in guards) Object.Destroy(g.gameObject);	// gone guards make room for new ones
+		Host.Run(130);
+		Assert.Equal(2, Object.FindObjectsOfType<NPC_WelkGuard>().Length);
 	}
 
 	// G10: the other enemies. A guardamaton patrolling away from the player turns back at its far waypoint, sees the
