@@ -318,7 +318,7 @@ public class LevelTests
 	}
 
 	// G13: the scroll wheel zooms the following camera out (to the limit 5) and the M key mutes and restores the
-	// level's music theme.
+	// level's music theme; on a first start the music is on.
 	[Fact]
 	public void G13_ScrollZoomsTheCameraOutAndTheMKeyMutesTheMusic()
 	{
@@ -339,6 +339,10 @@ public class LevelTests
 		Assert.Equal(0f, csGameManager.Game.ActiveTheme.volume);
 		Host.Run(5);
 		Assert.Equal(0.4f, csGameManager.Game.ActiveTheme.volume);
+
+		Play("");	// a first start, no music setting saved yet: the music plays
+		Assert.False(csGameManager.IsMuted);
+		Assert.Equal(1, PlayerPrefs.GetInt("musicvolume"));
 	}
 
 	// G8: a swipe shorter than the HUD's half-second swipe time keeps the player running after the finger lifts; a
