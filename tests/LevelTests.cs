@@ -297,6 +297,27 @@ public class LevelTests
 		Assert.True(csGameManager.Player.HasDied);
 	}
 
+	// G9: a saved winged hat keeps its 4 on the speed at the start (the selected model is not the winged one).
+	[Fact]
+	public void G9_SavedWingedHatSpeedsThePlayerAtTheStart()
+	{
+		Play("", "", () => csGameManager.ActiveHat = "Winged");
+		Assert.Equal("Winged", csGameManager.ActiveHat);
+		Assert.Equal(20f, csGameManager.Player.Speed);
+	}
+
+	// G9: the minor crystal power makes the player a hulk for 2 s, then it shrinks back.
+	[Fact]
+	public void G9_MinorCrystalPowerLastsTwoSeconds()
+	{
+		Play("");
+		csGameManager.Player.ActivateMinorCrystalPower();
+		Host.Run(30);
+		Assert.Equal(1.8f, csGameManager.Player.currentPlayer.transform.localScale.x);
+		Host.Run(150);
+		Assert.Equal(1f, csGameManager.Player.currentPlayer.transform.localScale.x);
+	}
+
 	// G11: stepping on a floor switch flips its planes and opens the gate it directs: the gate's blocker goes and its
 	// pylons sink.
 	[Fact]
