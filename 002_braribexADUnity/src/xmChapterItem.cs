@@ -23,7 +23,7 @@ public class xmChapterItem : MonoBehaviour
         {
             int[] levelDatas = (chapterId == 2) ? xmGameData.chapter2LevelDatas
                 : (chapterId == 3) ? xmGameData.chapter3LevelDatas : xmGameData.chapter4LevelDatas;
-            isLock = levelDatas[1] != 5;
+            isLock = levelDatas[1] != csGameManager.StatePerTryLevel.PASSED;
         }
         if (lockSprite != null)
         {

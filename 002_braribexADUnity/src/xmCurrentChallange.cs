@@ -41,7 +41,7 @@ public class xmCurrentChallange : MonoBehaviour {
         //如果关卡最大宝石数为0，获取最大，否则，开关关掉
         if (xmGameData.selectChapterNum == 5)
         {
-            if (xmGameData.chapter5LevelDatas[xmGameData.GetChapterLevelNum(5)]==5&&xmGameData.level5StarNum[xmGameData.GetChapterLevelNum(5)] != 0)
+            if (xmGameData.chapter5LevelDatas[xmGameData.GetChapterLevelNum(5)]==csGameManager.StatePerTryLevel.PASSED&&xmGameData.level5StarNum[xmGameData.GetChapterLevelNum(5)] != 0)
             {
                 xmGameMessage.instance.StartCoroutine("OutMessage", "注意：您已经通过本关，本次将不再获得宝石");
                 instance.idolSprite.Opacity = 0;

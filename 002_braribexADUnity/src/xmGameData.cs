@@ -208,7 +208,7 @@ public static class xmGameData
         }
         if (!PlayerPrefs.HasKey("chapter1LevelDatas"))
         {
-            chapter1LevelDatas[1] = 5;
+            chapter1LevelDatas[1] = csGameManager.StatePerTryLevel.PASSED;
         }
         LoadArray("chapterLocks", chapterLocks);
         LoadArray("rolesPlayerHave", rolesPlayerHave);

@@ -190,13 +190,13 @@ public class xmGameEnd : MonoBehaviour {
             }
             if (xmGameData.selectLevelNum < 36)
             {
-                xmGameData.chapter1LevelDatas[xmGameData.selectLevelNum + 1] = 5;
+                xmGameData.chapter1LevelDatas[xmGameData.selectLevelNum + 1] = csGameManager.StatePerTryLevel.PASSED;
             }
             else
             {
-                if (xmGameData.chapter2LevelDatas[1] != 5)
+                if (xmGameData.chapter2LevelDatas[1] != csGameManager.StatePerTryLevel.PASSED)
                 {
-                    xmGameData.chapter2LevelDatas[1] = 5;
+                    xmGameData.chapter2LevelDatas[1] = csGameManager.StatePerTryLevel.PASSED;
                 }
             }
         }
@@ -208,13 +208,13 @@ public class xmGameEnd : MonoBehaviour {
             }
             if (xmGameData.selectLevelNum < 72)
             {
-                xmGameData.chapter2LevelDatas[xmGameData.GetChapterLevelNum(2) + 1] = 5;
+                xmGameData.chapter2LevelDatas[xmGameData.GetChapterLevelNum(2) + 1] = csGameManager.StatePerTryLevel.PASSED;
             }
             else
             {
-                if (xmGameData.chapter3LevelDatas[1] != 5)
+                if (xmGameData.chapter3LevelDatas[1] != csGameManager.StatePerTryLevel.PASSED)
                 {
-                    xmGameData.chapter3LevelDatas[1] = 5;
+                    xmGameData.chapter3LevelDatas[1] = csGameManager.StatePerTryLevel.PASSED;
                 }
             }
         }
@@ -226,13 +226,13 @@ public class xmGameEnd : MonoBehaviour {
             }
             if (xmGameData.selectLevelNum < 108)
             {
-                xmGameData.chapter3LevelDatas[xmGameData.GetChapterLevelNum(3) + 1] = 5;
+                xmGameData.chapter3LevelDatas[xmGameData.GetChapterLevelNum(3) + 1] = csGameManager.StatePerTryLevel.PASSED;
             }
             else
             {
-                if (xmGameData.chapter4LevelDatas[1] != 5)
+                if (xmGameData.chapter4LevelDatas[1] != csGameManager.StatePerTryLevel.PASSED)
                 {
-                    xmGameData.chapter4LevelDatas[1] = 5;
+                    xmGameData.chapter4LevelDatas[1] = csGameManager.StatePerTryLevel.PASSED;
                 }
             }
         }
@@ -244,7 +244,7 @@ public class xmGameEnd : MonoBehaviour {
             }
             if (xmGameData.selectLevelNum < 163)
             {
-                xmGameData.chapter4LevelDatas[xmGameData.GetChapterLevelNum(4) + 1] = 5;
+                xmGameData.chapter4LevelDatas[xmGameData.GetChapterLevelNum(4) + 1] = csGameManager.StatePerTryLevel.PASSED;
             }
         }
         else if (xmGameData.selectChapterNum == 5)
@@ -254,7 +254,7 @@ public class xmGameEnd : MonoBehaviour {
             {
                 xmGameData.currentCrystal = (int.Parse(xmGameData.currentCrystal) + 25).ToString();
                 xmGameData.level5StarNum[xmGameData.GetChapterLevelNum(5)] = 5;
-                xmGameData.chapter5LevelDatas[xmGameData.GetChapterLevelNum(5)] = 5;
+                xmGameData.chapter5LevelDatas[xmGameData.GetChapterLevelNum(5)] = csGameManager.StatePerTryLevel.PASSED;
             }
         
         }

@@ -278,7 +278,7 @@ public class xmGameUI : MonoBehaviour {
         {
             xmGameData.currentCrystal = (int.Parse(xmGameData.currentCrystal) + 25).ToString();
             xmGameData.level5StarNum[xmGameData.GetChapterLevelNum(5)] = 5;
-            xmGameData.chapter5LevelDatas[xmGameData.GetChapterLevelNum(5)] = 5;
+            xmGameData.chapter5LevelDatas[xmGameData.GetChapterLevelNum(5)] = csGameManager.StatePerTryLevel.PASSED;
         }
 
         xmGameData.level5StarNum[xmGameData.selectChapterLevelNum] = 1;
