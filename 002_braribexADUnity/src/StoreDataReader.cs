@@ -148,7 +148,7 @@ public class xmStoreDataReader: MonoBehaviour {
 					m_storePropItemData.Add(type,inf);
 				}
 
-				PropInfor infor =xmDataReader.GetPropInfoByName(type,"Data_Prop");
+				PropInfor infor =xmDataReader.GetPropInfoByName(type,xmGameSettings.PropDataFileName);
 				m_StorePropInfoList.Add(infor);
 
 			}
@@ -179,7 +179,7 @@ public class xmStoreDataReader: MonoBehaviour {
 					                                              (int.Parse(strs[7])==0)? false:true);
 					m_storePetItemData.Add(type, minf);
 				}
-				PetInfor pinfor = xmDataReader.GetPetInfoByName(type, "Data_Pet");
+				PetInfor pinfor = xmDataReader.GetPetInfoByName(type, xmGameSettings.PetDataFileName);
 				m_StorePetInfoList.Add(pinfor);
 			}
 		}

@@ -32,7 +32,7 @@ public class xmDataReader
 	public static HeroInfo GetHeroInfoByName(EHeroType type)
 	{
 		HeroInfo info = null;
-		string[] strs= xmDataReader.GetDataByName (type.ToString(), "Data_Hero");
+		string[] strs= xmDataReader.GetDataByName (type.ToString(), xmGameSettings.HeroDataFileName);
 		if (strs != null) 
 		{
 			string itemName = strs[7];
@@ -58,7 +58,7 @@ public class xmDataReader
 	public static StoreItemInfo GetStoreItemInfoByName(string name)
 	{
 		StoreItemInfo info = null;
-		string[] strs= xmDataReader.GetDataByName (name, "Data_StoreItem");
+		string[] strs= xmDataReader.GetDataByName (name, xmGameSettings.StoreDataFileName);
 		if (strs != null) 
 		{
 			string nameId = strs[0];
@@ -152,12 +152,12 @@ public class xmDataReader
 			Petkind petkind = (Petkind)int.Parse(strs[1]);
 			int mat1Num = int.Parse(strs[2]);
 			int mat2Num = int.Parse (strs[3]);
-			PetSkillInfor FristSkill = GetPetSkillInfoByName ((PetSkillType)int.Parse (strs [4]), "Data_PetSkillItem");
+			PetSkillInfor FristSkill = GetPetSkillInfoByName ((PetSkillType)int.Parse (strs [4]), xmGameSettings.PetSkillDataFileName);
 			
 			PetSkillType type = (PetSkillType)int.Parse (strs [5]);
 			PetSkillInfor AddSkill = null;
 			if (type != PetSkillType.None) {
-				AddSkill = GetPetSkillInfoByName (type, "Data_PetSkillItem");
+				AddSkill = GetPetSkillInfoByName (type, xmGameSettings.PetSkillDataFileName);
 			}
 			EHeroType addskillowner =(EHeroType) int.Parse(strs[6]);
 

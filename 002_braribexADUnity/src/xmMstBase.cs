@@ -160,7 +160,7 @@ public class xmMstBase : MonoBehaviour {
 	/// <param name="level">对应等级</param>
 	protected void SetMstData(EnemyType type,int level)
 	{
-		string[] p=xmDataReader.GetDataByName(type.ToString(),"Data_Mst");
+		string[] p=xmDataReader.GetDataByName(type.ToString(),xmGameSettings.MstDataFileName);
 		m_mstInfor=new MstInfo(
 		type.ToString(),
 		int.Parse(p[0]),

@@ -83,7 +83,7 @@ public class xmPanelStoreCharacter : xmMenuPanelBase
 
     public void SelectItem(EHeroType type)
     {
-        HeroInfo info = xmDataReader.GetHeroInfoByName(type, "Data_Hero");
+        HeroInfo info = xmDataReader.GetHeroInfoByName(type, xmGameSettings.HeroDataFileName);
         StoreItemInfo storeInfo = xmStoreDataReader.Instance.m_storeCharacterItemData[type];
     }
 
