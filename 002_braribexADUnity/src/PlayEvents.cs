@@ -17,8 +17,6 @@ public class PlayEvents : MonoBehaviour
         Debug.Log(value);
     }
 	
-	private static Dictionary<string,int> aaz;
-	
 	public  void OnClick(dfControl control, dfMouseEventArgs mouseEvent)
 	{
 		csGameManager.PlaySound(csGameManager.sClick, Vector3.zero);
