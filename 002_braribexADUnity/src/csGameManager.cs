@@ -1456,7 +1456,7 @@ public class csGameManager : MonoBehaviour
 	{
 		UnlockedBonusLevel = false;
 		UnlockedNewChapter = false;
-		int num = 1;
+		int stars = 1;
 		int adjustedIndex = GetAdjustedIndex();
 		LevelData levelData = Zones[CurrentZone].Chapters[CurrentChapter].Levels[adjustedIndex];
 		switch (levelData.Challenge)
@@ -1464,43 +1464,43 @@ public class csGameManager : MonoBehaviour
 		case csGameManager.ChallengeTypes.Greedy:
 			if (PickupsCollected >= TotalPickups)
 			{
-				num++;
+				stars++;
 			}
 			break;
 		case csGameManager.ChallengeTypes.Sneaky:
 			if (TimesSeenByEnemies == 0)
 			{
-				num++;
+				stars++;
 			}
 			break;
 		case csGameManager.ChallengeTypes.Speedy:
 			if (Time.time - (TimeLevelStarted + TimeLevelPaused) < levelData.SpeedyTime)
 			{
-				num++;
+				stars++;
 			}
 			break;
 		case csGameManager.ChallengeTypes.Bully:
 			if (EnemiesDefeated == TotalEnemies)
 			{
-				num++;
+				stars++;
 			}
 			break;
 		case csGameManager.ChallengeTypes.Risky:
 			if (PickupsCollected == 0)
 			{
-				num++;
+				stars++;
 			}
 			break;
 		case csGameManager.ChallengeTypes.Heroic:
 		{
-			int num2 = RescuedCritters - LostCritters;
-			if (num2 > 0)
+			int rescuedNet = RescuedCritters - LostCritters;
+			if (rescuedNet > 0)
 			{
-				if (num2 == TrappedCritters)
+				if (rescuedNet == TrappedCritters)
 				{
-					num++;
+					stars++;
 				}
-				CrittersRescued += num2;
+				CrittersRescued += rescuedNet;
 				AchievementsManager.CheckForAchievement("CrittersRescued", CrittersRescued);
 			}
 			break;
@@ -1508,18 +1508,18 @@ public class csGameManager : MonoBehaviour
 		case csGameManager.ChallengeTypes.Showoff:
 			if (TimesSeenByEnemies >= TotalEnemies)
 			{
-				num++;
+				stars++;
 			}
 			break;
 		case csGameManager.ChallengeTypes.Clever:
 			if (EnemiesDefeated == TotalEnemies)
 			{
-				num++;
+				stars++;
 			}
 			break;
 		}
 		ChapterData chapterData = Zones[CurrentZone].Chapters[CurrentChapter];
-		if (num > 1)
+		if (stars > 1)
 		{
 			GotAchievement = true;
 			if (chapterData.Index.ToString() != "5" && chapterData.Index.ToString() != "0" && chapterData.Index.ToString() != "6")
@@ -1529,32 +1529,32 @@ public class csGameManager : MonoBehaviour
 		}
 		if (FoundHiddenItem)
 		{
-			num++;
+			stars++;
 			if (chapterData.Index.ToString() != "5" && chapterData.Index.ToString() != "0" && chapterData.Index.ToString() != "6")
 			{
 				TrackEvent("Crystals Found", false);
 			}
 		}
-		if (LevelData["L" + CurrentLevel]["A"] < num)
+		if (LevelData["L" + CurrentLevel]["A"] < stars)
 		{
-			LevelData["L" + CurrentLevel]["A"] = num;
+			LevelData["L" + CurrentLevel]["A"] = stars;
 		}
-		int num3 = 0;
+		int bonusIndex = 0;
 		
-		for (int num4 = 1; num4 < 15; num4++)
+		for (int i = 1; i < 15; i++)
 		{
-			if (LevelData.ContainsKey("L" + (num4 + 132)) && LevelData["L" + (num4 + 132)]["L"] == 0)
+			if (LevelData.ContainsKey("L" + (i + 132)) && LevelData["L" + (i + 132)]["L"] == 0)
 			{
-				num3 = num4;
+				bonusIndex = i;
 				break;
 			}
 		}
 		int achievementCount = GetAchievementCount();
-		if (achievementCount >= 25 * num3 && LevelData.ContainsKey("L" + (num3 + 132)))
+		if (achievementCount >= 25 * bonusIndex && LevelData.ContainsKey("L" + (bonusIndex + 132)))
 		{
-			int num5 = num3 + 132;
+			int bonusLevel = bonusIndex + 132;
 			UnlockedBonusLevel = true;
-			LevelData["L" + num5]["L"] = 1;
+			LevelData["L" + bonusLevel]["L"] = 1;
 		}
 		if (achievementCount >= 36&& LevelData["L" + 36]["L"] == 0)
 		{
@@ -1582,22 +1582,22 @@ public class csGameManager : MonoBehaviour
 	public static int GetAchievementCount()
 	{
 		Debug.Log("GetAchieventCount debug");
-		int num = 0;
+		int total = 0;
 		foreach (KeyValuePair<string, Dictionary<string, int>> levelDatum in LevelData)
 		{
-			num += levelDatum.Value["A"];
+			total += levelDatum.Value["A"];
 		}
-		return num;
+		return total;
 	}
 	
 	public static int GetCompletedCount()
 	{
-		int num = 0;
+		int total = 0;
 		foreach (KeyValuePair<string, Dictionary<string, int>> levelDatum in LevelData)
 		{
-			num += levelDatum.Value["L"];
+			total += levelDatum.Value["L"];
 		}
-		return num;
+		return total;
 	}
 
 	public static void LoadTallyScreen()
@@ -2111,17 +2111,17 @@ public class csGameManager : MonoBehaviour
 	
 	public static int GetAdjustedIndex(int i)
 	{
-		int num = 0;
+		int index = 0;
 		if (i <= 132)
 		{
-			num = (i - 1) % 36;
+			index = (i - 1) % 36;
 		}
 		else
 		{
-			num = (i - 133) % 36;
+			index = (i - 133) % 36;
 		}
-		Debug.Log("adjustedindex" + num);
-		return num;
+		Debug.Log("adjustedindex" + index);
+		return index;
 	}
 	
 	public static int GetAdjustedIndex()
