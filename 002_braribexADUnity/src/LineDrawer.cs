@@ -19,12 +19,12 @@ public class LineDrawer : MonoBehaviour
     /// Drag distance since the last raw point was queued; a point is added each time it reaches 0.3
     /// units.
     /// </summary>
-    private float adp;
+    private float rawPointDragDistance;
     /// <summary>
     /// Drag distance since the last snapped point; at 1.75 units it adds a point and restarts
     /// GetFinalPath.
     /// </summary>
-    private float adl;
+    private float snapPointDragDistance;
     /// <summary>
     /// Frame countdowns decremented in LateUpdate; GetPath sets them on press (slow) and on release
     /// (fast).
@@ -207,8 +207,8 @@ public class LineDrawer : MonoBehaviour
             HoldTimerSlow = 4;
             HoldTimerFast = 0;
             isDrawing = true;
-            adp = 0f;
-            adl = 0f;
+            rawPointDragDistance = 0f;
+            snapPointDragDistance = 0f;
             CamTarget.GetComponent<Renderer>().enabled = true;
             // A new press also clears the pathfinder's LastValidNode.
             AstarPath.LastValidNode = null;
@@ -227,13 +227,13 @@ public class LineDrawer : MonoBehaviour
                 currentTouchLocation.y += 0.1f;
                 if (Path == null) Path = new List<Vector3>();
                 float dist = Vector3.Distance(this.lastPos, currentTouchLocation);
-                adp += dist;
-                adl += dist;
-                // Example at 0.2 units per frame: adp reaches 0.4 on frame 2 and queues a raw
-                // point, and adl reaches 1.8 on frame 9 and queues a snapped point instead.
-                if (adl >= 1.75f)
+                rawPointDragDistance += dist;
+                snapPointDragDistance += dist;
+                // Example at 0.2 units per frame: rawPointDragDistance reaches 0.4 on frame 2 and queues a raw
+                // point, and snapPointDragDistance reaches 1.8 on frame 9 and queues a snapped point instead.
+                if (snapPointDragDistance >= 1.75f)
                 {
-                    adl = 0f;
+                    snapPointDragDistance = 0f;
                     Vector3 temp = GetPointOnPath(currentTouchLocation);
                     // Outside chapter 6, route heights are flattened to 1; chapter 6 keeps the
                     // ground height.
@@ -245,9 +245,9 @@ public class LineDrawer : MonoBehaviour
                     this.StopAllCoroutines();
                     StartCoroutine("GetFinalPath", false);
                 }
-                else if (adp >= 0.3f)
+                else if (rawPointDragDistance >= 0.3f)
                 {
-                    adp = 0f;
+                    rawPointDragDistance = 0f;
                     if (csGameManager.CurrentChapter != 6)
                         tPath.Add(new Vector3(currentTouchLocation.x, 1f, currentTouchLocation.z));
                     else 
@@ -260,8 +260,8 @@ public class LineDrawer : MonoBehaviour
         }
         else
         {
-            adp = 0f;
-            adl = 0;
+            rawPointDragDistance = 0f;
+            snapPointDragDistance = 0;
             if (isDrawing)
             {
                 // On release the last finger position is snapped and queued, and a final rebuild
