@@ -276,7 +276,7 @@ namespace weltaRex {
         private IEnumerator UpdateVideoProgress() {
             float previousTime = float.MinValue;
             float currentTime = 0;
-            float totalTime = (float)(videoTexture.GetVideoLength()/1000.0f);
+            float totalTime = videoTexture.GetVideoLength()/1000.0f;
 
             VideoADTracker videoADTracker = targetAD.GetVideoADTracker();
             int previousPercentage = 0;
@@ -286,7 +286,7 @@ namespace weltaRex {
 
             while (true) {
                 
-                currentTime = (float)(videoTexture.GetVideoCurrentTime()/1000.0f);
+                currentTime = videoTexture.GetVideoCurrentTime()/1000.0f;
 
                 if (currentTime > previousTime) {
                     previousTime = currentTime;

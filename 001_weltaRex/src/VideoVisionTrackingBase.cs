@@ -22,7 +22,7 @@ namespace weltaRex
 
             if (visionTrackingCubs != null && visionTrackingCubs.Length > 0)
             {
-                effectObjectCount = (int)((float)visionTrackingCubs.Length * effectRatio);
+                effectObjectCount = (int)(visionTrackingCubs.Length * effectRatio);
             }
         }
 

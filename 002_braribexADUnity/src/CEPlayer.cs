@@ -801,7 +801,7 @@ public class CEPlayer : CECharacter {
 		{
 			Destroy(StealthPrints);
 		}
-		csGameManager.TrackEvent("Total Distance Traveled", (float)DistanceTraveled, true);
+		csGameManager.TrackEvent("Total Distance Traveled", DistanceTraveled, true);
 		
 	}
 

@@ -32,8 +32,8 @@ public static class ColorUtil
 		Texture2D rotated = new Texture2D(tex.width, tex.height);
 		// The start is the first pixel's centre (0.5 - w/2, 0.5 - h/2) rotated and moved back by half
 		// the size, so the rotation pivots on the texture centre.
-		float startX = ColorUtil.rot_x(angle, 0.5f - tex.width / 2f, 0.5f - tex.height / 2f) + (float)tex.width / 2f;
-		float startY = ColorUtil.rot_y(angle, 0.5f - tex.width / 2f, 0.5f - tex.height / 2f) + (float)tex.height / 2f;
+		float startX = ColorUtil.rot_x(angle, 0.5f - tex.width / 2f, 0.5f - tex.height / 2f) + tex.width / 2f;
+		float startY = ColorUtil.rot_y(angle, 0.5f - tex.width / 2f, 0.5f - tex.height / 2f) + tex.height / 2f;
 		// Unit steps rotated once up front, so the loops only add them and need no trigonometry
 		// per pixel.
 		float rowStepX = ColorUtil.rot_x(angle, 1f, 0f);
@@ -49,7 +49,7 @@ public static class ColorUtil
 			for (int j = 0; j < tex.height; j++)
 			{
 				// Positions that land outside the source come back as Color.clear from getPixel.
-				rotated.SetPixel((int)Mathf.Floor((float)i), (int)Mathf.Floor((float)j), ColorUtil.getPixel(tex, sampleX, sampleY));
+				rotated.SetPixel(i, j, ColorUtil.getPixel(tex, sampleX, sampleY));
 				sampleX += columnStepX;
 				sampleY += columnStepY;
 			}

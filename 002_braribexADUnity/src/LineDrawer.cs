@@ -110,7 +110,7 @@ public class LineDrawer : MonoBehaviour
         {
             Rect screenPosition = HUD.Pause.ScreenPosition;
             // GUI rectangles use a top-left origin, so the mouse y is flipped before the hit test.
-            if (screenPosition.Contains(new Vector2((float)Input.mousePosition.x, (float)Screen.height - Input.mousePosition.y))) return;
+            if (screenPosition.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y))) return;
         }
 
         if (csGameManager.CurrentChapter == 0)
@@ -118,7 +118,7 @@ public class LineDrawer : MonoBehaviour
             if (SelectController.ControlSelectionActive) return;
 
             Rect screenPosition2 = PrologueHUD.Pause.ScreenPosition;
-            if (screenPosition2.Contains(new Vector2((float)Input.mousePosition.x, (float)Screen.height - Input.mousePosition.y))) return;
+            if (screenPosition2.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y))) return;
         }
 
         // On press HoldTimerSlow is 4: this frame makes it 3, the next frame 2 (time slows to
@@ -151,7 +151,7 @@ public class LineDrawer : MonoBehaviour
         if (csGameManager.CurrentChapter > 0)
         {
             Rect screenPosition = HUD.Pause.ScreenPosition;
-            if (screenPosition.Contains(new Vector2((float)Input.mousePosition.x, (float)Screen.height - Input.mousePosition.y))) return;
+            if (screenPosition.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y))) return;
         }
 
         if (csGameManager.CurrentChapter == 0)
@@ -159,7 +159,7 @@ public class LineDrawer : MonoBehaviour
             if (SelectController.ControlSelectionActive) return;
 
             Rect screenPosition2 = PrologueHUD.Pause.ScreenPosition;
-            if (screenPosition2.Contains(new Vector2((float)Input.mousePosition.x, (float)Screen.height - Input.mousePosition.y))) return;
+            if (screenPosition2.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y))) return;
         }
 
         if (Input.touchCount < 2)
