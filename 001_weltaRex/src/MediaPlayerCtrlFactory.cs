@@ -6,8 +6,7 @@ namespace weltaRex
     {
         public static MediaPlayerCtrlBase CreateMediaPlayer()
         {
-            MediaPlayerCtrlBase mpc = SystemInfo.graphicsMultiThreaded ? (MediaPlayerCtrlBase)new MediaPlayerCtrlMT() : new MediaPlayerCtrl(); 
-            return mpc;
+            return SystemInfo.graphicsMultiThreaded ? (MediaPlayerCtrlBase)new MediaPlayerCtrlMT() : new MediaPlayerCtrl(); 
         }
     }
 }

@@ -21,8 +21,7 @@ public class xmDataReader
 			if (line.Contains (name)) {
 				string result = line.Substring (line.IndexOf ("]") + 2);
 
-				string[] strs = result.Split (';');
-				return strs;
+				return result.Split (';');
 			}
 		}
 		reader.Dispose ();

@@ -176,9 +176,7 @@ public class xmGameManager : MonoBehaviour {
 
 	public int GetScore()
 	{
-		int _score = 0;
-		_score = m_KilledMstNum * 10 + (int)(1000/m_LastedTime);
-		return _score;
+		return m_KilledMstNum * 10 + (int)(1000/m_LastedTime);
 	}
 
 	void RetLevelData()
@@ -241,9 +239,7 @@ public class xmGameManager : MonoBehaviour {
 
 	public Vector3 GetPositionInMap()
 	{
-		Vector3 _p = Vector3.zero;
-		_p = m_spawnPoints[UnityEngine.Random.Range(0, 29)].transform.position;
-		return _p;
+		return m_spawnPoints[UnityEngine.Random.Range(0, 29)].transform.position;
 	}
 
 	void OnDestroy()

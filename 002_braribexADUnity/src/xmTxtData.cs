@@ -34,8 +34,7 @@ public class xmTxtData : MonoBehaviour {
 			if (line.Contains (name)) {
 				string result = line.Substring (line.IndexOf ("]")+1);
 				
-				string[] strs = result.Split ('|');
-				return strs;
+				return result.Split ('|');
 			}
 		}
 		reader.Dispose ();
