@@ -1,4 +1,4 @@
-// Ad jobs A4..A13 (issue 11) through 001's own components in scenes, with the Java side stand-in serving
+// Ad jobs A4..A13 through 001's own components in scenes, with the Java side stand-in serving
 // example/ads.json (or an inventory written by the test); trackers are read from the service's log lines.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// The host (issue 3) through the project's own code: scenes built from scene text, run frame by frame.
+// The host through the project's own code: scenes built from scene text, run frame by frame.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,4 +1,4 @@
-// Level play (issue 8, jobs G7-G13) through small level scenes of the first commit's components, after the game's
+// Level play (jobs G7-G13) through small level scenes of the first commit's components, after the game's
 // own boot (example/BootNoDRM.scene) has made the csGameManager: LevelScript with its LevelN hook, a start point,
 // the player (CEPlayer with its models), and what a level places.
 using System.IO;

@@ -1,4 +1,4 @@
-// Issue 7 through the game's own sprite menus: example/BootNoDRM.scene boots to StartMenu through
+// Jobs G5 and G6 through the game's own sprite menus: example/BootNoDRM.scene boots to StartMenu through
 // csGameManager.DisplayMenu; a tap is a mouse press and release on a sprite's screen rect as the menu's own
 // Redraw placed it (sprite rects count y down from the top, Input.mousePosition counts it up from the bottom).
 using System;

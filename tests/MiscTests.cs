@@ -1,4 +1,4 @@
-// The game's remaining jobs (issue 12) through its own code: the password gate, the splash scenes, the quit paths
+// The game's remaining jobs through its own code: the password gate, the splash scenes, the quit paths
 // and the public utilities.
 using System;
 using System.Collections;

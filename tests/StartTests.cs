@@ -1,4 +1,4 @@
-// The program's start (issue 6) through the game's own boot scenes in example/: G1 boot to the start menu, G2 the
+// The program's start through the game's own boot scenes in example/: G1 boot to the start menu, G2 the
 // licence check that stays in force.
 using System.IO;
 using UnityEngine;

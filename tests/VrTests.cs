@@ -1,4 +1,4 @@
-// The VR menu, rig and maze mode (issue 10: G14-G16) through the project's own code, the HVR controller and the
+// The VR menu, rig and maze mode (jobs G14-G16) through the project's own code, the HVR controller and the
 // Wave events fed through their stand-ins as the input file's `hvr ...` / `wvr ...` lines.
 using System.IO;
 using System.Text;

@@ -1,4 +1,4 @@
-// The xm game (issue 9) through the project's own code: dfGUI pages built from scene text, run frame by frame.
+// The xm game through the project's own code: dfGUI pages built from scene text, run frame by frame.
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
