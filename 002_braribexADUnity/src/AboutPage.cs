@@ -20,7 +20,7 @@ public class AboutPage : MonoBehaviour
 	public static float activePage;
 	public static float TouchX, TouchXAccel, lastDistance;
 	public static bool Holding;
-	protected bool a1, a2, a3;
+	protected bool introStep1Done, introStep2Done, introStep3Done;
 	protected float startTime;
 	public static float HoldCounter;
 	public static float TimeStarted;
@@ -435,9 +435,9 @@ public class AboutPage : MonoBehaviour
 		
 		float timeElapsed = Time.realtimeSinceStartup - startTime;
     
-    if(timeElapsed > 0.1f && !a1)
+    if(timeElapsed > 0.1f && !introStep1Done)
     {
-      a1 = true;
+      introStep1Done = true;
     }
 	}
 }

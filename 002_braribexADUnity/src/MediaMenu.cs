@@ -34,7 +34,7 @@ public class MediaMenu : MonoBehaviour
 	public static float						TimeStarted;			//track with google analytics how much time players spend in the effects page
 
 	//animation bools
-	protected bool							a1, a2, a3;				//animate in items in chronological order
+	protected bool							introStep1Done, introStep2Done, introStep3Done;				//animate in items in chronological order
 	protected bool							Tapped;					//true if touch button was tapped
 	protected float							startTime;				//how long since the program started
 	
@@ -454,9 +454,9 @@ public class MediaMenu : MonoBehaviour
 		
 		float timer = Time.realtimeSinceStartup - startTime;
 		
-		if(timer > 0.1f && !a1)
+		if(timer > 0.1f && !introStep1Done)
 		{
-			a1 = true;
+			introStep1Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(BGTopStretch, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0,0,0), new Vector3(0,(GUIAtlas.TitleAtlas_GRAPHIC_FrameTop.height + 40) * GUIAtlas.AspectMod.y,0), .2f);
 			SelrolinGUIInterpolation.InterpolateGUI(BGBottomStretch, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0,0,0), new Vector3(0,-(GUIAtlas.TitleAtlas_GRAPHIC_FrameBottom.height + 30) * GUIAtlas.AspectMod.y,0), .2f);
 			SelrolinGUIInterpolation.InterpolateGUI(BGTop, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0,0,0), new Vector3(0,(GUIAtlas.TitleAtlas_GRAPHIC_FrameTop.height + 40) * GUIAtlas.AspectMod.y,0), .2f);

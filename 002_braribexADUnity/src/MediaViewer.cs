@@ -30,9 +30,9 @@ public class MediaViewer : MonoBehaviour
 	public static float ZoomLevel=1f;
 	
 	
-	protected bool a1=false;
-	protected bool a2=false;
-	protected bool a3=false;
+	protected bool introStep1Done=false;
+	protected bool introStep2Done=false;
+	protected bool introStep3Done=false;
 	
 	protected float startTime = 0f;
 	
@@ -513,9 +513,9 @@ public class MediaViewer : MonoBehaviour
 		
 		float nowTime = Time.realtimeSinceStartup;
 		if (nowTime - startTime > 0.1f) { 
-			if (a1 == false) {
+			if (introStep1Done == false) {
 				 
-				a1 = true;
+				introStep1Done = true;
 				
 			}
 		}

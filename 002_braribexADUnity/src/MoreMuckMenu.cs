@@ -22,9 +22,9 @@ public class MoreMuckMenu : MonoBehaviour
 	
 	public static int	TotalPages;
 	
-	protected 	bool 	a1			= false;
-	protected 	bool 	a2			= false;
-	protected 	bool 	a3			= false;
+	protected 	bool 	introStep1Done			= false;
+	protected 	bool 	introStep2Done			= false;
+	protected 	bool 	introStep3Done			= false;
 
 	public static int	HUDLayer;
 
@@ -361,9 +361,9 @@ public class MoreMuckMenu : MonoBehaviour
 			startTime = Time.realtimeSinceStartup;
 		}
 		float timeElapsed		= Time.realtimeSinceStartup - startTime;
-		if(timeElapsed>0.1f&&!a1)
+		if(timeElapsed>0.1f&&!introStep1Done)
 		{
-			a1 = true;
+			introStep1Done = true;
 			StartCoroutine(GetAdList());			
 		}
 	}

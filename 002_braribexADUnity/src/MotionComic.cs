@@ -242,13 +242,13 @@ public class MotionComic : MonoBehaviour {
 	protected bool    mouseDownLastFrame;
 	protected bool    mouseDownThisFrame;
 	protected float   startTime;
-	protected bool    a1;
-	protected bool    a2;
-	protected bool    a3;
-	protected bool    a4;
-	protected bool    a5;
-	protected bool    a6;
-	protected bool    a7;
+	protected bool    introStep1Done;
+	protected bool    introStep2Done;
+	protected bool    introStep3Done;
+	protected bool    introStep4Done;
+	protected bool    introStep5Done;
+	protected bool    introStep6Done;
+	protected bool    introStep7Done;
 	protected const float ys = 1.12f;
 	
 	protected bool Tapped;
@@ -402,19 +402,19 @@ public class MotionComic : MonoBehaviour {
 		float deltaTime = Time.realtimeSinceStartup - startTime;
 		float barScaleX = Screen.width/csGameManager.BaseResolution.x;
 		float barScaleY = Screen.height/csGameManager.BaseResolution.y;
-		if(deltaTime > 0.1f && !a1){
-			a1 = true;
+		if(deltaTime > 0.1f && !introStep1Done){
+			introStep1Done = true;
 			Image.Scale   = 1.4f;
 			Image.ScreenPosition = new Rect(100.0f*barScaleX, 150.0f*barScaleY, Image.TexturePosition.width*barScaleX, Image.TexturePosition.height*ys*barScaleY);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(1.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 2.0f && !a2){
-			a2 = true;
+		if(deltaTime > 2.0f && !introStep2Done){
+			introStep2Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.SCALE,  	 SelrolinGUIInterpolation.InterpolationTypes.EASEINOUT,  	new Vector3( 1.4f, 0.0f, 0.0f), new Vector3(2.0f, 0.0f, 0.0f), 1f);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.EASEINOUT,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(-650.0f*barScaleX, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 4.0f && !a4){
-			a4 = true;
+		if(deltaTime > 4.0f && !introStep4Done){
+			introStep4Done = true;
 			if(!ComicHasCompleted){
 				csGameManager.MotionComicId = 2;
 				csGameManager.DisplayMenu("NONE");
@@ -430,12 +430,12 @@ public class MotionComic : MonoBehaviour {
 	public void IntroAnimation_2(){
 		float deltaTime = Time.realtimeSinceStartup - startTime;
 		float barScaleX = GUIAtlas.AspectMod.x;
-		if(deltaTime > 0.1f && !a1){
-			a1 = true;
+		if(deltaTime > 0.1f && !introStep1Done){
+			introStep1Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.ELASTIC,  new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(-100.0f*barScaleX, 0.0f, 0.0f), 1.0f);
 		}
-		if(deltaTime > 1.2f && !a4){
-			a4 = true;
+		if(deltaTime > 1.2f && !introStep4Done){
+			introStep4Done = true;
 			if(!ComicHasCompleted){
 				csGameManager.MotionComicId = 3;
 				csGameManager.DisplayMenu("NONE");
@@ -451,20 +451,20 @@ public class MotionComic : MonoBehaviour {
 	public void IntroAnimation_3(){
 		float deltaTime = Time.realtimeSinceStartup - startTime;
 		float barScaleX = GUIAtlas.AspectMod.x;
-		if(deltaTime > 0.1f && !a1){
-			a1 = true;
+		if(deltaTime > 0.1f && !introStep1Done){
+			introStep1Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.LINEAR,  	new Vector3(  0.0f,  0.0f,  0.0f), new Vector3(450.0f*barScaleX,  0.0f,  0.0f), 3.0f);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.SCALE,  	 SelrolinGUIInterpolation.InterpolationTypes.LINEAR,  	new Vector3(  Image.Scale,  0.0f,  0.0f), new Vector3(1.3f,  0.0f,  0.0f), 3.0f);
 		}
-		if(deltaTime > 1.0f && !a2){
-			a2 = true;
+		if(deltaTime > 1.0f && !introStep2Done){
+			introStep2Done = true;
 		}
-		if(deltaTime > 2.0f && !a3){
-			a3 = true;
+		if(deltaTime > 2.0f && !introStep3Done){
+			introStep3Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA,	 SelrolinGUIInterpolation.InterpolationTypes.EASEIN,   	new Vector3( 1.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), 1.0f);
 		}
-		if(deltaTime > 3.5f && !a4){
-			a4 = true;
+		if(deltaTime > 3.5f && !introStep4Done){
+			introStep4Done = true;
 			ComicCompleted();
 		}
 	}
@@ -477,31 +477,31 @@ public class MotionComic : MonoBehaviour {
 		float deltaTime = Time.realtimeSinceStartup - startTime;
 		float barScaleX = GUIAtlas.AspectMod.x;
 		float barScaleY = GUIAtlas.AspectMod.y;
-		if(deltaTime > 0.1f && !a1){
-			a1 = true;
+		if(deltaTime > 0.1f && !introStep1Done){
+			introStep1Done = true;
 			Image.Scale   = 2.05f;
 			Image.ScreenPosition = new Rect(-500.0f*barScaleX, 250.0f*barScaleY, Image.TexturePosition.width*barScaleX, Image.TexturePosition.height*ys*barScaleY);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(1.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 1.0f && !a2){
-			a2 = true;
+		if(deltaTime > 1.0f && !introStep2Done){
+			introStep2Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.LINEAR,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(400.0f*barScaleX, -170.0f*barScaleY, 0.0f), 2.0f);
 		}
-		if(deltaTime > 3.0f && !a3){
-			a3 = true;
+		if(deltaTime > 3.0f && !introStep3Done){
+			introStep3Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.LINEAR,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(580.0f*barScaleX, 0.0f, 0.0f), 2.5f);
 		}
-		if(deltaTime > 6.5f && !a4){
-			a4 = true;
+		if(deltaTime > 6.5f && !introStep4Done){
+			introStep4Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.SCALE,  	 SelrolinGUIInterpolation.InterpolationTypes.LINEAR,  	new Vector3(  Image.Scale,  0.0f,  0.0f), new Vector3(2.6f,  0.0f,  0.0f), 3.0f);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.LINEAR,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(100.0f*barScaleX, 0.0f, 0.0f), 3.0f);
 		}
-		if(deltaTime > 7.5f && !a5){
-			a5 = true;
+		if(deltaTime > 7.5f && !introStep5Done){
+			introStep5Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.LINEAR,  	new Vector3( 1.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), 2.0f);
 		}
-		if(deltaTime > 10.0f && !a7){
-			a7 = true;
+		if(deltaTime > 10.0f && !introStep7Done){
+			introStep7Done = true;
 			ComicCompleted();
 		}
 	}
@@ -514,23 +514,23 @@ public class MotionComic : MonoBehaviour {
 		float deltaTime = Time.realtimeSinceStartup - startTime;
 		float barScaleX = GUIAtlas.AspectMod.x;
 		float barScaleY = GUIAtlas.AspectMod.y;
-		if(deltaTime > 0.1f && !a1){
-			a1 = true;
+		if(deltaTime > 0.1f && !introStep1Done){
+			introStep1Done = true;
 			Image.Scale   = 2.2f;
 			Image.ScreenPosition = new Rect(480.0f*barScaleX, 270.0f*barScaleY, Image.TexturePosition.width*barScaleX, Image.TexturePosition.height*ys*barScaleY);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(1.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 1.0f && !a2){
-			a2 = true;
+		if(deltaTime > 1.0f && !introStep2Done){
+			introStep2Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.SCALE,  	 SelrolinGUIInterpolation.InterpolationTypes.LINEAR,  	new Vector3(  Image.Scale,  0.0f,  0.0f), new Vector3(1.8f,  0.0f,  0.0f), 3.0f);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.EASEOUT,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(-840.0f*barScaleX, -100.0f*barScaleY, 0.0f), 3.0f);
 		}
-		if(deltaTime > 4.0f && !a3){
-			a3 = true;
+		if(deltaTime > 4.0f && !introStep3Done){
+			introStep3Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 1.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), 1.0f);
 		}
-		if(deltaTime > 5.0f && !a4){
-			a4 = true;
+		if(deltaTime > 5.0f && !introStep4Done){
+			introStep4Done = true;
 			ComicCompleted();
 		}
 	}
@@ -545,23 +545,23 @@ public class MotionComic : MonoBehaviour {
 		float barScaleY = GUIAtlas.AspectMod.y;
 		float fullScreenY = Screen.height;
 		float pivotY = fullScreenY*0.5f;
-		if(deltaTime > 0.1f && !a1){
-			a1 = true;
+		if(deltaTime > 0.1f && !introStep1Done){
+			introStep1Done = true;
 			Image.Scale   = 2.5f;
 			Image.ScreenPosition = new Rect(0.0f*barScaleX, pivotY - (Image.TexturePosition.height*0.5f+200)*barScaleY, Image.TexturePosition.width*barScaleX, Image.TexturePosition.height*ys*barScaleY);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(1.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 2.0f && !a2){
-			a2 = true;
+		if(deltaTime > 2.0f && !introStep2Done){
+			introStep2Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.SCALE,  	 SelrolinGUIInterpolation.InterpolationTypes.EASEOUT,  	new Vector3(  Image.Scale,  0.0f,  0.0f), new Vector3(1.25f,  0.0f,  0.0f), 1f);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.EASEOUT,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(0.0f, 175.0f*barScaleY, 0.0f), 1f);
 		}
-		if(deltaTime > 5.0f && !a3){
-			a3 = true;
+		if(deltaTime > 5.0f && !introStep3Done){
+			introStep3Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 1.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 6.0f && !a4){
-			a4 = true;
+		if(deltaTime > 6.0f && !introStep4Done){
+			introStep4Done = true;
 			ComicCompleted();
 		}
 	}
@@ -574,23 +574,23 @@ public class MotionComic : MonoBehaviour {
 		float deltaTime = Time.realtimeSinceStartup - startTime;
 		float barScaleX = GUIAtlas.AspectMod.x;
 		float barScaleY = GUIAtlas.AspectMod.y;
-		if(deltaTime > 0.1f && !a1){
-			a1 = true;
+		if(deltaTime > 0.1f && !introStep1Done){
+			introStep1Done = true;
 			Image.Scale   = 2f;
 			Image.ScreenPosition = new Rect(500.0f*barScaleX, 120.0f*barScaleY, Image.TexturePosition.width*barScaleX, Image.TexturePosition.height*ys*barScaleY);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(1.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 3.0f && !a2){
-			a2 = true;
+		if(deltaTime > 3.0f && !introStep2Done){
+			introStep2Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.SCALE,  	 SelrolinGUIInterpolation.InterpolationTypes.EASEOUT,  	new Vector3(  Image.Scale,  0.0f,  0.0f), new Vector3(1.4f,  0.0f,  0.0f), 1f);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.EASEOUT,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(-600.0f*barScaleX, 50.0f*barScaleY, 0.0f), 1f);
 		}
-		if(deltaTime > 5.0f && !a3){
-			a3 = true;
+		if(deltaTime > 5.0f && !introStep3Done){
+			introStep3Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 1.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 6.0f && !a4){
-			a4 = true;
+		if(deltaTime > 6.0f && !introStep4Done){
+			introStep4Done = true;
 			ComicCompleted();
 		}
 	}
@@ -605,23 +605,23 @@ public class MotionComic : MonoBehaviour {
 		float barScaleY = GUIAtlas.AspectMod.y;
 		float fullScreenY = Screen.height;
 		float pivotY = fullScreenY*0.5f;
-		if(deltaTime > 0.1f && !a1){
-			a1 = true;
+		if(deltaTime > 0.1f && !introStep1Done){
+			introStep1Done = true;
 			Image.Scale   = 1.3f;
 			Image.ScreenPosition = new Rect(20.0f*barScaleX, pivotY - (Image.TexturePosition.height*0.5f+35)*barScaleY, Image.TexturePosition.width*barScaleX, Image.TexturePosition.height*ys*barScaleY);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(1.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 1.0f && !a2){
-			a2 = true;
+		if(deltaTime > 1.0f && !introStep2Done){
+			introStep2Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.SCALE,  	 SelrolinGUIInterpolation.InterpolationTypes.EASEOUT,  	new Vector3(  Image.Scale,  0.0f,  0.0f), new Vector3(1.6f,  0.0f,  0.0f), 1f);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.EASEOUT,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(-270.0f*barScaleX, 0.0f*barScaleY, 0.0f), 1f);
 		}
-		if(deltaTime > 4.0f && !a3){
-			a3 = true;
+		if(deltaTime > 4.0f && !introStep3Done){
+			introStep3Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 1.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 5.0f && !a4){
-			a4 = true;
+		if(deltaTime > 5.0f && !introStep4Done){
+			introStep4Done = true;
 			ComicCompleted();
 		}
 	}
@@ -634,23 +634,23 @@ public class MotionComic : MonoBehaviour {
 		float deltaTime = Time.realtimeSinceStartup - startTime;
 		float barScaleX = GUIAtlas.AspectMod.x;
 		float barScaleY = GUIAtlas.AspectMod.y;
-		if(deltaTime > 0.1f && !a1){
-			a1 = true;
+		if(deltaTime > 0.1f && !introStep1Done){
+			introStep1Done = true;
 			Image.Scale   = 2f;
 			Image.ScreenPosition = new Rect(400.0f*barScaleX, 150.0f*barScaleY, Image.TexturePosition.width*barScaleX, Image.TexturePosition.height*ys*barScaleY);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(1.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 3.0f && !a2){
-			a2 = true;
+		if(deltaTime > 3.0f && !introStep2Done){
+			introStep2Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.SCALE,  	 SelrolinGUIInterpolation.InterpolationTypes.EASEOUT,  	new Vector3(  Image.Scale,  0.0f,  0.0f), new Vector3(1.3f,  0.0f,  0.0f), 1f);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.EASEOUT,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(-510.0f*barScaleX, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 5.0f && !a3){
-			a3 = true;
+		if(deltaTime > 5.0f && !introStep3Done){
+			introStep3Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 1.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 6.0f && !a4){
-			a4 = true;
+		if(deltaTime > 6.0f && !introStep4Done){
+			introStep4Done = true;
 			ComicCompleted();
 		}
 	}
@@ -661,27 +661,27 @@ public class MotionComic : MonoBehaviour {
 		float deltaTime = Time.realtimeSinceStartup - startTime;
 		float barScaleX = GUIAtlas.AspectMod.x;
 		float barScaleY = GUIAtlas.AspectMod.y;
-		if(deltaTime > 0.1f && !a1){
-			a1 = true;
+		if(deltaTime > 0.1f && !introStep1Done){
+			introStep1Done = true;
 			Image.Scale   = 2f;
 			Image.ScreenPosition = new Rect(280.0f*barScaleX, 150.0f*barScaleY, Image.TexturePosition.width*barScaleX, Image.TexturePosition.height*ys*barScaleY);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(1.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 0.5f && !a2){
-			a2 = true;
+		if(deltaTime > 0.5f && !introStep2Done){
+			introStep2Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.EASEOUT,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(-160.0f*barScaleX, 0.0f, 0.0f), 1f);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.SCALE,  	 SelrolinGUIInterpolation.InterpolationTypes.EASEOUT,  	new Vector3(  Image.Scale,  0.0f,  0.0f), new Vector3(1.3f,  0.0f,  0.0f), 1f);
 		}
-		if(deltaTime > 1.5f && !a3){
-			a3 = true;
+		if(deltaTime > 1.5f && !introStep3Done){
+			introStep3Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.ELASTIC,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(-200.0f*barScaleX, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 4.0f && !a4){
-			a4 = true;
+		if(deltaTime > 4.0f && !introStep4Done){
+			introStep4Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 1.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 5.0f && !a5){
-			a5 = true;
+		if(deltaTime > 5.0f && !introStep5Done){
+			introStep5Done = true;
 			ComicCompleted();
 		}
 	}
@@ -694,23 +694,23 @@ public class MotionComic : MonoBehaviour {
 		float barScaleY = GUIAtlas.AspectMod.y;
 		float fullScreenY = Screen.height;
 		float pivotY = fullScreenY*0.5f;
-		if(deltaTime > 0.1f && !a1){
-			a1 = true;
+		if(deltaTime > 0.1f && !introStep1Done){
+			introStep1Done = true;
 			Image.Scale   = 2f;
 			Image.ScreenPosition = new Rect(190.0f*barScaleX, pivotY - Image.TexturePosition.height*0.5f*barScaleY, Image.TexturePosition.width*barScaleX, Image.TexturePosition.height*ys*barScaleY);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(1.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 3.0f && !a2){
-			a2 = true;
+		if(deltaTime > 3.0f && !introStep2Done){
+			introStep2Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.SCALE,  	 SelrolinGUIInterpolation.InterpolationTypes.EASEOUT,  	new Vector3(  Image.Scale,  0.0f,  0.0f), new Vector3(1.3f,  0.0f,  0.0f), 1f);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.EASEOUT,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(-200.0f*barScaleX, -35.0f*barScaleY, 0.0f), 1f);
 		}
-		if(deltaTime > 5.0f && !a3){
-			a3 = true;
+		if(deltaTime > 5.0f && !introStep3Done){
+			introStep3Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 1.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 6.0f && !a4){
-			a4 = true;
+		if(deltaTime > 6.0f && !introStep4Done){
+			introStep4Done = true;
 			ComicCompleted();
 		}
 	}
@@ -723,23 +723,23 @@ public class MotionComic : MonoBehaviour {
 		float deltaTime = Time.realtimeSinceStartup - startTime;
 		float barScaleX = GUIAtlas.AspectMod.x;
 		float barScaleY = GUIAtlas.AspectMod.y;
-		if(deltaTime > 0.1f && !a1){
-			a1 = true;
+		if(deltaTime > 0.1f && !introStep1Done){
+			introStep1Done = true;
 			Image.Scale   = 1.8f;
 			Image.ScreenPosition = new Rect(400.0f*barScaleX, 150.0f*barScaleY, Image.TexturePosition.width*barScaleX, Image.TexturePosition.height*ys*barScaleY);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(1.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 1.5f && !a2){
-			a2 = true;
+		if(deltaTime > 1.5f && !introStep2Done){
+			introStep2Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.SCALE,  	 SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, 	 new Vector3(  Image.Scale,  0.0f,  0.0f), new Vector3(1.7f,  0.0f,  0.0f), 1f);
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.POSITION,  SelrolinGUIInterpolation.InterpolationTypes.EASEOUT,  	new Vector3( 0.0f, 0.0f, 0.0f), new Vector3(-700.0f*barScaleX, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 4.0f && !a3){
-			a3 = true;
+		if(deltaTime > 4.0f && !introStep3Done){
+			introStep3Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Image, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN,  	new Vector3( 1.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), 1f);
 		}
-		if(deltaTime > 5.0f && !a4){
-			a4 = true;
+		if(deltaTime > 5.0f && !introStep4Done){
+			introStep4Done = true;
 			ComicCompleted();
 		}
 	}

@@ -33,7 +33,7 @@ public class PostBonusMenu : MonoBehaviour
 	private static Material mLoadingGraphicsAtlas = null;
 	public static float TimeTallyStarted = 0.0f;
 	
-	protected bool a1 = false, a2 = false, a3 = false, a4 = false, a5 = false, a6 = false, a7 = false, a8 = false, a9 = false, a10 = false, a11 = false, a12 = false;
+	protected bool introStep1Done = false, introStep2Done = false, introStep3Done = false, introStep4Done = false, introStep5Done = false, introStep6Done = false, introStep7Done = false, introStep8Done = false, introStep9Done = false, introStep10Done = false, introStep11Done = false, introStep12Done = false;
 	
 	protected Vector2 mouseDown;
 	protected Vector2 mouseUp;
@@ -422,9 +422,9 @@ public class PostBonusMenu : MonoBehaviour
 
 		float delta = Time.realtimeSinceStartup - startTime;		
 		
-		if(delta > 0.1f && !a1) 
+		if(delta > 0.1f && !introStep1Done) 
 		{ 
-			a1 = true;
+			introStep1Done = true;
 			
 			SelrolinGUIInterpolation.InterpolateGUI(BGTopStretch, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0,0,0), new Vector3(0,(GUIAtlas.LoadingTextAtlas_GRAPHIC_FrameTop.height + 40) * GUIAtlas.AspectMod.y, 0), 0.2f);
 			SelrolinGUIInterpolation.InterpolateGUI(BGBottomStretch, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0,0,0), new Vector3(0,-(GUIAtlas.LoadingTextAtlas_GRAPHIC_FrameBottom.height + 30) * GUIAtlas.AspectMod.y, 0), 0.2f);
@@ -433,9 +433,9 @@ public class PostBonusMenu : MonoBehaviour
 			SelrolinGUIInterpolation.InterpolateGUI(BGBottom, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0,0,0), new Vector3(0,(GUIAtlas.LoadingTextAtlas_GRAPHIC_FrameBottom.height + 30) * -GUIAtlas.AspectMod.y, 0), 0.2f);
 		}
 			
-		if(delta > 0.3f && !a2) 
+		if(delta > 0.3f && !introStep2Done) 
 		{ 
-			a2 = true;
+			introStep2Done = true;
 			
 			MainPanel.AnimateAlpha(1.0f, 0.3f, SelrolinGUIInterpolation.InterpolationTypes.EASEIN);
 			
@@ -448,50 +448,50 @@ public class PostBonusMenu : MonoBehaviour
 			SelrolinGUIInterpolation.InterpolateGUI(Illustration, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN, new Vector3(0,0,0), new Vector3(1,0,0), 0.3f);
 		}
 			
-		if(delta > 0.5f && !a6)
+		if(delta > 0.5f && !introStep6Done)
 		{ 
-			a6 = true;
+			introStep6Done = true;
 
 			
 			LevelText.AnimateAlpha(1.0f,0.3f, SelrolinGUIInterpolation.InterpolationTypes.EASEIN);
 		}
 			
-		if(delta > 0.6f && !a3) 
+		if(delta > 0.6f && !introStep3Done) 
 		{ 
-			a3 = true;
+			introStep3Done = true;
 			
 			SelrolinGUIInterpolation.InterpolateGUI(CrystalImage, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.ELASTIC, new Vector3(0,0,0), new Vector3(1,0,0), 1.5f);
 			ActivateUpdateCrystalText();
 		}
 		
-		if(delta > 1.0f && !a9) 
+		if(delta > 1.0f && !introStep9Done) 
 		{ 
-			a9 = true;
+			introStep9Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(ReloadLevel, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.ELASTIC, new Vector3(0,0,0), new Vector3(1,0,0), 1.5f);
 		}
 		
-		if(delta > 1.1f && !a10) 
+		if(delta > 1.1f && !introStep10Done) 
 		{ 
-			a10 = true;
+			introStep10Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(MainMenu, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.ELASTIC, new Vector3(0,0,0), new Vector3(1,0,0), 1.5f);
 		}
 			
-		if(delta > 1.2f && !a11) 
+		if(delta > 1.2f && !introStep11Done) 
 		{ 
-			a11 = true;
+			introStep11Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Continue, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.ELASTIC, new Vector3(0,0,0), new Vector3(1,0,0), 1.5f);
 		}
 			
-		if(delta > 1.8f && !a4) 
+		if(delta > 1.8f && !introStep4Done) 
 		{ 
-			a4 = true;
+			introStep4Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Phrase, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.EASEIN, new Vector3(10,0,0), new Vector3(1,0,0), 0.2f);
 		}
 		
-		if(delta > 3.0f && !a12) 
+		if(delta > 3.0f && !introStep12Done) 
 		{ 
 			
-			a12 = true;
+			introStep12Done = true;
 			isReadyToReceiveClicks = true;
 		}
 	}

@@ -40,21 +40,21 @@ public class PostLevelMenu : MonoBehaviour
 	public static TextLabel LevelText;
 	public static int mLoadingLayer;
 	public static float TimeTallyStarted;
-	protected bool a1 = false;
-	protected bool a2 = false;
-	protected bool a3 = false;
-	protected bool a4 = false;
-	protected bool a5 = false;
-	protected bool a6 = false;
-	protected bool a7 = false;
-	protected bool a8 = false;
-	protected bool a9 = false;
-	protected bool a10 = false;
-	protected bool a11 = false;
-	protected bool a12 = false;
-	protected bool a13 = false;
-	protected bool a14 = false;
-	protected bool a15 = false;
+	protected bool introStep1Done = false;
+	protected bool introStep2Done = false;
+	protected bool introStep3Done = false;
+	protected bool introStep4Done = false;
+	protected bool introStep5Done = false;
+	protected bool introStep6Done = false;
+	protected bool introStep7Done = false;
+	protected bool introStep8Done = false;
+	protected bool introStep9Done = false;
+	protected bool introStep10Done = false;
+	protected bool introStep11Done = false;
+	protected bool introStep12Done = false;
+	protected bool introStep13Done = false;
+	protected bool introStep14Done = false;
+	protected bool introStep15Done = false;
 	protected Vector2 mouseDown;
 	protected Vector2 mouseUp;
 	protected bool mouseDownLastFrame = false;
@@ -807,17 +807,17 @@ public class PostLevelMenu : MonoBehaviour
 		float elapsedTime = Time.realtimeSinceStartup - startTime;
 		
 		//Background Frame
-		if ((elapsedTime > 0.1f) && !a1)
+		if ((elapsedTime > 0.1f) && !introStep1Done)
 		{
-			a1 = true;
+			introStep1Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(BGTopStretch, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(0, (GUIAtlas.LoadingTextAtlas_GRAPHIC_FrameTop.height + 40)*GUIAtlas.AspectMod.y, 0), 0.2f);
 			SelrolinGUIInterpolation.InterpolateGUI(BGBottomStretch, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(0, -(GUIAtlas.LoadingTextAtlas_GRAPHIC_FrameBottom.height + 30)*GUIAtlas.AspectMod.y, 0), 0.2f);
 			SelrolinGUIInterpolation.InterpolateGUI(BGTop, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(0, (GUIAtlas.LoadingTextAtlas_GRAPHIC_FrameTop.height + 40)*GUIAtlas.AspectMod.y, 0), 0.2f);
 			SelrolinGUIInterpolation.InterpolateGUI(BGBottom, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(0, (GUIAtlas.LoadingTextAtlas_GRAPHIC_FrameBottom.height + 30)*-GUIAtlas.AspectMod.y, 0), 0.2f);
 		}
-		if ((elapsedTime > 0.3f) && !a2)
+		if ((elapsedTime > 0.3f) && !introStep2Done)
 		{
-			a2 = true;
+			introStep2Done = true;
 			//Background Panel
 			MainPanel.AnimateAlpha(1, 0.3f, SelrolinGUIInterpolation.InterpolationTypes.EASEIN);
 			//PanelCovers
@@ -827,75 +827,75 @@ public class PostLevelMenu : MonoBehaviour
 			SelrolinGUIInterpolation.InterpolateGUI(PanelCoverBD, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN, new Vector3(0, 0, 0), new Vector3(0.3f, 0, 0), 0.3f);
 			SelrolinGUIInterpolation.InterpolateGUI(PanelCoverLD, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN, new Vector3(0, 0, 0), new Vector3(0.3f, 0, 0), 0.3f);
 		}
-		if ((elapsedTime > 0.5f) && !a6)
+		if ((elapsedTime > 0.5f) && !introStep6Done)
 		{
-			a6 = true;//Level Text
+			introStep6Done = true;//Level Text
 			LevelText.AnimateAlpha(1, 0.3f, SelrolinGUIInterpolation.InterpolationTypes.EASEIN);
 		}
 		//Escape Text and Escape Checkbox
-		if ((elapsedTime > 0.6f) && !a3)
+		if ((elapsedTime > 0.6f) && !introStep3Done)
 		{
-			a3 = true;
+			introStep3Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Star1, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 0.2f);
 			SelrolinGUIInterpolation.InterpolateGUI(EscapeText, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 0.2f);
 			SelrolinGUIInterpolation.InterpolateGUI(EscapeCheckbox, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 0.2f);
 		}
 		//Crystal Text and Crystal Checkbox
-		if ((elapsedTime > 0.7f) && !a7)
+		if ((elapsedTime > 0.7f) && !introStep7Done)
 		{
-			a7 = true;
+			introStep7Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Star2, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 0.2f);
 			SelrolinGUIInterpolation.InterpolateGUI(CrystalText, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 0.2f);
 			SelrolinGUIInterpolation.InterpolateGUI(CrystalCheckbox, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 0.2f);
 		}
 		//Challenge Text and Challenge Checkbox
-		if ((elapsedTime > 0.8f) && !a8)
+		if ((elapsedTime > 0.8f) && !introStep8Done)
 		{
-			a8 = true;
+			introStep8Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Star3, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 0.2f);
 			SelrolinGUIInterpolation.InterpolateGUI(ChallengeText, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 0.2f);
 			SelrolinGUIInterpolation.InterpolateGUI(ChallengeCheckbox, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 0.2f);
 		}
 		//Replay
-		if ((elapsedTime > 2.6f) && !a9)
+		if ((elapsedTime > 2.6f) && !introStep9Done)
 		{
-			a9 = true;
+			introStep9Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(ReloadLevel, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.ELASTIC, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 1.5f);
 		}
 		//Menu
-		if ((elapsedTime > 2.75f) && !a10)
+		if ((elapsedTime > 2.75f) && !introStep10Done)
 		{
-			a10 = true;
+			introStep10Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(MainMenu, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.ELASTIC, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 1.5f);
 		}
 		//Continue
-		if ((elapsedTime > 2.9f) && !a11)
+		if ((elapsedTime > 2.9f) && !introStep11Done)
 		{
-			a11 = true;
+			introStep11Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Continue, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.ELASTIC, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 1.5f);
 		}
-		if ((elapsedTime > 1.3f) && !a13)
+		if ((elapsedTime > 1.3f) && !introStep13Done)
 		{
-			a13 = true;
+			introStep13Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(EscapeCheckboxVal, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.ELASTIC, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 1f);
 		}
-		if ((elapsedTime > 1.5f) && !a14)
+		if ((elapsedTime > 1.5f) && !introStep14Done)
 		{
-			a14 = true;
+			introStep14Done = true;
 			if (csGameManager.FoundHiddenItem) {
 				SelrolinGUIInterpolation.InterpolateGUI(CrystalCheckboxVal, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.ELASTIC, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 1f);
 			}
 		}
-		if ((elapsedTime > 1.7f) && !a15)
+		if ((elapsedTime > 1.7f) && !introStep15Done)
 		{
-			a15 = true;
+			introStep15Done = true;
 			if (csGameManager.GotAchievement) {
 				SelrolinGUIInterpolation.InterpolateGUI(ChallengeCheckboxVal, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.ELASTIC, new Vector3(0, 0, 0), new Vector3(1, 0, 0), 1f);
 			}
 		}
-		if ((elapsedTime > 1.8f)  && !a4)
+		if ((elapsedTime > 1.8f)  && !introStep4Done)
 		{
-			a4 = true;
+			introStep4Done = true;
 			SelrolinGUIInterpolation.InterpolateGUI(Phrase, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.EASEIN, new Vector3(10, 0, 0), new Vector3(1, 0, 0), 0.2f);
 			if(csGameManager.CurrentLevel==108)
 			{
@@ -911,9 +911,9 @@ public class PostLevelMenu : MonoBehaviour
 				}
 			}
 		}
-		if ((elapsedTime > 3.0f)  && !a12)
+		if ((elapsedTime > 3.0f)  && !introStep12Done)
 		{
-			a12 = true;
+			introStep12Done = true;
 			isReadyToReceiveClicks = true;
 		}
 	}

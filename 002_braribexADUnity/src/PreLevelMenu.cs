@@ -28,14 +28,14 @@ public class PreLevelMenu:MonoBehaviour {
   protected Vector2 mouseUp;
   protected bool mouseDownLastFrame;
   protected bool mouseDownThisFrame;
-  protected bool a1;
-  protected bool a2;
-  protected bool a3;
-  protected bool a4;
-  protected bool a5;
-  protected bool a6;
-  protected bool a7;
-  protected bool a8;
+  protected bool introStep1Done;
+  protected bool introStep2Done;
+  protected bool introStep3Done;
+  protected bool introStep4Done;
+  protected bool introStep5Done;
+  protected bool introStep6Done;
+  protected bool introStep7Done;
+  protected bool introStep8Done;
   protected float startTime;
   protected bool ReadyToContinue;
   protected bool isLoadingLevel;
@@ -304,15 +304,15 @@ public class PreLevelMenu:MonoBehaviour {
       startTime=Time.realtimeSinceStartup;
     }
     float t=Time.realtimeSinceStartup-startTime;
-    if (t>0.1f && !a1) {
-      a1=true;
+    if (t>0.1f && !introStep1Done) {
+      introStep1Done=true;
       SelrolinGUIInterpolation.InterpolateGUI(BGTopStretch, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(0, 124*GUIAtlas.AspectMod.y, 0), 0.2f);
       SelrolinGUIInterpolation.InterpolateGUI(BGBottomStretch, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(0,-104*GUIAtlas.AspectMod.y, 0), 0.2f);
       SelrolinGUIInterpolation.InterpolateGUI(BGTop, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(0, (GUIAtlas.LoadingTextAtlas_GRAPHIC_FrameTop.height+96)*(GUIAtlas.AspectMod.y), 0), 0.2f);
       SelrolinGUIInterpolation.InterpolateGUI(BGBottom, SelrolinGUIInterpolation.ModTypes.POSITION, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(0, 0, 0), new Vector3(0, (GUIAtlas.LoadingTextAtlas_GRAPHIC_FrameBottom.height+74)*(-GUIAtlas.AspectMod.y), 0), 0.2f);
     }
-    if (t>0.3f && !a2) {
-      a2=true;
+    if (t>0.3f && !introStep2Done) {
+      introStep2Done=true;
       MainPanel.AnimateAlpha(0.6f, 0.3f, SelrolinGUIInterpolation.InterpolationTypes.EASEIN);
       SelrolinGUIInterpolation.InterpolateGUI(PanelCoverBL, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN, new Vector3(0, 0, 0), new Vector3(1.0f, 0, 0), 0.3f);
       SelrolinGUIInterpolation.InterpolateGUI(PanelCoverBC, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN, new Vector3(0, 0, 0), new Vector3(1.0f, 0, 0), 0.3f);
@@ -320,30 +320,30 @@ public class PreLevelMenu:MonoBehaviour {
       SelrolinGUIInterpolation.InterpolateGUI(PanelCoverBD, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN, new Vector3(0, 0, 0), new Vector3(1.0f, 0, 0), 0.3f);
       SelrolinGUIInterpolation.InterpolateGUI(PanelCoverLD, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN, new Vector3(0, 0, 0), new Vector3(1.0f, 0, 0), 0.3f);
     }
-    if (t>0.5f && !a6) {
-      a6=true;
+    if (t>0.5f && !introStep6Done) {
+      introStep6Done=true;
       TitleText.Alpha=1;
       DescriptionText.Alpha=1;
       IllusImage.Alpha=1;
     }
-    if (t>0.6f && !a3) {
-      a3=true;
+    if (t>0.6f && !introStep3Done) {
+      introStep3Done=true;
       SelrolinGUIInterpolation.InterpolateGUI(Title1, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(10, 0, 0), new Vector3(1, 0, 0), 0.2f);
     }
-    if (t>0.7f && !a7) {
-      a7=true;
+    if (t>0.7f && !introStep7Done) {
+      introStep7Done=true;
       SelrolinGUIInterpolation.InterpolateGUI(Title2, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(10, 0, 0), new Vector3(1, 0, 0), 0.2f);
     }
-    if (t>0.8f && !a8) {
-      a8=true;
+    if (t>0.8f && !introStep8Done) {
+      introStep8Done=true;
       SelrolinGUIInterpolation.InterpolateGUI(Title3, SelrolinGUIInterpolation.ModTypes.SCALE, SelrolinGUIInterpolation.InterpolationTypes.EASEOUT, new Vector3(10, 0, 0), new Vector3(1, 0, 0), 0.2f);
     }
-    if (t>1.8f && !a4) {
-      a4=true;
+    if (t>1.8f && !introStep4Done) {
+      introStep4Done=true;
       SelrolinGUIInterpolation.InterpolateGUI(TapToContinue, SelrolinGUIInterpolation.ModTypes.ALPHA, SelrolinGUIInterpolation.InterpolationTypes.EASEIN, new Vector3(0, 0, 0), new Vector3(1.0f, 0, 0), 0.2f);
     }
-    if (t>2.0f && !a5) {
-      a5=true;
+    if (t>2.0f && !introStep5Done) {
+      introStep5Done=true;
       ReadyToContinue=true;
     }
   }

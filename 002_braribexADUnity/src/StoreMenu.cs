@@ -38,9 +38,9 @@ public class StoreMenu : MonoBehaviour
     public static bool IsMakingPurchase = false;
     public static bool CannotSkipDialogue = false;
 
-    protected bool a1;
-    protected bool a2;
-    protected bool a3;
+    protected bool introStep1Done;
+    protected bool introStep2Done;
+    protected bool introStep3Done;
     protected bool showingHelp;
 
     protected float startTime;
@@ -578,9 +578,9 @@ public class StoreMenu : MonoBehaviour
 
         float elapsed = Time.realtimeSinceStartup - startTime;
 
-        if (elapsed > 0.1f && !a1)
+        if (elapsed > 0.1f && !introStep1Done)
         {
-            a1 = true;
+            introStep1Done = true;
         }
     }
 
