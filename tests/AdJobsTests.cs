@@ -433,7 +433,7 @@ public class AdJobsTests : IDisposable
 	// through AssetBundleActionReporter: 002's engagement button and (not yet active) skip button, the vision time
 	// of an AD3DObjecsTracking, and AnimStateDetector's "Idle", which ends the ad into the next scene; the ad's
 	// completed tracker fires after the service's 3D model time (2 s), with its watch time. The scene's
-	// UserDataCollector reports the device and WaveVREventCanvasEnabler tags its canvas.
+	// UserDataCollector reports the device (its identifier among them) and WaveVREventCanvasEnabler tags its canvas.
 	[Fact]
 	public void A13_ThreeDModelAdReportsItsActionsAndEndsWithItsAnimation()
 	{
@@ -457,12 +457,16 @@ public class AdJobsTests : IDisposable
 		Assert.True(RunUntil(() => Fired("3DModelStarted") == 1, 60));
 		Assert.Contains(Host.Output, l => l.Contains("[LoadingADPlayer3DModel] 3D model shown: ADModel"));
 		Assert.Contains(Host.Output, l => l.Contains("reportUserData(" + SystemInfo.operatingSystem + ", 1.0, "));
+		Assert.Contains(Host.Output, l => l.Contains(", " + SystemInfo.deviceUniqueIdentifier + ", " + SystemInfo.operatingSystem + ")"));
 		Assert.Equal("EventCanvas", GameObject.Find("Canvas").tag);
 
 		InputFile.Do("click", new[] { "Model/Btn_Gear" });
 		InputFile.Do("click", new[] { "Model/Skip" });
 		Host.Run(60);
 		Assert.Equal(1, Fired("3DModelEngagement"));
+		// a gaze click on the headset reports the engagement as well
+		Host.FindPath("Model/Btn_Gear").GetComponent<braribexADUnity.EngagementHandler>().InteractiveItem_OnClick();
+		Assert.Equal(2, Fired("3DModelEngagement"));
 		Assert.Contains(Host.Output, l => l.Contains("OnAction(SkipBtnClicked)"));
 		Host.FindPath("Model/Logo").SetActive(false);
 		Assert.Equal(1, Fired("3DModelFocus"));

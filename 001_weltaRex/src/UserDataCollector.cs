@@ -17,7 +17,7 @@ namespace weltaRex
             yield return null; // wait for one frame
             string operatingSystem = SystemInfo.operatingSystem;
             string deviceModel = SystemInfo.deviceModel;
-            string deviceSerialNumber = operatingSystem;
+            string deviceSerialNumber = SystemInfo.deviceUniqueIdentifier;
             string graphicsDeviceName = operatingSystem;
             ADController.Instance.ReportUserData(operatingSystem, appVersion, deviceModel, deviceSerialNumber, graphicsDeviceName);
         }

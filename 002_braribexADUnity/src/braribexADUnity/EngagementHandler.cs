@@ -1,6 +1,6 @@
 /*
  * Reports "Engagement_" plus the object name with "_Gear" removed, e.g. Btn_Gear gives
- * Engagement_Btn.
+ * Engagement_Btn, for both button clicks and gaze clicks.
  */
 using UnityEngine;
 using weltaRex;
@@ -13,6 +13,12 @@ namespace braribexADUnity
 		{
 			Debug.Log("[EngagementHandler] EngagementClick()");
 
+			Click_Internal("Engagement_" + transform.name.Replace("_Gear", string.Empty));
+		}
+
+		public override void InteractiveItem_OnClick()
+		{
+			Debug.Log("[EngagementHandler] InteractiveItem_OnClick()");
 			Click_Internal("Engagement_" + transform.name.Replace("_Gear", string.Empty));
 		}
 	}
