@@ -150,9 +150,11 @@ public class MenuTests
 		Assert.Equal(0f, ChapterSelect.activePage);
 		Swipe(800, 200, 320);
 		Assert.Equal(1f, ChapterSelect.activePage);
+		Assert.Equal(ChapterSelect.InactivePageSprites[1].ScreenPosition.x, ChapterSelect.ImgActivePage.ScreenPosition.x, 1);	// its page dot
 		Tap(ChapterSelect.ChapterCtnrSprites[1]);
 		AssertMenu("LevelSelect");
 		Assert.Equal(1, csGameManager.CurrentChapter);
+		Assert.Equal(LevelSelect.InactivePageSprites[0].ScreenPosition.x, LevelSelect.ImgActivePage.ScreenPosition.x, 1);
 
 		// the store button opens the store, whose back button returns to the levels
 		Tap(LevelSelect.ButtonStore);

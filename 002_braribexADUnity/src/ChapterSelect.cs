@@ -688,7 +688,7 @@ public class ChapterSelect : MonoBehaviour
         ChallengeCountText.SetPosition(new Rect(ChallengeCountImg.ScreenPosition.x  - (ChallengeCountText.TotalWidth + 10) * xm
                                     ,   height - 26  * ym - ChallengeCountText.TotalHeight * ym * 0.5f, 0, 0));
         
-        ImgActivePage.ScreenPosition        =   new Rect(centerWidth - ((lastChapter * 0.5f - activePage - 0.5f) * 40 * xm) - 12 * xm
+        ImgActivePage.ScreenPosition        =   new Rect(centerWidth - ((activePage - lastChapter * 0.5f + 0.5f) * 40 * xm) - 12 * xm
                                             ,   centerHeight + 220 * GUIAtlas.AspectY
                                             ,   24  * xm, 26    * ym);
         

@@ -383,7 +383,7 @@ public class LevelSelect : MonoBehaviour
 				for (int i = 0; i <= lastPage; i++) {
 					InactivePageSprites[i].ScreenPosition = new Rect(w2 - (i - lastPage * 0.5f) * 40.0f * xmod - 12.0f * xmod, h2 + 220.0f * GUIAtlas.AspectY, 24.0f * xmod, 24.0f * ymod);
 				}
-				ImgActivePage.ScreenPosition = new Rect(w2 - (lastPage * 0.5f - activePage) * 40.0f * xmod - 12.0f * xmod, h2 + 220.0f * GUIAtlas.AspectY, 24.0f * xmod, 26.0f * ymod);
+				ImgActivePage.ScreenPosition = new Rect(w2 - (activePage - lastPage * 0.5f) * 40.0f * xmod - 12.0f * xmod, h2 + 220.0f * GUIAtlas.AspectY, 24.0f * xmod, 26.0f * ymod);
 			}
 			
 			if (activePage > 0) {
