@@ -46,9 +46,8 @@ public class VrTests
 			"swipeTutorial=@Menu/SwipeTutorial tapTutorial=@Menu/TapTutorial tutorialText=@Menu/TutorialText crystal=@Menu/Crystal root=@Menu/Root " +
 			"loading=@Menu/Loading logo=@Menu/Logo BGM=@Menu starNumText=@Menu/Stars " +
 			"lockManager_1=@Menu/Root/Levels/Lock2 lockManager_2=@Menu/Root/Levels/Lock3 lockManager_3=@Menu/Root/Levels/Lock3\n");
-		s.Append("object Menu/Arrow1\nobject Menu/Arrow2\n");	// the page marks
-		s.Append("object Menu/Buttons/Arrow1 tag=button pos=0.5,9.5,0.5\n  + BoxCollider size=2,2,2\n" +
-			"object Menu/Buttons/Arrow2 tag=button pos=-6.57,6.57,0.5\n  + BoxCollider size=2,2,2\n");
+		s.Append("object Menu/Arrow1 tag=button pos=-6.57,6.57,0.5\n  + BoxCollider size=2,2,2\n" +
+			"object Menu/Arrow2 tag=button pos=0.5,9.5,0.5\n  + BoxCollider size=2,2,2\n");
 		s.Append("object Menu/tipBoard tag=button pos=0.5,-10.5,0.5\n  + BoxCollider size=2,2,2\n  + Animator\n");
 		s.Append("object Menu/Crystal tag=button pos=0.5,-0.5,-9.5\n  + BoxCollider size=2,2,2\n");
 		s.Append("object Menu/shopBoard tag=button pos=0.5,-6.57,6.57\n  + BoxCollider size=2,2,2\n");
@@ -110,7 +109,7 @@ public class VrTests
 		Assert.Equal("Loading", SceneManager.GetActiveScene().name);
 	}
 
-	// G14/G15: touchpad swipes and the ray on the arrow buttons turn the level pages and switch the page marks; the shop
+	// G14/G15: touchpad swipes and the ray on the shown arrow button turn the level pages and switch the arrows; the shop
 	// board opens the shop in place of the levels, and again the levels; the crystal lifts the menu and shows the swipe
 	// tip in the localised text of Texts/Local_chi. The tip board opens its animation; the first back closes it, the
 	// next back quits.

@@ -91,7 +91,7 @@ public class HVRControllerTrace : MonoBehaviour
 	// update the controller state and rotation each frame
 	void Update ()
 	{
-		if (Application.platform != RuntimePlatform.Android)
+		if (Application.platform != RuntimePlatform.Android || mController == null)
 		{
 			return;
 		} 

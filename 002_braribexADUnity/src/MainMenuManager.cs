@@ -291,13 +291,13 @@ public class MainMenuManager : MonoBehaviour {
 
                 switch (hit.collider.name)
                 {
-                    case "Arrow1":
+                    case "Arrow2":
                         NextPage();
                         Arrow1.SetActive(true);
                         Arrow2.SetActive(false);
                         break;
 
-                    case "Arrow2":
+                    case "Arrow1":
                         LastPage();
                         Arrow1.SetActive(false);
                         Arrow2.SetActive(true);
