@@ -559,13 +559,16 @@ public class LevelTests
 		Assert.Equal(10f, panel.position.x, 2);
 	}
 
-	// G11: a secret item is found (its GHP flag set), the player's critter model holds it up for 3 s while the player
-	// stands still, then it is gone and the player can run again.
+	// G11: a secret item is found (its GHP flag set) by the player, not by another object entering it first; the
+	// player's critter model holds it up for 3 s while the player stands still, then it is gone and the player can
+	// run again.
 	[Fact]
 	public void G11_SecretItemIsHeldUpThenThePlayerGoesOn()
 	{
 		csGameManager.GHP2 = false;
-		Play("object Bear pos=5,0,5\n  + BoxCollider isTrigger=true\n  + SecretItemScript ID=2\n");
+		Play("object Bear pos=5,0,5\n  + BoxCollider isTrigger=true\n  + SecretItemScript ID=2\nobject Rock pos=5,0,6\n  + BoxCollider\n");
+		InputFile.Do("trigger", new[] { "Bear", "Rock", "enter" });
+		Assert.False(csGameManager.GHP2);
 		InputFile.Do("trigger", new[] { "Bear", "Player", "enter" });
 		Host.Run(5);
 		Assert.True(csGameManager.GHP2);

@@ -18,9 +18,9 @@ public class SecretItemScript : MonoBehaviour
 	{
 		if(!HasActivated)
 		{
-			HasActivated = true;
 			if (obj.gameObject.GetComponent<CEPlayer>() != null)
 			{
+				HasActivated = true;
 				switch(ID)
 				{
 				case 1: csGameManager.TrackEvent("Secret Item: Blocks Found", false); csGameManager.GHP1 = true; break;
