@@ -18,8 +18,7 @@ namespace braribexADUnity
 
 		public override void InteractiveItem_OnClick()
 		{
-			Debug.Log("[EngagementHandler] InteractiveItem_OnClick()");
-			Click_Internal("Engagement_" + transform.name.Replace("_Gear", string.Empty));
+			BtnOnClick();
 		}
 	}
 }
